@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class O_CursorMagicDevices : MonoBehaviour
+{
+
+    public int tip = 0;
+    public float offsetX;
+    public float offsetY;
+
+    private Transform goTransform;
+
+    void Update()
+    {
+
+        Vector3 this_pos = new Vector3();
+        this_pos.x = -Input.mousePosition.x;
+        this_pos.y = Input.mousePosition.y;
+
+        float wdth = Screen.width;
+        float hght = Screen.height;
+        float screen_height = 3.84F;
+        float screen_width = (float)wdth / (float)hght * (float)screen_height;
+
+        float posX = 2.0f * (float)screen_width + ((this_pos.x - wdth / 2) / (wdth / 2) * (float)screen_width);
+        float posY = ((this_pos.y - hght / 2) / (hght / 2) * screen_height);
+
+        float shO_FieldAX = O_Gameplay.level.transform.position.x;
+        float shO_FieldAY = O_Gameplay.level.transform.position.y;
+        float scO_FieldAX = O_Gameplay.level.transform.localScale.x;
+
+        goTransform.localPosition = new Vector3(posX / scO_FieldAX - shO_FieldAX / scO_FieldAX + 0.25f / scO_FieldAX, posY / scO_FieldAX - shO_FieldAY / scO_FieldAX + 0.25f / scO_FieldAX, 12);
+
+        if (O_Menu.ourPlatform == 5)
+            renderer.enabled = false;
+        else
+            renderer.enabled = true;
+
+    }
+
+    void ApplyDamage()
+    {
+        Destroy(gameObject);
+    }
+
+    void Start()
+    {
+        goTransform = gameObject.transform;
+    }
+
+}
