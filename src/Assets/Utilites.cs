@@ -180,6 +180,7 @@ public class Utilites : MonoBehaviour {
 		U_Text( text1 ,  (string) text.tips[textName] );
 		if ( mat != null ) { text1.renderer.sharedMaterial = mat; }
 	}
+	public static void SetText( string goName , GameObject parent , string textName){ SetText( goName , parent , textName , null ); }
 	
 	public static void HashSet(Hashtable hash, string key, object val) {
 		if (hash.Contains(key)) { hash[key] = val; }

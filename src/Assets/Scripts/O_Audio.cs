@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Reflection;
+
+// Sounds and music of the menus and the game. Clips are Resources "Audio/Sound/<field name>";
+// the music track follows gameplayMusicEnable (set by O_Menu every frame), volumes follow O_Menu.
+public class O_Audio : MonoBehaviour {
+	
+	public static AudioSource soundSource;
+	public static AudioClip BonusSc,Dev02_EN,Dev04_P,Dev05_EN,Dev05_P,FX_CTLC,FX_Coff,FX_Coin,MENU_OV,
+							Piets01P,Piets03D,Piets05D,TimeAlrm,TimeOut,bee,beeShock,blast2,bonusMana2,
+							fire,fire2,herb1,herb2,ladybug,menu_MC,menu_MM,menu_No,wood;
+	
+	public static int gameplayMusicEnable;	// -1 silence, 0 menus, 1 gameplay, 2 congratulations
+	public static bool focus = true;
+	
+	AudioSource[] music = new AudioSource[3];
+	static float timeFlyObjectScore = -1, timeBonusSc = -1, timeDestroyIce = -1, timeDestroyBlock3 = -1;
+	
+	void Awake(){
+		soundSource = gameObject.AddComponent<AudioSource>();
+		foreach (FieldInfo f in typeof(O_Audio).GetFields(BindingFlags.Public | BindingFlags.Static)) {
+			if (f.FieldType == typeof(AudioClip)) f.SetValue(null, Resources.Load("Audio/Sound/" + f.Name) as AudioClip);
+		}
+		music[0] = L_Music("menu");
+		music[1] = L_Music("gameplay");
+		music[2] = L_Music("congratulations");
+	}
+	
+	void Update(){
+		soundSource.volume = O_Menu.soundVolume;
+		for (int i = 0; i < music.Length; i++) {
+			float volumeD = 0;
+			if (i == gameplayMusicEnable) volumeD = O_Menu.musicVolume;
+			music[i].volume = Utilites.CurveValue3(music[i].volume, volumeD, 1.0f);
+		}
+	}
+	
+	AudioSource L_Music(string name){
+		AudioSource source = gameObject.AddComponent<AudioSource>();
+		source.clip = Resources.Load("Audio/Music/" + name) as AudioClip;
+		source.loop = true;
+		source.volume = 0.0f;
+		source.Play();
+		return source;
+	}
+	
+	// Called from the Start or Delete of many objects in one frame: one play per 0.1 s.
+	public static void SoundFlyObjectScore(){ PlayOnce(Piets01P, ref timeFlyObjectScore); }
+	public static void SoundBonusSc(){ PlayOnce(BonusSc, ref timeBonusSc); }
+	public static void SoundDestroyIce(){ PlayOnce(Piets05D, ref timeDestroyIce); }
+	public static void SoundDestroyBlock3(){ PlayOnce(Piets03D, ref timeDestroyBlock3); }
+	
+	static void PlayOnce(AudioClip clip, ref float timeLast){
+		if (Time.time - timeLast < 0.1f) return;
+		timeLast = Time.time;
+		soundSource.PlayOneShot(clip);
+	}
+}
