@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -19,6 +20,7 @@ public partial class GameHost
     public GameHost(string playerData = null)
     {
         EngineHost.Reset();
+        FreshStatics();
         EngineHost.PersistentDataPath = playerData;
         Scenes.Fill();
         EngineHost.MousePosition = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0);
@@ -26,7 +28,7 @@ public partial class GameHost
     }
 
     // Commands (one a line; names are object names, KEYCODE a UnityEngine.KeyCode name):
-    //   click [NAME]     point at the live object NAME that has an enabled collider, press and release the left
+    //   click [NAME]     point at the live object NAME that has a collider, press and release the left
     //                    button (held for 2 frames); without NAME: press and release wherever the pointer is
     //   press [NAME]     the left button down (over NAME, pointed as by click), and it stays held
     //   mouse X Y        move the pointer to screen pixels X Y; while the button is held the pressed object stays
@@ -121,7 +123,7 @@ public partial class GameHost
     public string Screen()
     {
         var sb = new StringBuilder();
-        var roots = EngineHost.Roots().Where(r => r != null).ToList();
+        var roots = EngineHost.Roots().ToList();
         var menu = roots.FirstOrDefault(r => r.name == "_Menu");
         sb.Append($"--- t={Time.time:0.00}s  menuLevel {O_Menu.menuLevel}  roots: ")
           .Append(string.Join(", ", roots.Where(Live).Select(r => r.name))).Append('\n');
@@ -137,6 +139,24 @@ public partial class GameHost
     }
 
     // ---- helpers ----
+    // Each session is a new run of the player, so the game's static fields start as in a new process: the values
+    // they had before the first session (taken then; game code has not run yet) are put back, arrays and
+    // collections as fresh copies. Sessions in one process (the tests) stay apart.
+    static Dictionary<FieldInfo, object> initialStatics;
+    static void FreshStatics()
+    {
+        if (initialStatics == null) {
+            initialStatics = new Dictionary<FieldInfo, object>();
+            const BindingFlags all = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            foreach (var type in typeof(O_Menu).Assembly.GetTypes())
+                if (!type.IsGenericTypeDefinition && !type.Name.Contains('<'))
+                    foreach (var f in type.GetFields(all))
+                        if (!f.IsLiteral && !f.IsInitOnly && !f.Name.Contains('<')) initialStatics[f] = f.GetValue(null);
+        }
+        foreach (var (f, v) in initialStatics)
+            f.SetValue(null, v is Array a ? a.Clone() : v is ICloneable c && v is not UnityEngine.Object ? c.Clone() : v);
+    }
+
     static IEnumerable<GameObject> Children(GameObject go)
     {
         foreach (Transform t in go.transform) yield return t.gameObject;
@@ -147,13 +167,13 @@ public partial class GameHost
     static IEnumerable<Component> Components(IEnumerable<GameObject> roots, Type type) =>
         roots.SelectMany(r => r.GetComponentsInChildren(type)).Where(c => Live(c.gameObject));
 
-    // Live objects with a collider: what the cursor's raycast can hit.
+    // What the cursor's raycast (Physics.Linecast on EngineHost.Pointed) can hit, by the engine's own rule.
     static IEnumerable<GameObject> Clickable(IEnumerable<GameObject> roots) =>
         Components(roots, typeof(Collider)).Select(c => c.gameObject).Distinct().Where(EngineHost.IsClickable);
 
     string Point(string name)
     {
-        var go = Clickable(EngineHost.Roots().Where(r => r != null).ToList()).FirstOrDefault(g => g.name == name);
+        var go = Clickable(EngineHost.Roots()).FirstOrDefault(g => g.name == name);
         if (go == null) return "nothing clickable named " + name;
         EngineHost.Pointed = go;
         return null;
@@ -178,7 +198,8 @@ public partial class GameHost
         var seen = new List<string>();
         for (; errorsSeen < EngineHost.Errors.Count; errorsSeen++) {
             var e = EngineHost.Errors[errorsSeen];
-            var at = (e.StackTrace ?? "").Split('\n').FirstOrDefault(l => l.Contains(" in ")) ?? "";
+            var trace = (e.StackTrace ?? "").Split('\n');
+            var at = trace.FirstOrDefault(l => l.Contains(" in ")) ?? trace[0];
             seen.Add(e.GetType().Name + ": " + e.Message + " " + at.Trim());
         }
         return string.Concat(seen.GroupBy(x => x).Select(g => "! " + g.Key + (g.Count() > 1 ? " (x" + g.Count() + ")" : "") + "\n"));

@@ -130,10 +130,13 @@ namespace UnityEngine
         // Resources prefabs are templates outside the scene and not listed.
         public static IEnumerable<GameObject> Roots() { return Runtime.roots.FindAll(g => !g.destroyed); }
         public static bool IsLive(GameObject go) { return Runtime.Live(go); }   // not destroyed, and it and all its parents active
-        // What Physics.Linecast and OnMouseOver/OnMouseDown take as pointed at: live, with a Collider (none is made blank here).
+        // What Physics.Linecast and OnMouseOver/OnMouseDown take as pointed at: live, with a Collider (none is made blank
+        // here), and not scaled to nothing in x or y (a collider of zero size can't be hit).
         public static bool IsClickable(GameObject go)
         {
             if (!Runtime.Live(go)) return false;
+            Vector3 s = go.transform.lossyScale;
+            if (s.x == 0 || s.y == 0) return false;
             foreach (Component c in go.components) if (c is Collider) return true;
             return false;
         }
