@@ -135,6 +135,7 @@ public partial class GameHost
         sb.Append("buttons: ").Append(string.Join(", ", Clickable(roots).Select(g => g.name).Distinct())).Append('\n');
         if (EngineHost.GuiDrawn.Count > 0) sb.Append("gui: ").Append(string.Join(" | ", EngineHost.GuiDrawn)).Append('\n');
         PrintField(sb);
+        PrintHint(sb);   // part 6: the hidden-object level
         return sb.Append(NewErrors()).ToString();
     }
 

@@ -57,5 +57,6 @@ public static class Scenes
         // Inferred (nothing fetches them, they only fit there): the particle prefabs' self-destroying scripts.
         p["Prefabs/FX/Sparks"] = new[] { "O_Sparks" };      // reads its own ParticleEmitter
         p["Prefabs/FX/Sparkle"] = new[] { "O_Sparkle" };    // needs children Sparkle1/Sparkle2
+        p["Prefabs/blackHole"] = new[] { "blackHole" };     // the darkness of a hidden-object level, follows the cursor
     }
 }
