@@ -131,7 +131,7 @@ public partial class GameHost
             sb.Append("tables: ").Append(string.Join(", ", Children(menu)
                 .Where(c => c.name.StartsWith("M_") && c.name != "M_BG" && Live(c)).Select(c => c.name))).Append('\n');
         foreach (SpriteTextMesh t in Components(roots, typeof(SpriteTextMesh)))
-            if (t.Text != "") sb.Append("  ").Append(t.gameObject.name).Append(": ").Append(t.Text ?? "(null)").Append('\n');
+            if (t.Text != "" && EngineHost.IsSeen(t.gameObject)) sb.Append("  ").Append(t.gameObject.name).Append(": ").Append(t.Text ?? "(null)").Append('\n');
         sb.Append("buttons: ").Append(string.Join(", ", Clickable(roots).Select(g => g.name).Distinct())).Append('\n');
         if (EngineHost.GuiDrawn.Count > 0) sb.Append("gui: ").Append(string.Join(" | ", EngineHost.GuiDrawn)).Append('\n');
         PrintField(sb);

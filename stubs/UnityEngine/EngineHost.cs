@@ -140,6 +140,14 @@ namespace UnityEngine
             foreach (Component c in go.components) if (c is Collider) return true;
             return false;
         }
+        // What the player sees of it: live, not scaled to nothing, and its own material not fully transparent.
+        public static bool IsSeen(GameObject go)
+        {
+            Vector3 s = go.transform.lossyScale;
+            if (!Runtime.Live(go) || s.x == 0 || s.y == 0) return false;
+            foreach (Component c in go.components) if (c is Renderer r && (object)r.shared != null && r.shared.color.a <= 0) return false;
+            return true;
+        }
         public static List<string> Log = new List<string>();       // Debug.Log and print (and exceptions from game code, "Exception: ...")
         public static List<Exception> Errors = new List<Exception>();   // exceptions thrown by game code (logged and skipped, as Unity does)
         public static string DataPath;                             // Application.dataPath (default: <program folder>/Game_Data)
