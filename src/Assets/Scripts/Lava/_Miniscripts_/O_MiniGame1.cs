@@ -1,7 +1,63 @@
-// O_MiniGame1: the "Trap" mini-game (liberator of butterflies, gameType 11). Its behaviour comes with part 8;
-// its callers use no member of it.
+// O_MiniGame1: the "Trap" mini-game (liberator of butterflies, gameType 11). The level file's "amount" butterflies
+// (copies of the prefab's child "butterfly", clickable) sit in the trap; a click frees one, which flies away
+// (Create.flyButterfly, O_FlyButterfly). All freed is a win (O_Gameplay.endLevel); the time ("timeLevel") runs out
+// as the console and O_Gameplay run it. Won without a click beside a butterfly: the accuracy achievement.
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class O_MiniGame1 : MonoBehaviour
 {
+    public List<GameObject> trapped = new List<GameObject>();
+    public int wrong;
+
+    void Start()
+    {
+        Hashtable hash = new Hashtable();
+        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", hash);
+        O_M_Console.timeLevel = (float)hash["timeLevel"];
+
+        GameObject but = transform.Find("butterfly").gameObject;
+        but.renderer.enabled = false;
+        for (int i = 0; i < (int)hash["amount"]; i++)
+        {
+            GameObject b = (GameObject)Instantiate(but);
+            b.name = "butterfly";
+            b.transform.parent = transform;
+            b.transform.localPosition = new Vector3(-2.4f + i % 5 * 1.2f, 0.6f - i / 5 * 1.2f, 0);
+            b.renderer.enabled = true;
+            b.AddComponent("BoxCollider");
+            trapped.Add(b);
+        }
+    }
+
+    void Update()
+    {
+        if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel || !Input.GetMouseButtonDown(0))
+            return;
+
+        GameObject b = O_Cursor.globalPicketObject;
+        if (b == null)
+        {
+            wrong++;
+            O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);
+        }
+        if (b == null || !trapped.Contains(b))
+            return;
+
+        // Free it
+        trapped.Remove(b);
+        Create.flyButterfly(b.transform.localPosition.x, b.transform.localPosition.y, Random.Range(0f, 360f), b);
+        Destroy(b);
+        O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
+        O_Gameplay.playerScoreTemp += 100;
+        O_Cursor.globalClickedObject = null;
+
+        if (trapped.Count == 0)
+        {
+            if (wrong == 0)
+                Create.ShortMessage(6, 0, 0, 0, 0);
+            O_Gameplay.endLevel = true;
+        }
+    }
 }

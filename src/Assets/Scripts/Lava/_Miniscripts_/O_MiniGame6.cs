@@ -1,7 +1,108 @@
-// O_MiniGame6: the "PK" mini-game (master of snowflakes, gameType 7). Its behaviour comes with part 8;
-// its callers use no member of it.
+// O_MiniGame6: the "PK" mini-game (master of snowflakes, gameType 7). Every "period" seconds the next of `kinds`
+// (copies of the prefab's children of those names, clickable) falls from the top at "speed"; a click on a
+// "snowflake" catches it. The level file's "amount" caught is a win (O_Gameplay.endLevel); "missMax" snowflakes
+// fallen uncaught lose (menu 87). Won with none missed and no click beside a snowflake: the accuracy achievement.
+// O_MiniGame7 plays the same rule with the Snow Queen's objects.
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class O_MiniGame6 : MonoBehaviour
 {
+    public int amount;      // snowflakes still to catch
+    public int missed;      // snowflakes fallen uncaught
+    public int wrong;       // clicks that caught nothing
+    protected Hashtable hash = new Hashtable();
+    protected string[] kinds = { "snowflake" };
+
+    int missMax;
+    int count;
+    float speed;
+    float period;
+    float timeNext;
+    Hashtable template = new Hashtable();
+    List<GameObject> falling = new List<GameObject>();
+
+    protected virtual void Start()
+    {
+        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", hash);
+        O_M_Console.timeLevel = (float)hash["timeLevel"];
+        amount = (int)hash["amount"];
+        missMax = (int)hash["missMax"];
+        speed = (float)hash["speed"];
+        period = timeNext = (float)hash["period"];
+
+        foreach (string k in kinds)
+        {
+            if (template[k] != null) continue;
+            GameObject t = transform.Find(k).gameObject;
+            t.renderer.enabled = false;
+            template[k] = t;
+        }
+    }
+
+    void Update()
+    {
+        if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
+            return;
+
+        // The next one
+        timeNext -= Time.deltaTime;
+        if (timeNext <= 0)
+        {
+            timeNext = period;
+            string k = kinds[count++ % kinds.Length];
+            GameObject f = (GameObject)Instantiate((GameObject)template[k]);
+            f.name = k;
+            f.transform.parent = transform;
+            f.transform.localPosition = new Vector3(Random.Range(-4f, 4f), 4f, 0);
+            f.renderer.enabled = true;
+            f.AddComponent("BoxCollider");
+            falling.Add(f);
+        }
+
+        // Falling
+        foreach (GameObject f in falling.ToArray())
+        {
+            f.transform.localPosition += new Vector3(0, -speed * Time.deltaTime, 0);
+            if (f.transform.localPosition.y > -3.5f) continue;
+            falling.Remove(f);
+            Destroy(f);
+            if (f.name == "snowflake" && ++missed >= missMax)
+            {
+                O_Menu.menuLevel = 87;
+                return;
+            }
+        }
+
+        if (!Input.GetMouseButtonDown(0))
+            return;
+        GameObject ob = O_Cursor.globalPicketObject;
+        if (ob != null && !falling.Contains(ob))
+            return;     // the console's buttons
+        if (ob == null || ob.name != "snowflake")
+        {
+            O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);
+            Wrong();
+            return;
+        }
+
+        // Caught
+        falling.Remove(ob);
+        Destroy(ob);
+        O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
+        O_Gameplay.playerScoreTemp += 50;
+        O_Cursor.globalClickedObject = null;
+        if (--amount == 0)
+        {
+            if (missed == 0 && wrong == 0)
+                Create.ShortMessage(6, 0, 0, 0, 0);
+            O_Gameplay.endLevel = true;
+        }
+    }
+
+    protected virtual void Wrong()
+    {
+        wrong++;
+    }
 }
