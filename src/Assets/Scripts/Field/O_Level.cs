@@ -1,7 +1,20 @@
-// O_Level: the match level (gameType 0), on the prefab Prefabs/Level. Its behaviour (reading the level
-// file, building the field, clicks, gravity, tasks, win and lose, S_Level) comes with part 4 (match level);
-// for now it holds only the members its callers use.
+// O_Level: the match level (gameType 0), on the prefab Prefabs/Level. Create.Level hands it the level file's
+// hash (levelHashReal) after the component exists, so Start reads it (L_Level) and builds the field.
+// The field is four grids [ix, iy]: ix the column from the left, iy the row from the top, 1-based inside a
+// border (13 x 9 cells), a cell's place (-(ix-1), -(iy-1)): fieldDim cells and blocks, fieldDim2 pieces (1..9),
+// bonuses (101..112) and artifacts (700, 701..711), fieldDim3 ice, fieldDim4 the clicked cell (O_FieldPlane).
+// levelBeh: 0 Ready-Go, 100 playing (a clicked piece takes away its group of touching alike pieces if it has
+// 2 or more, a lone piece is a miss; the cells under and beside the group get ApplyDamage: blocks, Cells,
+// ice and bonuses; pieces and bonuses fall into the cells below), 160 all tasks done (Perfect), then
+// O_Gameplay.endLevel. A clicked bonus gets ApplyDamage too (O_Bonus does the rest).
+// The level file, as S_Level writes it: GameType, tipTipsOnThisLevel (real), timeLevel, taskLevel1 (blocks),
+// taskLevel2 (Cells), taskLevel3_1..3 with their _Tip (pieces to collect), youNeedBonus2 (real, bonus rate),
+// permitPiece and permitBonus ("1 0 1 ...": pieces 1..9, bonuses 1..12), and the layers fieldDim, fieldDim2,
+// fieldDim3: a line a row from the top, its numbers by column from the left. A missing key counts as 0
+// (the time as 120 s, O_M_Console's): without a file Create.Level gives an empty hash, an empty level.
+using System;
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class O_Level : MonoBehaviour
@@ -25,7 +38,7 @@ public class O_Level : MonoBehaviour
     public static float youNeedBonus2;
     public static bool createButterflyHint;
 
-    public static float amountBlock;
+    public static float amountBlock;    // hits the blocks still need (O_FieldPlane counts each hit)
     public static float createdBlock;
 
     public static int levelBeh;
@@ -47,34 +60,362 @@ public class O_Level : MonoBehaviour
     public static float taskLevel3_3;
     public static float taskLevelWasPieces;
 
-    // Help, Tips, TimeIsUp and the editor call this from their Start, with or without a level:
-    // it must give back an object. Part 4 gives it the sprite of the cell, piece, bonus or block.
+    const int W = 13, H = 9;
+    const int minGroup = 2;     // a lone piece is a miss (O_Gameplay.accuracyAmateurTrophy7); two alike make a group
+    float fallTime;
+
+    void Start()
+    {
+        level = gameObject;
+        levelTransform = transform;
+        transform.localPosition = new Vector3(3, 2, 0);     // half size, the field's middle (-6, -4) on the
+        transform.localScale = new Vector3(0.5f, 0.5f, 0.5f); // screen's: as Create.TipsCreate places its window
+        O_M_LevelResult.ZeroVariable();
+        curLevel = O_Gameplay.currentLevel;
+        O_Gameplay.accuracyAmateurTrophy7 = 0;
+        artifactHave = false;
+        artefTexture = null;
+        youNeedBonus = 0;
+        createButterflyHint = false;
+        globalAlpha = 0;
+        levelBeh = 0;
+        timeCr = Time.time;
+        L_Level(levelHashReal);
+        Array.Clear(fieldDim4, 0, fieldDim4.Length);
+
+        amountBlock = 0;
+        for (int ix = 1; ix <= W; ix++)
+            for (int iy = 1; iy <= H; iy++) {
+                int tip = fieldDim[ix, iy], tip2 = fieldDim2[ix, iy];
+                C_FieldPlane(ix, iy, tip);
+                if (tip > 100 && tip < 599) amountBlock += SetTipBlocks(tip).y;
+                if (tip2 > 0 && tip2 < 100) Create.Piece(ix, iy, tip2);
+                if (tip2 > 100 && tip2 < 700) C_Bonus(ix, iy, tip2);
+                if (tip2 > 700) C_Artifact(ix, iy, tip2);
+                if (fieldDim3[ix, iy] != 0) Create.FieldIce(1, ix, iy);
+            }
+        createdBlock = amountBlock;
+
+        O_M_Console.timeLevel = timeLevel;
+        O_M_Console.U_M_Console();
+    }
+
+    void Update()
+    {
+        switch (levelBeh) {
+            case 0:
+                Create.ShortMessage(1, -6, -4, -6, -4);
+                levelBeh = 10;
+                break;
+            case 10: // Ready, Go
+                globalAlpha = Utilites.CurveValue3(globalAlpha, 1, 1);
+                if (!O_Gameplay.shortMessages) { globalAlpha = 1; levelBeh = 100; }
+                break;
+            case 100: // playing
+                if (O_Gameplay.itsEditor == 1) break;
+                for (int ix = 1; ix <= W; ix++)
+                    for (int iy = 1; iy <= H; iy++)
+                        if (fieldDim4[ix, iy] == 1) {
+                            fieldDim4[ix, iy] = 0;
+                            if (O_Menu.menuLevel == 100) Click(ix, iy);
+                        }
+                if (Time.time - fallTime > 0.06f) { fallTime = Time.time; Fall(); }
+                if (TasksDone()) levelBeh = 160;
+                break;
+            case 160: // all tasks done
+                Create.ShortMessage(3, -6, -4, -6, -4);
+                levelBeh = 170;
+                break;
+            case 170:
+                if (!O_Gameplay.shortMessages) { O_Gameplay.endLevel = true; levelBeh = 180; }
+                break;
+        }
+    }
+
+    void Click(int ix, int iy)
+    {
+        int tip = fieldDim2[ix, iy];
+        GameObject bonus;
+        if (tip > 100 && tip < 700) {                   // a bonus: it goes off
+            if (FieldObjects().TryGetValue(ix * 100 + iy, out bonus)) bonus.SendMessage("ApplyDamage", 1);
+            return;
+        }
+        if (tip < 1 || tip > 9) return;
+        bool[,] group = new bool[W + 2, H + 2];
+        int n = Group(ix, iy, tip, group);
+        if (n < minGroup) {
+            O_Gameplay.accuracyAmateurTrophy7++;
+            O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);
+            return;
+        }
+        O_Audio.soundSource.PlayOneShot(O_Audio.Piets01P);
+        O_Gameplay.playerScoreTemp += 10 * n * n;
+        if (n > O_M_LevelResult.topCollapse) O_M_LevelResult.topCollapse = n;
+        Damage(group);
+    }
+
+    // The touching pieces of that tip, not under ice, marked in group; their number.
+    public static int Group(int ix, int iy, int tip, bool[,] group)
+    {
+        int n = 0;
+        Stack<int> todo = new Stack<int>();
+        todo.Push(ix * 100 + iy);
+        while (todo.Count > 0) {
+            int c = todo.Pop(), x = c / 100, y = c % 100;
+            if (x < 1 || x > W || y < 1 || y > H || group[x, y] || fieldDim2[x, y] != tip || fieldDim3[x, y] != 0) continue;
+            group[x, y] = true;
+            n++;
+            todo.Push((x + 1) * 100 + y); todo.Push((x - 1) * 100 + y);
+            todo.Push(x * 100 + y + 1); todo.Push(x * 100 + y - 1);
+        }
+        return n;
+    }
+
+    // ApplyDamage to the pieces of the group and to the blocks, Cells, ice and bonuses on and beside it.
+    void Damage(bool[,] group)
+    {
+        bool[,] near = new bool[W + 2, H + 2];
+        for (int x = 1; x <= W; x++)
+            for (int y = 1; y <= H; y++)
+                near[x, y] = group[x, y] || group[x - 1, y] || group[x + 1, y] || group[x, y - 1] || group[x, y + 1];
+        List<GameObject> hit = new List<GameObject>();
+        foreach (Transform child in levelTransform) {
+            O_Piece p = child.GetComponent("O_Piece") as O_Piece;
+            O_FieldPlane f = child.GetComponent("O_FieldPlane") as O_FieldPlane;
+            O_FieldIce i = child.GetComponent("O_FieldIce") as O_FieldIce;
+            O_Bonus b = child.GetComponent("O_Bonus") as O_Bonus;
+            if ((p != null && group[p.ix, p.iy]) || (f != null && near[f.ix, f.iy] && fieldDim[f.ix, f.iy] > 100)
+                || (i != null && near[i.ix, i.iy]) || (b != null && child.name == "bonus" && near[b.ix, b.iy]))
+                hit.Add(child.gameObject);
+        }
+        foreach (GameObject g in hit) {
+            O_FieldPlane f = g.GetComponent("O_FieldPlane") as O_FieldPlane;
+            bool cell = f != null && f.tip > 500 && f.tip < 600;
+            g.SendMessage("ApplyDamage", 1);
+            if (cell && fieldDim[f.ix, f.iy] == 1) O_M_LevelResult.cellsDestroyed++;
+        }
+    }
+
+    // One step down for every piece and bonus with a free cell (a plain cell or a Cell, no ice) under it.
+    public static void Fall()
+    {
+        Dictionary<int, GameObject> obs = null;
+        for (int iy = H - 1; iy >= 1; iy--)
+            for (int ix = 1; ix <= W; ix++) {
+                int tip = fieldDim2[ix, iy], down = fieldDim[ix, iy + 1];
+                if (tip < 1 || tip >= 700 || fieldDim2[ix, iy + 1] != 0 || fieldDim3[ix, iy] != 0 || fieldDim3[ix, iy + 1] != 0
+                    || !(down == 1 || (down > 500 && down < 600))) continue;
+                if (obs == null) obs = FieldObjects();
+                GameObject g;
+                fieldDim2[ix, iy] = 0;
+                fieldDim2[ix, iy + 1] = tip;
+                if (!obs.TryGetValue(ix * 100 + iy, out g)) continue;
+                O_Piece p = g.GetComponent("O_Piece") as O_Piece;
+                O_Bonus b = g.GetComponent("O_Bonus") as O_Bonus;
+                if (p != null) p.iy = iy + 1;
+                if (b != null) { b.iy = iy + 1; g.transform.localPosition = new Vector3(-(ix - 1), -iy, g.transform.localPosition.z); }
+                obs.Remove(ix * 100 + iy);
+                obs[ix * 100 + iy + 1] = g;
+            }
+    }
+
+    // The live pieces and field bonuses by cell (ix * 100 + iy).
+    static Dictionary<int, GameObject> FieldObjects()
+    {
+        Dictionary<int, GameObject> obs = new Dictionary<int, GameObject>();
+        foreach (Transform child in levelTransform) {
+            O_Piece p = child.GetComponent("O_Piece") as O_Piece;
+            O_Bonus b = child.GetComponent("O_Bonus") as O_Bonus;
+            if (p != null && p.levelBehaviour < 90) obs[p.ix * 100 + p.iy] = child.gameObject;
+            if (b != null && child.name == "bonus") obs[b.ix * 100 + b.iy] = child.gameObject;
+        }
+        return obs;
+    }
+
+    // Blocks (taskLevel1), Cells (taskLevel2) and the pieces to collect (taskLevel3_x): none left.
+    public static bool TasksDone()
+    {
+        if (taskLevel1 == 1 && amountBlock > 0) return false;
+        if (taskLevel3_1 > 0 || taskLevel3_2 > 0 || taskLevel3_3 > 0) return false;
+        if (taskLevel2 == 1)
+            foreach (int tip in fieldDim) if (tip > 500 && tip < 600) return false;
+        return true;
+    }
+
+    // Help, Tips, TimeIsUp and the editor call this from their Start, with or without a level: a sprite,
+    // gtipOb 1 a cell, 2 a piece, 3 a bonus (its 32 frames in res.bonuses), 4 a block.
     public static GameObject C_FieldObject(int x, int y, int gtipOb, int tip)
     {
-        GameObject fieldObject = new GameObject("fieldObject");
+        GameObject fieldObject;
+        switch (gtipOb) {
+            case 2:
+                fieldObject = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[SetTipPieces(tip)]);
+                break;
+            case 3:
+                fieldObject = (GameObject)Instantiate(res.plane);
+                fieldObject.renderer.sharedMaterial = res.bonuses;
+                Utilites.SetTextureCadr(fieldObject, (tip - 100) * 32 + 1, true);
+                break;
+            default:
+                fieldObject = (GameObject)Instantiate(O_Gameplay.stockFieldPlane[(int)SetTipBlocks(tip).x]);
+                break;
+        }
+        fieldObject.active = true;
+        fieldObject.name = "fieldObject";
         fieldObject.transform.localPosition = new Vector3(-(x - 1), -(y - 1), 0);
         return fieldObject;
     }
 
     public static void C_FieldPlane(int ix, int iy, int tip)
     {
+        GameObject g = C_FieldObject(ix, iy, 1, tip);
+        g.name = "fieldPlane";
+        g.transform.parent = levelTransform;
+        g.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), 0);
+        g.transform.localScale = new Vector3(1, 1, 1);
+        g.tag = "fieldObject";
+        g.AddComponent("BoxCollider");
+        O_FieldPlane f = g.AddComponent("O_FieldPlane") as O_FieldPlane;
+        f.tip = tip;
+        f.ix = ix;
+        f.iy = iy;
+        fieldDim[ix, iy] = tip;
     }
 
     public static void C_Bonus(int ix, int iy, int tip)
     {
+        GameObject g = C_FieldObject(ix, iy, 3, tip);
+        g.name = "bonus";
+        g.transform.parent = levelTransform;
+        g.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), 0.1f);
+        g.transform.localScale = new Vector3(1, 1, 1);
+        O_Bonus b = g.AddComponent("O_Bonus") as O_Bonus;
+        b.tip = tip;
+        b.ix = ix;
+        b.iy = iy;
+        fieldDim2[ix, iy] = tip;
     }
 
+    // An artifact (701..711) on its 2 x 2 cells (the other three marked 700) under the artifact ice.
+    static void C_Artifact(int ix, int iy, int tip)
+    {
+        GameObject g = (GameObject)Instantiate(res.plane);
+        g.name = "artifact";
+        g.transform.parent = levelTransform;
+        g.transform.localPosition = new Vector3(-(ix - 1) - 0.5f, -(iy - 1) - 0.5f, 1);
+        g.transform.localScale = new Vector3(2, 2, 2);
+        O_Artifact a = g.AddComponent("O_Artifact") as O_Artifact;
+        a.tip = tip;
+        a.ix = ix;
+        a.iy = iy;
+        g.active = true;
+        Create.ArtifactIce(ix, iy);
+    }
+
+    // A piece's frame in the Blocks atlas (O_Gameplay.stockFieldPlane): pieces 1..9 are its first frames.
     public static int SetTipPieces(int tip)
     {
-        return 0;
+        return tip;
     }
 
+    // A cell's or block's frame in the Blocks atlas (x) and the hits it still takes (y): blocks 2xx come in pairs
+    // (201 two hits, a hit makes it 202 with one), 3xx in threes, the rest take one. The art is not in the tree:
+    // the frames are a guess, cells 0..31 at 49.., the rose block 337 at 81 (its animation's first), blocks from 113.
     public static Vector2 SetTipBlocks(int tip)
     {
-        return Vector2.zero;
+        int n = tip % 100 - 1, hits = 1;
+        if (tip / 100 == 2) hits = 2 - n % 2;
+        if (tip / 100 == 3) hits = 3 - n % 3;
+        int frame = tip < 100 ? 49 + tip : tip == 337 ? 81 : 96 + tip / 100 * 16 + (n + 16) % 16 + 1;
+        return new Vector2(frame, hits);
     }
 
+    // The level from a level file's hash into the statics.
+    public static void L_Level(Hashtable h)
+    {
+        timeLevel = h.ContainsKey("timeLevel") ? (int)h["timeLevel"] : 120;    // O_M_Console's own time
+        taskLevel1 = Int(h, "taskLevel1");
+        taskLevel2 = Int(h, "taskLevel2");
+        taskLevel3_1_Tip = Int(h, "taskLevel3_1_Tip");
+        taskLevel3_1 = Int(h, "taskLevel3_1");
+        taskLevel3_2_Tip = Int(h, "taskLevel3_2_Tip");
+        taskLevel3_2 = Int(h, "taskLevel3_2");
+        taskLevel3_3_Tip = Int(h, "taskLevel3_3_Tip");
+        taskLevel3_3 = Int(h, "taskLevel3_3");
+        taskLevelWasPieces = taskLevel3_1 + taskLevel3_2;
+        youNeedBonus2 = h.ContainsKey("youNeedBonus2") ? (float)h["youNeedBonus2"] : 0;
+        int[] p = Numbers(h, "permitPiece"), b = Numbers(h, "permitBonus");
+        for (int k = 1; k < permitPiece.Length; k++) permitPiece[k] = k <= p.Length && p[k - 1] == 1;
+        for (int k = 1; k < permitBonus.Length; k++) permitBonus[k] = k <= b.Length && b[k - 1] == 1;
+        L_Dim(h, "fieldDim", fieldDim);
+        L_Dim(h, "fieldDim2", fieldDim2);
+        L_Dim(h, "fieldDim3", fieldDim3);
+    }
+
+    static int Int(Hashtable h, string key)
+    {
+        return h.ContainsKey(key) ? (int)h[key] : 0;
+    }
+
+    static int[] Numbers(Hashtable h, string key)
+    {
+        return Numbers(h.ContainsKey(key) ? (string)h[key] : "");
+    }
+
+    static int[] Numbers(string s)
+    {
+        return Array.ConvertAll(s.Split(new[] { ' ', '\t', '\r' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+    }
+
+    static void L_Dim(Hashtable h, string key, int[,] dim)
+    {
+        Array.Clear(dim, 0, dim.Length);
+        string[] rows = (h.ContainsKey(key) ? (string)h[key] : "").Trim().Split('\n');
+        for (int iy = 1; iy <= H && iy <= rows.Length; iy++) {
+            int[] row = Numbers(rows[iy - 1]);
+            for (int ix = 1; ix <= W && ix <= row.Length; ix++) dim[ix, iy] = row[ix - 1];
+        }
+    }
+
+    static string S_Dim(int[,] dim)
+    {
+        string[] rows = new string[H];
+        for (int iy = 1; iy <= H; iy++) {
+            string[] row = new string[W];
+            for (int ix = 1; ix <= W; ix++) row[ix - 1] = "" + dim[ix, iy];
+            rows[iy - 1] = string.Join(" ", row);
+        }
+        return string.Join("\n", rows);
+    }
+
+    static string S_Permit(bool[] permit)
+    {
+        string[] s = new string[permit.Length - 1];
+        for (int k = 1; k < permit.Length; k++) s[k - 1] = permit[k] ? "1" : "0";
+        return string.Join(" ", s);
+    }
+
+    // The editor's save: the level as it is now, to the file Create.Level reads.
     public static void S_Level()
     {
+        Hashtable h = new Hashtable();
+        h["GameType"] = 0;
+        h["tipTipsOnThisLevel"] = O_Gameplay.tipTipsOnThisLevel;
+        h["timeLevel"] = timeLevel;
+        h["taskLevel1"] = taskLevel1;
+        h["taskLevel2"] = taskLevel2;
+        h["taskLevel3_1_Tip"] = (int)taskLevel3_1_Tip;
+        h["taskLevel3_1"] = (int)taskLevel3_1;
+        h["taskLevel3_2_Tip"] = (int)taskLevel3_2_Tip;
+        h["taskLevel3_2"] = (int)taskLevel3_2;
+        h["taskLevel3_3_Tip"] = (int)taskLevel3_3_Tip;
+        h["taskLevel3_3"] = (int)taskLevel3_3;
+        h["youNeedBonus2"] = youNeedBonus2;
+        h["permitPiece"] = S_Permit(permitPiece);
+        h["permitBonus"] = S_Permit(permitBonus);
+        h["fieldDim"] = S_Dim(fieldDim);
+        h["fieldDim2"] = S_Dim(fieldDim2);
+        h["fieldDim3"] = S_Dim(fieldDim3);
+        PListSerializer.SavePlistToFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", h);
     }
 }

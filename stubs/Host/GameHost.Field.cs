@@ -1,0 +1,55 @@
+// The host standing in for the Unity player: the match field (game type 0). `cell X Y` points at the field cell
+// in column X, row Y (from 1 at the top left, O_Level's ix, iy) and clicks it, as the player's mouse would; the
+// printout shows the field as text while a match level is live.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public partial class GameHost
+{
+    partial void FieldCommand(string verb, string arg, ref bool done, ref string msg)
+    {
+        if (verb != "cell") return;
+        done = true;
+        var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (xy.Length != 2 || !int.TryParse(xy[0], out int x) || !int.TryParse(xy[1], out int y)) { msg = "usage: cell X Y"; return; }
+        var cell = LiveLevel() ? O_Level.level.GetComponentsInChildren(typeof(O_FieldPlane)).Cast<O_FieldPlane>()
+            .FirstOrDefault(f => f.ix == x && f.iy == y && EngineHost.IsClickable(f.gameObject)) : null;
+        if (cell == null) { msg = "no field cell " + x + " " + y; return; }
+        EngineHost.Pointed = cell.gameObject;
+        EngineHost.MouseDown(0); Frames(2); EngineHost.MouseUp(0); mouseHeld = false;
+    }
+
+    static bool LiveLevel() => O_Gameplay.gameType == 0 && O_Level.level != null && Live(O_Level.level);
+
+    // One token a cell: a piece 1-9, a bonus b1-b12, an artifact A, empty '.', a block #N (N hits left),
+    // a generator v, another cell o, no cell blank; '*' ice over it, 'c' a Cell under it.
+    partial void PrintField(StringBuilder sb)
+    {
+        if (!LiveLevel()) return;
+        sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, 13).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');
+        for (int y = 1; y <= 9; y++) {
+            sb.Append("  row ").Append(y.ToString().PadRight(3));
+            for (int x = 1; x <= 13; x++) {
+                int c = O_Level.fieldDim[x, y], p = O_Level.fieldDim2[x, y];
+                string t = c == 0 ? "" : c == 3 || c == 4 || c == 17 || c == 24 || c == 25 || c == 26 || c == 29 || c == 30 ? "v"
+                    : c > 100 && (c < 500 || c > 599) ? "#" + (int)O_Level.SetTipBlocks(c).y
+                    : p >= 700 ? "A" : p > 100 ? "b" + (p - 100) : p > 0 ? "" + p : c == 1 || c > 500 ? "." : "o";
+                if (O_Level.fieldDim3[x, y] != 0) t += "*";
+                if (c > 500 && c < 600) t += "c";
+                sb.Append(t.PadRight(4));
+            }
+            sb.Length = sb.ToString().TrimEnd(' ').Length;
+            sb.Append('\n');
+        }
+        string Task(float tip, float left) => tip > 0 ? ", gem " + tip + " x" + left : "";
+        sb.Append(string.Format(CultureInfo.InvariantCulture, "levelBeh {0}  time left {1:0}s  score {2:0}  tasks: blocks {3}, cells {4}{5}{6}{7}\n",
+            O_Level.levelBeh, O_M_Console.timeLevel - O_M_Console.timeGameplay, O_Gameplay.playerScoreTemp,
+            O_Level.taskLevel1 == 1 ? O_Level.amountBlock + " hits left" : "-",
+            O_Level.taskLevel2 == 1 ? "" + O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
+            Task(O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), Task(O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2),
+            Task(O_Level.taskLevel3_3_Tip, O_Level.taskLevel3_3)));
+    }
+}
