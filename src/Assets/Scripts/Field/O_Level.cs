@@ -95,6 +95,7 @@ public class O_Level : MonoBehaviour
                 if (fieldDim3[ix, iy] != 0) Create.FieldIce(1, ix, iy);
             }
         createdBlock = amountBlock;
+        gameObject.SetActiveRecursively(true);     // the copies of res.plane (artifact, its ice) come inactive
 
         O_M_Console.timeLevel = timeLevel;
         O_M_Console.U_M_Console();
@@ -114,11 +115,14 @@ public class O_Level : MonoBehaviour
             case 100: // playing
                 if (O_Gameplay.itsEditor == 1) break;
                 for (int ix = 1; ix <= W; ix++)
-                    for (int iy = 1; iy <= H; iy++)
+                    for (int iy = 1; iy <= H; iy++) {
                         if (fieldDim4[ix, iy] == 1) {
                             fieldDim4[ix, iy] = 0;
                             if (O_Menu.menuLevel == 100) Click(ix, iy);
                         }
+                        // the ice on an artifact's own cell is broken: its big ice shatters, the rest of its ice can break
+                        if (fieldDim2[ix, iy] > 700 && fieldDim3[ix, iy] == 0 && O_ArtifactIce.levelBeh == 0) O_ArtifactIce.levelBeh = 100;
+                    }
                 if (Time.time - fallTime > 0.06f) { fallTime = Time.time; Fall(); }
                 if (TasksDone()) levelBeh = 160;
                 break;
@@ -155,7 +159,7 @@ public class O_Level : MonoBehaviour
     }
 
     // The touching pieces of that tip, not under ice, marked in group; their number.
-    public static int Group(int ix, int iy, int tip, bool[,] group)
+    static int Group(int ix, int iy, int tip, bool[,] group)
     {
         int n = 0;
         Stack<int> todo = new Stack<int>();
@@ -197,7 +201,7 @@ public class O_Level : MonoBehaviour
     }
 
     // One step down for every piece and bonus with a free cell (a plain cell or a Cell, no ice) under it.
-    public static void Fall()
+    static void Fall()
     {
         Dictionary<int, GameObject> obs = null;
         for (int iy = H - 1; iy >= 1; iy--)
@@ -233,7 +237,7 @@ public class O_Level : MonoBehaviour
     }
 
     // Blocks (taskLevel1), Cells (taskLevel2) and the pieces to collect (taskLevel3_x): none left.
-    public static bool TasksDone()
+    static bool TasksDone()
     {
         if (taskLevel1 == 1 && amountBlock > 0) return false;
         if (taskLevel3_1 > 0 || taskLevel3_2 > 0 || taskLevel3_3 > 0) return false;
@@ -308,7 +312,6 @@ public class O_Level : MonoBehaviour
         a.tip = tip;
         a.ix = ix;
         a.iy = iy;
-        g.active = true;
         Create.ArtifactIce(ix, iy);
     }
 
