@@ -11,7 +11,7 @@ public class MatchLevelTests
         p.Do("click bAdventure", "click " + difficulty, "click bClose", "click bNext", "click bPlay", "wait 3");
 
     // A piece with a like neighbour: beside a block or ice first, then a gem of the task (2).
-    static string Pick()
+    internal static string Pick()
     {
         int bx = 0, by = 0, best = -1;
         for (int x = 1; x <= 13; x++)
