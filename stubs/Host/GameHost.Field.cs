@@ -1,6 +1,7 @@
 // The host standing in for the Unity player: the match field (game type 0). `cell X Y` points at the field cell
 // in column X, row Y (from 1 at the top left, O_Level's ix, iy) and clicks it, as the player's mouse would; the
-// printout shows the field as text while a match level is live.
+// printout shows the field as text while a match level is live, then the device charges (-1: not owned), the
+// mana, the coins, the device or spell armed on the cursor (O_Gameplay.cursorMagicDeviceTip) and a stopped time.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -51,5 +52,8 @@ public partial class GameHost
             O_Level.taskLevel2 == 1 ? "" + O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
             Task(O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), Task(O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2),
             Task(O_Level.taskLevel3_3_Tip, O_Level.taskLevel3_3)));
+        sb.Append(string.Format("magic: leaf {0}, clover {1}, flower {2}, mana {3}, coins {4}, armed {5}{6}\n", O_Gameplay.amountLeaf,
+            O_Gameplay.amountClover, O_Gameplay.amountFlower, O_Gameplay.amountMana, O_Gameplay.amountCouns,
+            O_Gameplay.cursorMagicDeviceTip, O_Gameplay.timeFreeze ? ", time stopped" : ""));
     }
 }

@@ -6,7 +6,8 @@
 // levelBeh: 0 Ready-Go, 100 playing (a clicked piece takes away its group of touching alike pieces if it has
 // 2 or more, a lone piece is a miss; the cells under and beside the group get ApplyDamage: blocks, Cells,
 // ice and bonuses; pieces and bonuses fall into the cells below), 160 all tasks done (Perfect), then
-// O_Gameplay.endLevel. A clicked bonus gets ApplyDamage too (O_Bonus does the rest).
+// O_Gameplay.endLevel. A clicked bonus gets ApplyDamage too (O_Bonus does the rest). A group of 8 or more
+// gives +200, of 12 or more +1000 (Create.Bonus1000).
 // The level file, as S_Level writes it: GameType, tipTipsOnThisLevel (real), timeLevel, taskLevel1 (blocks),
 // taskLevel2 (Cells), taskLevel3_1..3 with their _Tip (pieces to collect), youNeedBonus2 (real, bonus rate),
 // permitPiece and permitBonus ("1 0 1 ...": pieces 1..9, bonuses 1..12), and the layers fieldDim, fieldDim2,
@@ -155,6 +156,8 @@ public class O_Level : MonoBehaviour
         O_Audio.soundSource.PlayOneShot(O_Audio.Piets01P);
         O_Gameplay.playerScoreTemp += 10 * n * n;
         if (n > O_M_LevelResult.topCollapse) O_M_LevelResult.topCollapse = n;
+        GameObject piece;   // a big group: +200 from 8 pieces, +1000 from 12
+        if (n >= 8 && FieldObjects().TryGetValue(ix * 100 + iy, out piece)) Create.Bonus1000(piece, n >= 12 ? 2 : 1);
         Damage(group);
     }
 

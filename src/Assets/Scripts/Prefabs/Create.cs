@@ -723,6 +723,7 @@ public class Create : MonoBehaviour {
     public static void BonusWind(int ix, int iy, string direction) {
         var level = (GameObject)Instantiate(res.plane);
         level.transform.parent = O_Level.level.transform;
+        level.active = true;
 
         var tip = 103;
         level.renderer.sharedMaterial = mat.blocks;

@@ -1,7 +1,25 @@
-// O_Bonus1000: the +200 / +1000 score popup, on the prefabs Bonus200 and Bonus1000. Its behaviour comes
-// with part 5 (bonuses and effects); for now it holds only the members its callers use.
+// O_Bonus1000: the +200 / +1000 popup of a big group (tip 1 / 2, on the prefabs Bonus200 and Bonus1000, made
+// by Create.Bonus1000): the points count at once; it swells for a second, shrinks, and sends a glint to the
+// score (Create.FlyScore).
 using UnityEngine;
 
 public class O_Bonus1000 : MonoBehaviour {
     public int tip;
+
+    float timeCr;
+    float scale;
+
+    void Start() {
+        timeCr = Time.time;
+        O_Gameplay.playerScoreTemp += tip == 2 ? 1000 : 200;
+    }
+
+    void Update() {
+        scale = Utilites.CurveValue3(scale, Time.time - timeCr < 1 ? 1 : 0, 3);
+        transform.localScale = new Vector3(scale, scale, scale);
+        if (Time.time - timeCr > 1 && scale == 0) {
+            Create.FlyScore(gameObject, tip);
+            Destroy(gameObject);
+        }
+    }
 }

@@ -1,7 +1,15 @@
-// O_HideOb: a copy of an object that shrinks away. Its behaviour comes with part 5
-// (bonuses and effects); for now it holds only the members its callers use.
+// O_HideOb: the copy Create.HideOb leaves of an object that has gone (a bonus gone off): it shrinks from the
+// object's scale to nothing, then removes itself.
 using UnityEngine;
 
 public class O_HideOb : MonoBehaviour {
     public float scale;
+
+    void Update() {
+        scale = Utilites.CurveValue3(scale, 0, 3.2f);
+        transform.localScale = new Vector3(scale, scale, scale);
+        if (scale == 0) {
+            Destroy(gameObject);
+        }
+    }
 }

@@ -1,9 +1,23 @@
-// O_PieceFly: a piece flying to its magic device button. Its behaviour comes with part 5
-// (bonuses and effects); for now it holds only the members its callers use.
+// O_PieceFly: a blue, yellow or red piece (tip 2, 3, 4) that went, flying from its cell to the magic device it
+// charges (Create.PieceFly: bMagic3 Flower, bMagic1 Leaf, bMagic2 Clover, targetTr): there it adds 5 to the
+// charge (O_M_Console keeps it at most 100) and removes itself.
 using UnityEngine;
 
 public class O_PieceFly : MonoBehaviour {
     public int tip;
     public float targetY;
     public Transform targetTr;
+
+    void Update() {
+        transform.position = Vector3.Lerp(transform.position, targetTr.position, 5 * Time.deltaTime);
+        if (Vector3.Distance(transform.position, targetTr.position) < 0.3f) {
+            switch (tip) {
+                case 2: O_Gameplay.amountFlower += 5; break;
+                case 3: O_Gameplay.amountLeaf += 5; break;
+                case 4: O_Gameplay.amountClover += 5; break;
+            }
+            O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_P);
+            Destroy(gameObject);
+        }
+    }
 }
