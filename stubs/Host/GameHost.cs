@@ -135,6 +135,7 @@ public partial class GameHost
         sb.Append("buttons: ").Append(string.Join(", ", Clickable(roots).Select(g => g.name).Distinct())).Append('\n');
         if (EngineHost.GuiDrawn.Count > 0) sb.Append("gui: ").Append(string.Join(" | ", EngineHost.GuiDrawn)).Append('\n');
         PrintField(sb);
+        PrintMiniGame(sb);
         return sb.Append(NewErrors()).ToString();
     }
 

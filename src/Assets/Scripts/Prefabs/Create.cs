@@ -319,14 +319,17 @@ public class Create : MonoBehaviour {
     /// <summary>
     /// Создать клевер
     /// </summary>
-    public static void Clover(float x, float y, int tip, Material mat) {
+    public static GameObject Clover(float x, float y, int tip, Material mat) {
         var level = Instantiate(res.plane) as GameObject;
         level.transform.parent = O_Gameplay.level.transform;
+        level.transform.localPosition = new Vector3(x, y, 0);
 
         level.renderer.material = mat;
 
         level.AddComponent("O_Clever");
         var oClever = level.GetComponent("O_Clever") as O_Clever;
+        oClever.mat = mat; oClever.isClever4 = tip == 4;
+        return level;
     }
 
     /// <summary>

@@ -1,5 +1,9 @@
-// O_MiniGame4: the "Old Well" mini-game (defender of daisies, gameType 5). Its behaviour comes with part 7;
-// for now it holds only the members its callers use.
+// O_MiniGame4: the "Old Well" mini-game (defender of daisies, gameType 5), added by Create.Level to the Menu/miniGame4
+// prefab. Nine daisies stand in the bed at the centre (shields_pos[0]); three shields around it turn with the pointer
+// (shields_pos[1..3]). An O_FlyBug bug flies past every "bugTime" seconds and shoots (fire: an O_FireBall with its
+// smoky trail); a shield stops fireballs and bugs, a hit daisy falls (O_Flower4). No daisy left: lost (menuLevel 87);
+// the level's time held out: won (endLevel). The level sits at the origin, so its positions are world positions.
+using System.Collections;
 using UnityEngine;
 
 public class O_MiniGame4 : MonoBehaviour
@@ -9,7 +13,120 @@ public class O_MiniGame4 : MonoBehaviour
     public static GameObject[] flowers_obj = new GameObject[9];
     public static int frowers_left;
 
+    GameObject[] shields = new GameObject[4];
+    GameObject[] bugs = new GameObject[3];
+    GameObject fireball;
+    GameObject smoky;
+    GameObject textTask;
+    float bugTime;
+    float timeBug;
+
+    void Start()
+    {
+        Hashtable levelHash = new Hashtable();
+        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", levelHash);
+        O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+        bugTime = (float)levelHash["bugTime"];
+
+        shields_pos[0] = Vector2.zero;
+        frowers_left = 9;
+        for (int i = 0; i < 9; i++)
+        {
+            flowers_obj[i] = transform.Find("flower" + (i + 1)).gameObject;
+            flowers_obj[i].transform.localPosition = new Vector3((i % 3 - 1) * 0.45f, (i / 3 - 1) * 0.45f, 1);
+            flowers_pos[i] = flowers_obj[i].transform.position;
+        }
+        for (int i = 1; i <= 3; i++)
+            shields[i] = transform.Find("shield" + i).gameObject;
+        TurnShields(new Vector2(0, 1));
+        for (int i = 1; i <= 2; i++)
+        {
+            bugs[i] = transform.Find("bug" + i).gameObject;
+            bugs[i].renderer.enabled = false;
+        }
+        fireball = transform.Find("fireball").gameObject;
+        fireball.renderer.enabled = false;
+        smoky = transform.Find("smoky").gameObject;
+        textTask = transform.Find("textTask").gameObject;
+        Utilites.U_Text(textTask, "" + frowers_left);
+        timeBug = Time.time;
+    }
+
+    void Update()
+    {
+        for (int i = 1; i <= 3; i++)
+            shields[i].renderer.material.color = new Color(1f, 1f, 1f, O_M_Console.globalAlpha);
+        for (int i = 0; i < 9; i++)
+            if (flowers_pos[i] != Vector3.zero) flowers_obj[i].renderer.material.color = new Color(1f, 1f, 1f, O_M_Console.globalAlpha);
+
+        if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
+            return;
+
+        // The shields turn round the bed after the pointer
+        Vector3 p = O_Cursor.cursorTransform.position;
+        Vector2 d = new Vector2(p.x - shields_pos[0].x, p.y - shields_pos[0].y).normalized;
+        if (d.x != 0 || d.y != 0)
+            TurnShields(d);
+
+        // A bug comes in from either side
+        if (Time.time - timeBug > bugTime)
+        {
+            timeBug = Time.time;
+            int side = Random.Range(0, 2) * 2 - 1;
+            int type = Random.Range(1, 3);
+            GameObject go = Instantiate(bugs[type]) as GameObject;
+            go.name = "bug";
+            go.transform.parent = transform;
+            go.renderer.enabled = true;
+            go.AddComponent("O_FlyBug");
+            O_FlyBug flyBug = go.GetComponent("O_FlyBug") as O_FlyBug;
+            flyBug.burn_position = new Vector3(5.5f * side, Random.Range(-2.0f, 2.0f), -1);
+            flyBug.direction = new Vector2(-side, 0);
+            flyBug.type = type;
+            flyBug.minigame = this;
+        }
+
+        Utilites.U_Text(textTask, "" + frowers_left);
+        if (frowers_left <= 0)
+        {
+            O_Menu.menuLevel = 87;
+        }
+        else if (O_M_Console.timeGameplay >= O_M_Console.timeLevel)
+        {
+            if (frowers_left == 9) Create.ShortMessage(6, 0, 0, 0, 0);
+            O_Gameplay.endLevel = true;
+        }
+    }
+
+    // Shield 1 toward d, the others 120 degrees on
+    void TurnShields(Vector2 d)
+    {
+        for (int i = 1; i <= 3; i++)
+        {
+            float a = (i - 1) * 2.0944f;
+            shields_pos[i] = new Vector2(shields_pos[0].x + (d.x * Mathf.Cos(a) - d.y * Mathf.Sin(a)) * 1.7f,
+                                         shields_pos[0].y + (d.x * Mathf.Sin(a) + d.y * Mathf.Cos(a)) * 1.7f);
+            shields[i].transform.localPosition = new Vector3(shields_pos[i].x, shields_pos[i].y, 0);
+        }
+    }
+
+    // A bug shoots: a fireball with its smoky trail flies from it to the bed
     public void fire(Vector3 burn_position, Vector3 direction)
     {
+        if (O_Menu.menuLevel != 100 || O_Gameplay.endLevel)
+            return;
+        GameObject go = Instantiate(fireball) as GameObject;
+        go.name = "fireball";
+        go.transform.parent = transform;
+        go.renderer.enabled = true;
+        GameObject trail = Instantiate(smoky) as GameObject;
+        trail.transform.parent = go.transform;
+        trail.transform.localPosition = Vector3.zero;
+        trail.GetComponent<ParticleEmitter>().emit = true;
+
+        go.AddComponent("O_FireBall");
+        O_FireBall fireBall = go.GetComponent("O_FireBall") as O_FireBall;
+        fireBall.burn_position = burn_position;
+        fireBall.direction = direction;
     }
 }
