@@ -31,7 +31,7 @@ public sealed class Play : IDisposable
     public static Play NewPlayer(string name = "Ann")
     {
         var p = new Play();
-        p.Do("click bClose", "wait 4", "type " + name, "key Return");
+        p.Do("wait 4", "click bClose", "wait 4", "type " + name, "key Return");
         return p;
     }
 

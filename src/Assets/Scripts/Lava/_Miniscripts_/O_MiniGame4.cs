@@ -20,6 +20,7 @@ public class O_MiniGame4 : MonoBehaviour
     GameObject textTask;
     float bugTime;
     float timeBug;
+    bool lost;
 
     void Start()
     {
@@ -59,7 +60,7 @@ public class O_MiniGame4 : MonoBehaviour
         for (int i = 0; i < 9; i++)
             if (flowers_pos[i] != Vector3.zero) flowers_obj[i].renderer.material.color = new Color(1f, 1f, 1f, O_M_Console.globalAlpha);
 
-        if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
+        if (lost || O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
             return;
 
         // The shields turn round the bed after the pointer
@@ -89,6 +90,7 @@ public class O_MiniGame4 : MonoBehaviour
         Utilites.U_Text(textTask, "" + frowers_left);
         if (frowers_left <= 0)
         {
+            lost = true;
             O_Menu.menuLevel = 87;
         }
         else if (O_M_Console.timeGameplay >= O_M_Console.timeLevel)
