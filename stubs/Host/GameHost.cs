@@ -136,6 +136,7 @@ public partial class GameHost
         if (EngineHost.GuiDrawn.Count > 0) sb.Append("gui: ").Append(string.Join(" | ", EngineHost.GuiDrawn)).Append('\n');
         PrintField(sb);
         PrintHint(sb);   // part 6: the hidden-object level
+        PrintMiniGame(sb);
         return sb.Append(NewErrors()).ToString();
     }
 
