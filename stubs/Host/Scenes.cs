@@ -55,7 +55,10 @@ public static class Scenes
         p["Bonuses/Prefabs/Bonus1000"] = new[] { "O_Bonus1000" };
         for (int i = 1; i <= 8; i++) p["BG/BG0" + i + "p"] = new[] { "BGa" };   // BG.C_BG
         // Inferred (nothing fetches them, they only fit there): the particle prefabs' self-destroying scripts.
-        p["Prefabs/FX/Sparks"] = new[] { "O_Sparks" };      // reads its own ParticleEmitter
+        // O_Sparks reads its own ParticleEmitter and removes it: it fits every particle prefab Create.Sparks makes.
+        foreach (var fx in new[] { "Sparks", "Sparks2", "sparksDew", "sparksSnowFlake", "sparksLeafGreen", "sparksHint",
+                                   "sparksMana", "sparksClover", "sparksFlower", "sparksLeaf", "sparksRainbow", "sparksTrail" })
+            p["Prefabs/FX/" + fx] = new[] { "O_Sparks" };
         p["Prefabs/FX/Sparkle"] = new[] { "O_Sparkle" };    // needs children Sparkle1/Sparkle2
         p["Prefabs/blackHole"] = new[] { "blackHole" };     // the darkness of a hidden-object level, follows the cursor
     }
