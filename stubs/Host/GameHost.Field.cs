@@ -1,6 +1,7 @@
 // The host standing in for the Unity player: the match field (game type 0). `cell X Y` points at the field cell
-// in column X, row Y (from 1 at the top left, O_Level's ix, iy) and clicks it, as the player's mouse would; the
-// printout shows the field as text while a match level is live.
+// in column X, row Y (from 1 at the top left, O_Level's ix, iy) and clicks it, as the player's mouse would
+// (`cell X Y right`: with the right button); the printout shows the field as text while a match level is live,
+// and the level editor's mode, tile and helper sprite while it is on.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -14,12 +15,13 @@ public partial class GameHost
         if (verb != "cell") return;
         done = true;
         var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (xy.Length != 2 || !int.TryParse(xy[0], out int x) || !int.TryParse(xy[1], out int y)) { msg = "usage: cell X Y"; return; }
+        int button = xy.Length == 3 && xy[2] == "right" ? 1 : 0;
+        if (xy.Length != 2 + button || !int.TryParse(xy[0], out int x) || !int.TryParse(xy[1], out int y)) { msg = "usage: cell X Y [right]"; return; }
         var cell = LiveLevel() ? O_Level.level.GetComponentsInChildren(typeof(O_FieldPlane)).Cast<O_FieldPlane>()
             .FirstOrDefault(f => f.ix == x && f.iy == y && EngineHost.IsClickable(f.gameObject)) : null;
         if (cell == null) { msg = "no field cell " + x + " " + y; return; }
         EngineHost.Pointed = cell.gameObject;
-        EngineHost.MouseDown(0); Frames(2); EngineHost.MouseUp(0); mouseHeld = false;
+        EngineHost.MouseDown(button); Frames(2); EngineHost.MouseUp(button); mouseHeld = false;
     }
 
     static bool LiveLevel() => O_Gameplay.gameType == 0 && O_Level.level != null && Live(O_Level.level);
@@ -51,5 +53,10 @@ public partial class GameHost
             O_Level.taskLevel2 == 1 ? "" + O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
             Task(O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), Task(O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2),
             Task(O_Level.taskLevel3_3_Tip, O_Level.taskLevel3_3)));
+        var helper = O_Gameplay.editor != null && Live(O_Gameplay.editor) ? O_Gameplay.editor.GetComponent<O_Editor>().editorHelper : null;
+        if (helper != null && Live(helper))
+            sb.Append(string.Format(CultureInfo.InvariantCulture, "editor: {0}, tile {1}, helper at {2:0.0} {3:0.0}\n",
+                new[] { "Field", "Bonuses", "", "Blocks", "Pieces", "Ice" }[O_Editor.editorMode], O_Editor.currentGTip,
+                helper.transform.position.x, helper.transform.position.y));
     }
 }

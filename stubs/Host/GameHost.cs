@@ -36,6 +36,7 @@ public partial class GameHost
     //   release          the left button up
     //   key K[+K2...]    keys down then up; a combo (LeftAlt+F4) holds all, the last one pressed a frame later
     //   type TEXT        one character of Input.inputString a frame
+    //   scroll N         turn the mouse wheel N steps (Input.GetAxis("Mouse ScrollWheel") 0.1 a step, one frame)
     //   wait SECONDS     run that much game time (and no more)
     //   gui LABEL        press the OnGUI Button/Toggle with that text; gui LABEL=TEXT types into that TextField
     //   quit             the window closes: Application.Quit, the game's OnApplicationQuit runs, the session ends
@@ -86,6 +87,10 @@ public partial class GameHost
                     break;
                 case "type":
                     foreach (char c in arg) { EngineHost.InputString = c.ToString(); Frames(1); }
+                    break;
+                case "scroll":
+                    if (!int.TryParse(arg, out var steps)) { msg = "usage: scroll N"; settle = false; break; }
+                    EngineHost.ScrollWheel = steps / 10f;
                     break;
                 case "wait":
                     if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var s) || s < 0) { msg = "usage: wait SECONDS"; settle = false; break; }
