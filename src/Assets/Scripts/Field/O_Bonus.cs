@@ -6,7 +6,7 @@
 // it, 103/104 petard flies along its whole row (103 leftwards, 104 rightwards), 105 weight drops down its whole
 // column, 106 rainbow takes every gem of the colour the field has most of, 107 lightning strikes its column,
 // 108 hourglass stops the time bar for 10 s and flies to the mana (+10), 109..112 clover, torch, dagger, magic
-// stick fly to their console button (O_Particles counts them). What is on the cells an effect hits gets the
+// stick fly to the console button they count for (O_Particles counts them). What is on the cells an effect hits gets the
 // hit a collapsed group gives (ApplyDamage): its pieces go (10 points each), its bonuses go off, its ice, blocks
 // and Cells take a hit.
 using System;
@@ -77,8 +77,8 @@ public class O_Bonus : MonoBehaviour
                 renderer.enabled = false;
                 levelBehaviour = 95;
                 return;
-            default: // the clover, torch, dagger and magic stick go where O_Artifact sends theirs (701..704)
-                GameObject[] b = { O_M_Console.bMagic1, O_M_Console.bMagic3, O_M_Console.bMagic2, O_M_Console.bMagic4 };
+            default: // the clover to its device, the torch to its spell, the dagger and the magic stick to the stick's
+                GameObject[] b = { O_M_Console.bMagic2, O_M_Console.bSpell1, O_M_Console.bSpell4, O_M_Console.bSpell4 };
                 Create.FlyOb2(gameObject, gameObject, b[tip - 109], tip);
                 break;
         }
