@@ -319,14 +319,17 @@ public class Create : MonoBehaviour {
     /// <summary>
     /// Создать клевер
     /// </summary>
-    public static void Clover(float x, float y, int tip, Material mat) {
+    public static GameObject Clover(float x, float y, int tip, Material mat) {
         var level = Instantiate(res.plane) as GameObject;
         level.transform.parent = O_Gameplay.level.transform;
+        level.transform.localPosition = new Vector3(x, y, 0);
 
         level.renderer.material = mat;
 
         level.AddComponent("O_Clever");
         var oClever = level.GetComponent("O_Clever") as O_Clever;
+        oClever.mat = mat; oClever.isClever4 = tip == 4;
+        return level;
     }
 
     /// <summary>
@@ -723,6 +726,7 @@ public class Create : MonoBehaviour {
     public static void BonusWind(int ix, int iy, string direction) {
         var level = (GameObject)Instantiate(res.plane);
         level.transform.parent = O_Level.level.transform;
+        level.active = true;
 
         var tip = 103;
         level.renderer.sharedMaterial = mat.blocks;
