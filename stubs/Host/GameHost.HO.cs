@@ -1,4 +1,4 @@
-// The host's printout of the hidden-object level (game type 1): the hidden object the hint butterfly
+// The host standing in for the Unity player: its printout of the hidden-object level (game type 1): the hidden object the hint butterfly
 // (Create.HintHO puts it at that object's place) is sitting on. The objects themselves are in "buttons".
 using System.Text;
 using UnityEngine;
