@@ -20,7 +20,7 @@ public class O_MiniGame3 : MonoBehaviour {
 
     void Start() {
         Hashtable levelHash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", levelHash);
+        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
         O_M_Console.timeLevel = (float)levelHash["timeLevel"];
         cloversLeft = (int)levelHash["clovers"];
         int amountLeaves = (int)levelHash["leaves"];

@@ -13,4 +13,9 @@ public static class PathUtils {
 	public static string GetPathConfig(){
 		return Application.persistentDataPath;
 	}
+	
+	// The level being played, as Create.Level reads it: Load/Levels/<game mode>/<level>.plist.
+	public static string GetLevelFile(){
+		return O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist";
+	}
 }

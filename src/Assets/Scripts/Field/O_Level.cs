@@ -422,6 +422,6 @@ public class O_Level : MonoBehaviour
         h["fieldDim"] = S_Dim(fieldDim);
         h["fieldDim2"] = S_Dim(fieldDim2);
         h["fieldDim3"] = S_Dim(fieldDim3);
-        PListSerializer.SavePlistToFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", h);
+        PListSerializer.SavePlistToFile(PathUtils.GetLevelFile(), h);
     }
 }

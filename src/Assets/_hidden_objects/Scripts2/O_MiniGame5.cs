@@ -26,7 +26,7 @@ public class O_MiniGame5 : MonoBehaviour {
 
 	void Start () {
 		Hashtable levelHash = new Hashtable();
-		PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", levelHash);
+		PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
 		O_M_Console.timeLevel = (float)levelHash["timeLevel"];
 		amountTask = (int)levelHash["honey"];
 		dropTime = (float)levelHash["dropTime"];

@@ -14,7 +14,7 @@ public class O_MiniGame1 : MonoBehaviour
     void Start()
     {
         Hashtable hash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", hash);
+        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), hash);
         O_M_Console.timeLevel = (float)hash["timeLevel"];
 
         GameObject but = transform.Find("butterfly").gameObject;

@@ -21,7 +21,7 @@ public class O_MiniGame2 : MonoBehaviour
     void Start()
     {
         Hashtable levelHash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", levelHash);
+        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
         O_M_Console.timeLevel = (float)levelHash["timeLevel"];
         setsLeft = (int)levelHash["sets"];
         amountFlowers = (int)levelHash["flowers"];

@@ -25,7 +25,7 @@ public class O_MiniGame6 : MonoBehaviour
 
     protected virtual void Start()
     {
-        PListSerializer.LoadPlistFromFile(O_Menu.pathApplicationData + "/Load/Levels/" + O_Gameplay.gameMode + "/" + O_Gameplay.currentLevel + ".plist", hash);
+        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), hash);
         O_M_Console.timeLevel = (float)hash["timeLevel"];
         amount = (int)hash["amount"];
         missMax = (int)hash["missMax"];
