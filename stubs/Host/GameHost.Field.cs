@@ -12,7 +12,7 @@ using UnityEngine;
 
 public partial class GameHost
 {
-    partial void FieldCommand(string verb, string arg, ref bool done, ref string msg)
+    void FieldCommand(string verb, string arg, ref bool done, ref string msg)
     {
         if (verb != "cell") return;
         done = true;
@@ -30,7 +30,7 @@ public partial class GameHost
 
     // One token a cell: a piece 1-9, a bonus b1-b12, an artifact A, empty '.', a block #N (N hits left),
     // a generator v, another cell o, no cell blank; '*' ice over it, 'c' a Cell under it.
-    partial void PrintField(StringBuilder sb)
+    void PrintField(StringBuilder sb)
     {
         if (!LiveLevel()) return;
         sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, 13).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');

@@ -108,7 +108,7 @@ public partial class GameHost
                     break;
                 default:
                     bool done = false;
-                    FieldCommand(verb, arg, ref done, ref msg);   // part 4: a field cell by column and row
+                    FieldCommand(verb, arg, ref done, ref msg);   // cell X Y: a field cell by column and row
                     if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, gui, quit)"; settle = false; }
                     break;
             }
@@ -119,10 +119,6 @@ public partial class GameHost
         if (Ended) { sb.Append("(the window closed)\n"); return sb.Append(NewErrors()).ToString(); }
         return sb.Append(Screen()).ToString();
     }
-
-    // Part 4 adds the field: a command to click a cell by column and row, and the field's printout.
-    partial void FieldCommand(string verb, string arg, ref bool done, ref string msg);
-    partial void PrintField(StringBuilder sb);
 
     // What the player sees now.
     public string Screen()
