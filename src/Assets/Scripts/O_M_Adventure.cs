@@ -377,7 +377,7 @@ public static void U_M_Adventure()
 	}
 	
 	Utilites.HS_Button(bNext,true);
-	Utilites.HS_Button(bPlay,true);
+	Utilites.HS_Button(bPlay,false);
 	
 	for(int i=1;i<=7;i++)
 	{

@@ -803,7 +803,6 @@ public class O_M_Console : MonoBehaviour {
 			O_M_Console.bFinishLevel.active = false;
 			O_M_Console.bFullAmmo.active = false;
 		}		
-		foreach (GameObject b in new GameObject[] {bLevelNext, bLevelPrev, bTimePlus, bTimeMinus, bFinishLevel, bFullAmmo}) Utilites.HS_CheatsButton(b);	// Start sized them while cheats were off
 	}
 	
 	void AllText () { //Текст в сцене

@@ -12,15 +12,15 @@ public static class UMenu {
 		return button;
 	}
 	
+	// Its table shows and hides it (by scale or active) as cheats are on or off.
 	public static GameObject SetCheatsButton(GameObject menu, string path, string name){
-		GameObject button = SetButton(menu, path, name);
-		Utilites.HS_CheatsButton(button);
-		return button;
+		return SetButton(menu, path, name);
 	}
 	
-	// Every frame: lit under the cursor, dimmed when disabled (-1). Scale stays HS_Button's.
+	// Every frame: the size of a shown button (HS_Button), lit under the cursor, dimmed when disabled (-1).
 	public static void ButtonLight(GameObject button, int mode){
 		if (button == null || !button.active) return;
+		Utilites.HS_Button(button, true);
 		float alpha = 0.75f;
 		if (O_Cursor.globalPicketObject == button) alpha = 1f;
 		if (mode == -1) alpha = 0.35f;
