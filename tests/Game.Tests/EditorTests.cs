@@ -1,4 +1,4 @@
-// Part 10: the level editor and the console's cheat buttons, in a development build (BuildVersion "0.9", a copy
+// Part 10: the level editor and the console's and the map's cheat buttons, in a development build (BuildVersion "0.9", a copy
 // of the program folder: the editor saves its level there) with cheats turned on by the Options sequence.
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -6,13 +6,20 @@ using Xunit;
 
 public class EditorTests
 {
-    // A new player of that build turns cheats on and plays Adventure level 1.
-    static Play CheatsInLevel1()
+    // A new player of that build turns cheats on, back at the main menu.
+    static Play CheatsOn()
     {
         var p = Play.NewPlayer();
         p.Do("click bOptions", "press bSoundVolume", "mouse 300 300", "release", "press bMusicVolume", "mouse 300 300", "release",
-             "click bShowTips", "click bCh01", "click bCh02", "click bCh03", "click bCh04", "click bClose",
-             "click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3");
+             "click bShowTips", "click bCh01", "click bCh02", "click bCh03", "click bCh04", "click bClose");
+        return p;
+    }
+
+    // ... and plays Adventure level 1.
+    static Play CheatsInLevel1()
+    {
+        var p = CheatsOn();
+        p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3");
         return p;
     }
 
@@ -59,5 +66,17 @@ public class EditorTests
         Assert.Contains("tasks: blocks 4 hits left", p.Do("click bLevelPrev"));
         Assert.Contains("textLevelNumber: 1", p.Shown);
         Assert.Contains("menuLevel 94", p.Do("wait 3", "click bFinishLevel"));
+    }
+
+    [Fact]
+    public void MapCheatButtonsAct()
+    {
+        using var build = new MenuTests.OtherBuild("BuildVersion", "0.9");
+        using var p = CheatsOn();
+        Assert.Contains("buttons: bClose, bNext, bLevelNext, bLevelPrev, bReloadText", p.Do("click bAdventure", "click bRelax", "click bClose"));
+        Assert.Contains("textTable: Episode 1, level 2.", p.Do("click bLevelNext"));
+        Assert.Contains("textTable: Episode 7, level 10.", p.Do("click bLevelPrev", "click bLevelPrev"));
+        text.tips["Adventure1"] = "stale";                            // bReloadText reads Text.plist again
+        Assert.Contains("textTable: Episode 1, level 1.", p.Do("click bReloadText", "click bLevelNext"));
     }
 }
