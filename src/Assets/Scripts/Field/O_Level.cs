@@ -405,9 +405,10 @@ public class O_Level : MonoBehaviour
     public static void S_Level()
     {
         Hashtable h = new Hashtable();
-        h["GameType"] = 0;
+        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), h);     // the keys it does not edit stay
+        if (!h.ContainsKey("GameType")) h["GameType"] = 0;
         h["tipTipsOnThisLevel"] = O_Gameplay.tipTipsOnThisLevel;
-        h["timeLevel"] = timeLevel;
+        if ((int)h["GameType"] == 0) h["timeLevel"] = timeLevel;           // another game type keeps its own time (a real)
         h["taskLevel1"] = taskLevel1;
         h["taskLevel2"] = taskLevel2;
         h["taskLevel3_1_Tip"] = (int)taskLevel3_1_Tip;
