@@ -139,15 +139,15 @@ void Start(){
                     break;
 				case 701:
 					O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_P);
-					O_Gameplay.amountClover = 10;
+					O_Gameplay.amountLeaf = 10;
 					break;
 				case 702:
 					O_Audio.soundSource.PlayOneShot(O_Audio.Dev02_EN);
-					O_Gameplay.amountDagger = 10;
+					O_Gameplay.amountClover = 10;
 					break;
 				case 703:  //TORCH
 					O_Audio.soundSource.PlayOneShot(O_Audio.FX_CTLC);
-					O_Gameplay.amountTorch = 10;
+					O_Gameplay.amountFlower = 10;
 					break;
 				case 704:  //MagicStick
 					O_Audio.soundSource.PlayOneShot(O_Audio.Dev04_P);
