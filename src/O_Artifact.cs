@@ -22,6 +22,7 @@ public int levelBehaviour = 0;
 			O_Audio.soundSource.PlayOneShot(O_Audio.Dev05_P);
 			Create.Sparks(gameObject, 100);
 			Create.ShortMessage(2, gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, -9.52f, -6.66f);
+			C_Fly();
 			Destroy(gameObject);
 			}
 		break;
@@ -31,7 +32,7 @@ public int levelBehaviour = 0;
 void C_Fly (){
     GameObject a = null;
 	GameObject b = (GameObject)Instantiate(gameObject);
-	Destroy (b.GetComponent("O_Artifact"));
+	DestroyImmediate (b.GetComponent("O_Artifact"));
 	O_Level.artifactHave = false;
 	switch(tip){
 		case 701:
@@ -68,7 +69,7 @@ void C_Fly (){
 			Create.Butterfly_Artifact(gameObject);	
 			break;
 		default :
-			Create.FlyOb2(gameObject, b, a, tip);
+			if (a != null) Create.FlyOb2(gameObject, b, a, tip);
 			break;
 		}
 	Destroy(b);

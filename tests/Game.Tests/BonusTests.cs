@@ -59,6 +59,20 @@ public class BonusTests
     }
 
     [Fact]
+    public void FreeingArtifact701GivesTheLeafDevice()
+    {
+        using var p = AtLevel(3, _ => Player.adventureAmountLeaf = -1);   // a new player's leaf
+        Assert.Contains("leaf -1,", p.Shown);
+        for (int i = 0; i < 2; i++) {                                       // the ice on the artifact's cell, then the rest
+            O_Bonus.Blow((x, y) => x is 6 or 7 && y is 3 or 4);
+            p.Do("wait 1");
+        }
+        var s = p.Do("wait 3");
+        Assert.Contains("leaf 10,", s);
+        Assert.Contains("bMagic1", s);
+    }
+
+    [Fact]
     public void SpellsAreArmedWithManaAndUsedAndCoinsBuyMana()
     {
         using var p = AtLevel(45, data => {   // level 2's file as 45, a level that shows all the spells
