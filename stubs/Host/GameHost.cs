@@ -32,7 +32,8 @@ public partial class GameHost
     //                    button (held for 2 frames); without NAME: press and release wherever the pointer is
     //   press [NAME]     the left button down (over NAME, pointed as by click), and it stays held
     //   mouse X Y        move the pointer to screen pixels X Y; while the button is held the pressed object stays
-    //                    pointed (a drag: `press bSoundVolume`, `mouse 600 300`, `release`), else nothing is pointed
+    //                    pointed (a drag: `press bSoundVolume`, `mouse 600 300`, `release`), else the mini-game piece
+    //                    listed under those pixels is pointed (PieceAt), or nothing
     //   release          the left button up
     //   key K[+K2...]    keys down then up; a combo (LeftAlt+F4) holds all, the last one pressed a frame later
     //   type TEXT        one character of Input.inputString a frame
@@ -71,7 +72,7 @@ public partial class GameHost
                         msg = "usage: mouse X Y"; settle = false; break;
                     }
                     EngineHost.MousePosition = new Vector3(x, y, 0);
-                    if (!mouseHeld) EngineHost.Pointed = null;
+                    if (!mouseHeld) EngineHost.Pointed = PieceAt(x, y);
                     break;
                 case "key":
                     var keys = new List<KeyCode>();

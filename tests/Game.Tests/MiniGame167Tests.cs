@@ -43,6 +43,14 @@ public class MiniGame167Tests
     }
 
     [Fact]
+    public void MouseAtAButterflysPixelsThenClickFreesThatOne()
+    {
+        using var p = AtMiniGames();
+        Assert.Contains("field: butterfly 752,444 632,444 512,444 392,444 272,444 752,324 632,324 512,324;", p.Do("click game1"));
+        Assert.Contains("field: butterfly 752,444 632,444 512,444 392,444 272,444 752,324 632,324;", p.Do("mouse 512 324", "click"));
+    }
+
+    [Fact]
     public void TrapAgainstTheClockRunsOutAfterTheLevelsTime()
     {
         using var p = AtMiniGames();
