@@ -40,6 +40,7 @@ public partial class GameHost
     //   scroll N         turn the mouse wheel N steps (Input.GetAxis("Mouse ScrollWheel") 0.1 a step, one frame)
     //   wait SECONDS     run that much game time (and no more)
     //   gui LABEL        press the OnGUI Button/Toggle with that text; gui LABEL=TEXT types into that TextField
+    //   focus off|on     the window loses / gets back focus: OnApplicationFocus(false / true) goes to the game
     //   quit             the window closes: Application.Quit, the game's OnApplicationQuit runs, the session ends
     // Every command but wait and quit then runs Settle seconds of frames. Returns the message and the screen.
     public string Command(string line)
@@ -103,6 +104,10 @@ public partial class GameHost
                     else if (eq < 0) EngineHost.GuiPress(arg);
                     else EngineHost.GuiType(arg.Substring(0, eq).Trim(), arg.Substring(eq + 1));
                     break;
+                case "focus":
+                    if (arg != "off" && arg != "on") { msg = "usage: focus off|on"; settle = false; break; }
+                    EngineHost.Focus(arg == "on");
+                    break;
                 case "quit":
                     Application.Quit();   // OnApplicationQuit reaches O_Menu, which saves and quits (O_Menu.Quit)
                     Ended = true; settle = false;
@@ -110,7 +115,7 @@ public partial class GameHost
                 default:
                     bool done = false;
                     FieldCommand(verb, arg, ref done, ref msg);   // cell X Y: a field cell by column and row
-                    if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, gui, quit)"; settle = false; }
+                    if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, scroll, gui, cell, focus, quit)"; settle = false; }
                     break;
             }
             if (settle) Run(Settle);

@@ -106,6 +106,16 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
+        // The window loses or gets back focus: OnApplicationFocus(focused) goes to every live behaviour, as the player sends it.
+        public static void Focus(bool focused)
+        {
+            foreach (MonoBehaviour b in Runtime.behaviours.ToArray())
+            {
+                var m = Runtime.FindMessage(b.GetType(), "OnApplicationFocus", focused, true);
+                if (m != null && b.awoken && !b.destroyed && Runtime.Live(b.go)) Runtime.Invoke(b, m, m.GetParameters().Length == 1 ? new object[] { focused } : null);
+            }
+        }
+
         public static bool QuitRequested { get; internal set; } // set by Application.Quit (after OnApplicationQuit went to every behaviour once)
 
         // ---- input, set by the host before a Frame ----

@@ -35,6 +35,10 @@ public class O_Audio : MonoBehaviour {
 		}
 	}
 	
+	void OnApplicationFocus(bool focusStatus){
+		focus = focusStatus;
+	}
+	
 	AudioSource L_Music(string name){
 		AudioSource source = gameObject.AddComponent<AudioSource>();
 		source.clip = Resources.Load("Audio/Music/" + name) as AudioClip;
