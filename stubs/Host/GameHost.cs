@@ -32,13 +32,15 @@ public partial class GameHost
     //                    button (held for 2 frames); without NAME: press and release wherever the pointer is
     //   press [NAME]     the left button down (over NAME, pointed as by click), and it stays held
     //   mouse X Y        move the pointer to screen pixels X Y; while the button is held the pressed object stays
-    //                    pointed (a drag: `press bSoundVolume`, `mouse 600 300`, `release`), else nothing is pointed
+    //                    pointed (a drag: `press bSoundVolume`, `mouse 600 300`, `release`), else the mini-game piece
+    //                    listed under those pixels is pointed (PieceAt), or nothing
     //   release          the left button up
     //   key K[+K2...]    keys down then up; a combo (LeftAlt+F4) holds all, the last one pressed a frame later
     //   type TEXT        one character of Input.inputString a frame
     //   scroll N         turn the mouse wheel N steps (Input.GetAxis("Mouse ScrollWheel") 0.1 a step, one frame)
     //   wait SECONDS     run that much game time (and no more)
     //   gui LABEL        press the OnGUI Button/Toggle with that text; gui LABEL=TEXT types into that TextField
+    //   focus off|on     the window loses / gets back focus: OnApplicationFocus(false / true) goes to the game
     //   quit             the window closes: Application.Quit, the game's OnApplicationQuit runs, the session ends
     // Every command but wait and quit then runs Settle seconds of frames. Returns the message and the screen.
     public string Command(string line)
@@ -71,7 +73,7 @@ public partial class GameHost
                         msg = "usage: mouse X Y"; settle = false; break;
                     }
                     EngineHost.MousePosition = new Vector3(x, y, 0);
-                    if (!mouseHeld) EngineHost.Pointed = null;
+                    if (!mouseHeld) EngineHost.Pointed = PieceAt(x, y);
                     break;
                 case "key":
                     var keys = new List<KeyCode>();
@@ -102,6 +104,10 @@ public partial class GameHost
                     else if (eq < 0) EngineHost.GuiPress(arg);
                     else EngineHost.GuiType(arg.Substring(0, eq).Trim(), arg.Substring(eq + 1));
                     break;
+                case "focus":
+                    if (arg != "off" && arg != "on") { msg = "usage: focus off|on"; settle = false; break; }
+                    EngineHost.Focus(arg == "on");
+                    break;
                 case "quit":
                     Application.Quit();   // OnApplicationQuit reaches O_Menu, which saves and quits (O_Menu.Quit)
                     Ended = true; settle = false;
@@ -109,7 +115,7 @@ public partial class GameHost
                 default:
                     bool done = false;
                     FieldCommand(verb, arg, ref done, ref msg);   // cell X Y: a field cell by column and row
-                    if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, gui, quit)"; settle = false; }
+                    if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, scroll, gui, cell, focus, quit)"; settle = false; }
                     break;
             }
             if (settle) Run(Settle);
