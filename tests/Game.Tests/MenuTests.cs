@@ -82,13 +82,20 @@ public class MenuTests
         Assert.Contains("textAlreadyExist", s);
         Assert.Contains("Welcome, Bob", p.Do("key Backspace", "key Backspace", "key Backspace", "type Bob", "key Return"));
         Assert.True(File.Exists(Path.Combine(p.Data, "Player_2_Bob", "Player.plist")));
+        // Bob plays, then Ann is picked and the game quit: each file keeps its own player's progress.
+        p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3", "key Escape", "click bMainMenu",
+             "click bProfiles", "click bPlayer1", "click bClose", "click bQuit", "click bOk");
+        Assert.Equal((5000, 0), ((int)Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"],
+                                 (int)Plist(p.Data, "Player_2_Bob/Player.plist")["adventureScore"]));
+        using var q = new Play(p.Data);
+        q.Do("wait 4", "click bClose", "wait 4", "click bProfiles", "click bPlayer2");
         // Deleting Bob falls back to Ann; picking her slot then saves her own progress, not Bob's.
-        s = p.Do("click bProfiles", "click bDelete", "click bOk", "click bPlayer1");
+        s = q.Do("click bDelete", "click bOk", "click bPlayer1");
         Assert.Contains("playerName_2: Create new", s);
         Assert.False(Directory.Exists(Path.Combine(p.Data, "Player_2_Bob")));
         Assert.Equal(5000, (int)Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"]);
-        Assert.Contains("Welcome, Ann", p.Do("click bClose"));
-        Assert.Contains("tables: M_NewPlayer", p.Do("click bProfiles", "click bDelete", "click bOk"));
+        Assert.Contains("Welcome, Ann", q.Do("click bClose"));
+        Assert.Contains("tables: M_NewPlayer", q.Do("click bProfiles", "click bDelete", "click bOk"));
         Assert.False(Directory.Exists(Path.Combine(p.Data, "Player_1_Ann")));
     }
 

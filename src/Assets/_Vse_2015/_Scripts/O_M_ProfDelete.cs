@@ -63,6 +63,7 @@ public class O_M_ProfDelete : MonoBehaviour
 				flag = true;
 				O_Menu.currentPlayer = i;
 				Player.Load( i );
+				Player.PlayerToGameplay();
 				break;
 			}
 		}

@@ -49,6 +49,7 @@ public class O_M_Profiles : MonoBehaviour
 					O_Menu.currentPlayer = i;
 					
 					Player.Load( O_Menu.currentPlayer );
+					Player.PlayerToGameplay();
 				}
 				else
 				{
