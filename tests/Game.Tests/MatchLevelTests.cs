@@ -42,6 +42,7 @@ public class MatchLevelTests
         Assert.Contains("menuLevel 92", s);
         Assert.Contains("textBlocksDestroyed2: 3", s);
         Assert.Contains("textEpisode: Level 1-1", s);
+        Assert.Contains("textTotalScore2: " + MenuTests.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"] + "\n", s);   // saved with the time bonus
         Assert.Contains("textTable: Episode 1, level 2.", p.Do("click bClose"));
     }
 

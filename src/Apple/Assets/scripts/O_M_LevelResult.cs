@@ -374,6 +374,8 @@ using System;
 			
 			timeBonus = Mathf.Floor(O_M_Console.scaleTimeBar*10)*100;
 			O_Gameplay.playerScore += timeBonus;
+			O_Gameplay.playerScoreTemp = O_Gameplay.playerScore;
+			O_Menu.S_Config();
 			
 			levelScore = Mathf.Ceil(O_Gameplay.playerScore) - levelScore;
 			totalScore = Mathf.Ceil(O_Gameplay.playerScore);
