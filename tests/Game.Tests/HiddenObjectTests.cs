@@ -30,6 +30,7 @@ public class HiddenObjectTests
         for (int i = 1; i <= 4; i++) Assert.Contains("Objects left: " + (5 - i), p.Do("click HO1_" + i));
         var relax = p.Do("click HO1_5");
         Assert.Contains("menuLevel 93", relax);
+        Assert.Equal(500, (int)MenuTests.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"]);   // the last object's 100 too
         Assert.Contains("Click anywhere to continue", relax);
         Assert.Contains("Episode 1, level 6.", p.Do("click"));
     }

@@ -85,7 +85,7 @@ public class O_MiniGame3 : MonoBehaviour {
         Utilites.U_Text(textTask, "" + cloversLeft);
         if (cloversLeft == 0) {
             levelBeh = 310;
-            O_Gameplay.endLevel = true;
+            O_LevelHO.Won();
         }
     }
 

@@ -97,13 +97,20 @@ public class O_LevelHO : MonoBehaviour {
 		}
 	}
 
+	// The level is won with its points counted: NextLevel saves playerScore, which the console still counts up
+	// (the hidden-object level and the mini-games).
+	public static void Won() {
+		O_Gameplay.playerScore = O_Gameplay.playerScoreTemp;
+		O_Gameplay.endLevel = true;
+	}
+
 	void Update () {
 		switch (levelBeh)
 		{
 		case 0:
 			if (amountNecHO == 0)
 			{
-				O_Gameplay.endLevel = true;
+				Won();
 				levelBeh = 99999;
 			}
 			break;

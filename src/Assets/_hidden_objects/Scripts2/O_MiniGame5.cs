@@ -97,7 +97,7 @@ public class O_MiniGame5 : MonoBehaviour {
 		if (amountTask == 0) {
 			levelBeh = 101;
 			if (count_life == life.Length) Create.ShortMessage(6, 0, 0, 0, 0);
-			O_Gameplay.endLevel = true;
+			O_LevelHO.Won();
 		}
 	}
 }

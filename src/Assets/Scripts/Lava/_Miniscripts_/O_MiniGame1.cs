@@ -57,7 +57,7 @@ public class O_MiniGame1 : MonoBehaviour
         {
             if (wrong == 0)
                 Create.ShortMessage(6, 0, 0, 0, 0);
-            O_Gameplay.endLevel = true;
+            O_LevelHO.Won();
         }
     }
 }

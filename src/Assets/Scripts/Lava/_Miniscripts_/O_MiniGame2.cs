@@ -46,7 +46,7 @@ public class O_MiniGame2 : MonoBehaviour
             if (setsLeft == 0)
             {
                 if (misses == 0) Create.ShortMessage(6, 0, 0, 0, 0);
-                O_Gameplay.endLevel = true;
+                O_LevelHO.Won();
                 return;
             }
             NewSet();

@@ -96,7 +96,7 @@ public class O_MiniGame4 : MonoBehaviour
         else if (O_M_Console.timeGameplay >= O_M_Console.timeLevel)
         {
             if (frowers_left == 9) Create.ShortMessage(6, 0, 0, 0, 0);
-            O_Gameplay.endLevel = true;
+            O_LevelHO.Won();
         }
     }
 

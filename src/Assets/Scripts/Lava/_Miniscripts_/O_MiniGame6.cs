@@ -97,7 +97,7 @@ public class O_MiniGame6 : MonoBehaviour
         {
             if (missed == 0 && wrong == 0)
                 Create.ShortMessage(6, 0, 0, 0, 0);
-            O_Gameplay.endLevel = true;
+            O_LevelHO.Won();
         }
     }
 
