@@ -156,6 +156,7 @@ public class O_Gameplay : MonoBehaviour {
             // --------------------------[Adventure]---------------------------
             // ----------------------------------------------------------------
             case "Adventure":
+                endAdventure = false;
                 Player.adventureCurrentLevel += 1;
                 if (Player.adventureCurrentLevel > 70) {
                     endAdventure = true;
