@@ -43,6 +43,21 @@ public class MiniGame167Tests
     }
 
     [Fact]
+    public void TrapsCoinsFlyToTheCounterAllFoundGiveItsWealthMedalOneLeftNone()
+    {
+        using var p = AtMiniGames();
+        p.Do("click game1", "click coin");
+        for (int i = 0; i < 8; i++) p.Do("click butterfly");
+        Assert.Equal((1, 0), (Player.achMGV[1], Player.wealthCollectorV[1]));
+
+        using var q = AtMiniGames();
+        Assert.Contains("textCoins: 2", q.Do("click game1", "click coin", "click coin", "wait 2"));
+        for (int i = 0; i < 8; i++) q.Do("click butterfly");
+        Assert.DoesNotContain("WealthCollectorZero01", q.Do("wait 4", "click bClose", "wait 2", "click bClose", "wait 2", "click bAchievements"));
+        Assert.Contains("WealthCollectorZero02", q.Shown);
+    }
+
+    [Fact]
     public void TrapAgainstTheClockRunsOutAfterTheLevelsTime()
     {
         using var p = AtMiniGames();

@@ -3,6 +3,7 @@
 // (isClever4), each under a leaf. Leaves near the pointer part (moveOutTouch) and go back when it leaves (moveBack);
 // a four-leaf clover under the pointer lights up (moveInTouch). Clicking one that no leaf covers picks it; all found,
 // levelBeh 310 makes the leaves fall and the level is won (endLevel).
+// The level's "coins" lie under leaves too; clicking an uncovered one finds it (Coins).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -38,6 +39,12 @@ public class O_MiniGame3 : MonoBehaviour {
         }
         for (int i = 0; i < amountLeaves; i++)
             clovers.Add(C_Clover(Random.Range(-4.0f, 4.0f), Random.Range(-3.0f, 2.5f), 3));
+        Coins.left = (int)levelHash["coins"];
+        for (int i = 0; i < Coins.left; i++) {
+            GameObject coin = Coins.C_Coin(Random.Range(-3.5f, 3.5f), Random.Range(-2.5f, 2.0f));
+            coin.AddComponent("BoxCollider");
+            clovers.Add(C_Clover(coin.transform.localPosition.x + 0.15f, coin.transform.localPosition.y, 3));
+        }
 
         textTask = transform.Find("textTask").gameObject;
         Utilites.U_Text(textTask, "" + cloversLeft);
@@ -72,6 +79,10 @@ public class O_MiniGame3 : MonoBehaviour {
         }
 
         if (!O_Cursor.globalClickedObject) return;
+        if (O_Cursor.globalClickedObject.name == "coin") {
+            if (!Covered(O_Cursor.globalClickedObject.transform)) Coins.Found(O_Cursor.globalClickedObject);
+            return;
+        }
         O_Clever clicked = O_Cursor.globalClickedObject.GetComponent<O_Clever>();
         if (clicked == null || !clicked.isClever4 || Covered(clicked)) return;
         O_Cursor.globalClickedObject = null;
@@ -90,7 +101,7 @@ public class O_MiniGame3 : MonoBehaviour {
     }
 
     // A leaf still lies over it
-    bool Covered(O_Clever clover4) {
+    bool Covered(Component clover4) {
         foreach (O_Clever c in clovers)
             if (!c.isClever4 && Vector2.Distance(c.transform.localPosition, clover4.transform.localPosition) < 0.35f) return true;
         return false;

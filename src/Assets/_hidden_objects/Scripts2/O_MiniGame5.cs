@@ -3,6 +3,7 @@
 // caught counts down the level file's "honey" task (reduce_amountTask); a bad drop stings: a life icon goes
 // (count_life, life) and the bee is stunned a moment (manage_pause). No life left: lost (menuLevel 87); the task
 // done: won (endLevel). levelBeh above 100 ends the play and fades the drops out.
+// The level's "coins" lie about the field; the bee flying onto one finds it (Coins).
 using System.Collections;
 using UnityEngine;
 
@@ -52,6 +53,9 @@ public class O_MiniGame5 : MonoBehaviour {
 		textTask = transform.Find("textTask").gameObject;
 		Utilites.U_Text(textTask, "" + amountTask);
 		timeDrop = Time.time;
+		Coins.left = (int)levelHash["coins"];
+		for (int i = 0; i < Coins.left; i++)
+			Coins.C_Coin(Random.Range(-4.0f, 4.0f), Random.Range(-2.0f, 2.5f));
 	}
 
 	void Update () {
@@ -69,6 +73,7 @@ public class O_MiniGame5 : MonoBehaviour {
 			Vector3 p = O_Cursor.cursorTransform.position;
 			bee_plane.transform.position = Vector3.Lerp(bee_plane.transform.position, new Vector3(p.x, p.y, bee_plane.transform.position.z), Time.deltaTime * 6);
 		}
+		Coins.FoundNear(bee_plane.transform.position);
 
 		// A drop at the top: mostly honey
 		if (Time.time - timeDrop > dropTime) {

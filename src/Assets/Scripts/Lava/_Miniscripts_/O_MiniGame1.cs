@@ -2,6 +2,7 @@
 // (copies of the prefab's child "butterfly", clickable) sit in the trap; a click frees one, which flies away
 // (Create.flyButterfly, O_FlyButterfly). All freed is a win (O_Gameplay.endLevel); the time ("timeLevel") runs out
 // as the console and O_Gameplay run it. Won without a click beside a butterfly: the accuracy achievement.
+// The level's "coins" lie in the trap after the butterflies; a click on one finds it (Coins).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -29,6 +30,9 @@ public class O_MiniGame1 : MonoBehaviour
             b.AddComponent("BoxCollider");
             trapped.Add(b);
         }
+        Coins.left = (int)hash["coins"];
+        for (int i = trapped.Count; i < trapped.Count + Coins.left; i++)
+            Coins.C_Coin(-2.4f + i % 5 * 1.2f, 0.6f - i / 5 * 1.2f).AddComponent("BoxCollider");
     }
 
     void Update()
@@ -42,6 +46,8 @@ public class O_MiniGame1 : MonoBehaviour
             wrong++;
             O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);
         }
+        if (b != null && b.name == "coin")
+            Coins.Found(b);
         if (b == null || !trapped.Contains(b))
             return;
 

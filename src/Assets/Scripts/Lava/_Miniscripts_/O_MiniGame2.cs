@@ -2,6 +2,7 @@
 // A sample flower shows a type; a set of O_Flower flowers of different types grows in, one of them of that type
 // (isTarget). Clicking it ends the set (newstab: they sparkle and shrink), any other flower breaks the set
 // (breakstab: they shake and fall), then a new set comes. Won (endLevel) after the level file's "sets" right picks.
+// The first "coins" sets each hide a coin under their right flower: picking it finds the coin, a broken set loses it.
 using System.Collections;
 using UnityEngine;
 
@@ -15,6 +16,8 @@ public class O_MiniGame2 : MonoBehaviour
     int setsLeft;
     int amountFlowers;
     int misses;
+    int coinSets;
+    bool coinSet;
     GameObject textTask;
     Material[] mats = new Material[6];
 
@@ -25,6 +28,7 @@ public class O_MiniGame2 : MonoBehaviour
         O_M_Console.timeLevel = (float)levelHash["timeLevel"];
         setsLeft = (int)levelHash["sets"];
         amountFlowers = (int)levelHash["flowers"];
+        Coins.left = coinSets = (int)levelHash["coins"];
 
         breakstab = false;
         newstab = false;
@@ -69,6 +73,7 @@ public class O_MiniGame2 : MonoBehaviour
             newstab = true;
             startnewstab = Time.time;
             setsLeft--;
+            if (coinSet) Coins.Found(Coins.C_Coin(flower.transform.localPosition.x, flower.transform.localPosition.y));
             O_Gameplay.playerScoreTemp += 100;
             O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
         }
@@ -85,6 +90,7 @@ public class O_MiniGame2 : MonoBehaviour
     // A set: flowers of different types in a row, the sample above shows the type to pick
     void NewSet()
     {
+        coinSet = coinSets-- > 0;
         int[] types = { 1, 2, 3, 4, 5 };
         for (int i = 0; i < 5; i++)
         {

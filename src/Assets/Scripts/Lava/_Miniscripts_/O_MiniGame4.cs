@@ -3,6 +3,7 @@
 // (shields_pos[1..3]). An O_FlyBug bug flies past every "bugTime" seconds and shoots (fire: an O_FireBall with its
 // smoky trail); a shield stops fireballs and bugs, a hit daisy falls (O_Flower4). No daisy left: lost (menuLevel 87);
 // the level's time held out: won (endLevel). The level sits at the origin, so its positions are world positions.
+// The level's "coins" lie on the shields' round, 160 degrees apart; a shield turned onto one finds it (Coins).
 using System.Collections;
 using UnityEngine;
 
@@ -40,6 +41,9 @@ public class O_MiniGame4 : MonoBehaviour
         for (int i = 1; i <= 3; i++)
             shields[i] = transform.Find("shield" + i).gameObject;
         TurnShields(new Vector2(0, 1));
+        Coins.left = (int)levelHash["coins"];
+        for (int i = 0; i < Coins.left; i++)
+            Coins.C_Coin(Mathf.Cos(0.35f + i * 2.79f) * 1.7f, Mathf.Sin(0.35f + i * 2.79f) * 1.7f);
         for (int i = 1; i <= 2; i++)
         {
             bugs[i] = transform.Find("bug" + i).gameObject;
@@ -68,6 +72,8 @@ public class O_MiniGame4 : MonoBehaviour
         Vector2 d = new Vector2(p.x - shields_pos[0].x, p.y - shields_pos[0].y).normalized;
         if (d.x != 0 || d.y != 0)
             TurnShields(d);
+        for (int i = 1; i <= 3; i++)
+            Coins.FoundNear(shields_pos[i]);
 
         // A bug comes in from either side
         if (Time.time - timeBug > bugTime)

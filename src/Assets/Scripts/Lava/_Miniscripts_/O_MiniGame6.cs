@@ -2,7 +2,8 @@
 // (copies of the prefab's children of those names, clickable) falls from the top at "speed"; a click on a
 // "snowflake" catches it. The level file's "amount" caught is a win (O_Gameplay.endLevel); "missMax" snowflakes
 // fallen uncaught lose (menu 87). Won with none missed and no click beside a snowflake: the accuracy achievement.
-// O_MiniGame7 plays the same rule with the Snow Queen's objects.
+// O_MiniGame7 plays the same rule with the Snow Queen's objects. The level's "coins" fall too, beside the 2nd,
+// 6th, ... one; a click on one finds it (Coins), one fallen uncaught is lost.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -17,6 +18,7 @@ public class O_MiniGame6 : MonoBehaviour
 
     int missMax;
     int count;
+    int coinsToFall;
     float speed;
     float period;
     float timeNext;
@@ -31,6 +33,7 @@ public class O_MiniGame6 : MonoBehaviour
         missMax = (int)hash["missMax"];
         speed = (float)hash["speed"];
         period = timeNext = (float)hash["period"];
+        Coins.left = coinsToFall = (int)hash["coins"];
 
         foreach (string k in kinds)
         {
@@ -59,6 +62,12 @@ public class O_MiniGame6 : MonoBehaviour
             f.renderer.enabled = true;
             f.AddComponent("BoxCollider");
             falling.Add(f);
+            if (count % 4 == 2 && coinsToFall-- > 0)
+            {
+                GameObject coin = Coins.C_Coin(Random.Range(-4f, 4f), 4f);
+                coin.AddComponent("BoxCollider");
+                falling.Add(coin);
+            }
         }
 
         // Falling
@@ -80,6 +89,12 @@ public class O_MiniGame6 : MonoBehaviour
         GameObject ob = O_Cursor.globalPicketObject;
         if (ob != null && !falling.Contains(ob))
             return;     // the console's buttons
+        if (ob != null && ob.name == "coin")
+        {
+            falling.Remove(ob);
+            Coins.Found(ob);
+            return;
+        }
         if (ob == null || ob.name != "snowflake")
         {
             O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);
