@@ -71,6 +71,19 @@ public class MiniGame2to5Tests
         }
         Assert.Equal(310, O_MiniGame3.levelBeh);
         Assert.Contains("menuLevel 99", p.Shown);
+        Assert.Equal(0, Player.accuracyAmateurV[3]);
+    }
+
+    [Fact]
+    public void CloversAllPickedWithoutAMissGiveTheAccuracyMedal()
+    {
+        using var p = MiniGame(3);
+        for (int i = 0; i < 3; i++) {
+            var (x, y) = Field(p.Shown, "clover4")[0];
+            p.Do($"mouse {x} {y}", "click clover4");
+        }
+        Assert.Contains("menuLevel 99", p.Shown);
+        Assert.Equal(1, Player.accuracyAmateurV[3]);
     }
 
     [Fact]

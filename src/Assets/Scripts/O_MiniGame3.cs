@@ -4,6 +4,7 @@
 // a four-leaf clover under the pointer lights up (moveInTouch). Clicking one that no leaf covers picks it; all found,
 // levelBeh 310 makes the leaves fall and the level is won (endLevel).
 // The level's "coins" lie under leaves too; clicking an uncovered one finds it (Coins).
+// Won without a miss (a click that picks no clover: on nothing or on one still under a leaf): the accuracy achievement.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +15,7 @@ public class O_MiniGame3 : MonoBehaviour {
 
     List<O_Clever> clovers = new List<O_Clever>();
     int cloversLeft;
+    int misses;
     GameObject textTask;
     Material matLeaf;
     Material matClover4;
@@ -78,6 +80,8 @@ public class O_MiniGame3 : MonoBehaviour {
             else c.moveBack(c.gameObject, c.curPosClever, c.anchorPosClever);
         }
 
+        GameObject picked = O_Cursor.globalPicketObject;
+        if (Input.GetMouseButtonDown(0) && (picked == null || picked.transform.parent == transform && Covered(picked.transform))) misses++;
         if (!O_Cursor.globalClickedObject) return;
         if (O_Cursor.globalClickedObject.name == "coin") {
             if (!Covered(O_Cursor.globalClickedObject.transform)) Coins.Found(O_Cursor.globalClickedObject);
@@ -96,6 +100,7 @@ public class O_MiniGame3 : MonoBehaviour {
         Utilites.U_Text(textTask, "" + cloversLeft);
         if (cloversLeft == 0) {
             levelBeh = 310;
+            if (misses == 0) Create.ShortMessage(6, 0, 0, 0, 0);
             O_Gameplay.endLevel = true;
         }
     }
