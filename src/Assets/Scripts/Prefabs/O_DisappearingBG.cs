@@ -1,6 +1,4 @@
-// O_DisappearingBG: the old episode background handed over by Create.DisappearingBG; part 5 (bonuses and
-// effects). Written already because BG changes episode from the menus: it fades the old background out
-// in front of the new one, then destroys it.
+// The old episode background (Create.DisappearingBG): fades out and goes.
 using UnityEngine;
 
 public class O_DisappearingBG : MonoBehaviour {

@@ -1,6 +1,4 @@
-// O_Flash: a sparkle of the menus (Create.Flash: a plane with mat.flash, scale 0, tag "particle"); part 5
-// (bonuses and effects). Written already because the main menu makes them from its first screen:
-// it swells, turns and shrinks, then removes itself; Utilites.D_Particles clears it with ApplyDamage.
+// A sparkle (Create.Flash): swells, turns, shrinks and goes.
 using UnityEngine;
 
 public class O_Flash : MonoBehaviour {
