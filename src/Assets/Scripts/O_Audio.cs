@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Reflection;
 
-// Sounds and music of the menus and the game. Clips are Resources "Audio/Sound/<field name>";
-// the music track follows gameplayMusicEnable (set by O_Menu every frame), volumes follow O_Menu.
+// Sounds and music of the game.
 public class O_Audio : MonoBehaviour {
 	
 	public static AudioSource soundSource;
@@ -48,7 +47,7 @@ public class O_Audio : MonoBehaviour {
 		return source;
 	}
 	
-	// Called from the Start or Delete of many objects in one frame: one play per 0.1 s.
+	// One play per 0.1 s.
 	public static void SoundFlyObjectScore(){ PlayOnce(Piets01P, ref timeFlyObjectScore); }
 	public static void SoundBonusSc(){ PlayOnce(BonusSc, ref timeBonusSc); }
 	public static void SoundDestroyIce(){ PlayOnce(Piets05D, ref timeDestroyIce); }

@@ -1,14 +1,4 @@
-// O_Bonus: a bonus on the match field (tip 101..112, named "bonus", made by O_Level.C_Bonus at its cell ix, iy),
-// the movers that fly across the field a cell at a time (levelBehaviour 81: the winds 121/122, the dagger 150,
-// a petard or a weight gone off), and the effects of the magic devices and spells (O_FieldPlane.OnMouseDownUriy).
-// A bonus goes off when it gets ApplyDamage (clicked, a group collapsed beside it, an effect reached it): its cell
-// is freed at once and it does its kind: 101 coin flies to the coins (+2), 102 bomb blows the 3 x 3 cells around
-// it, 103/104 petard flies along its whole row (103 leftwards, 104 rightwards), 105 weight drops down its whole
-// column, 106 rainbow takes every gem of the colour the field has most of, 107 lightning strikes its column,
-// 108 hourglass stops the time bar for 10 s and flies to the mana (+10), 109..112 clover, torch, dagger, magic
-// stick fly to the console button they count for (O_Particles counts them). What is on the cells an effect hits gets the
-// hit a collapsed group gives (ApplyDamage): its pieces go (10 points each), its bonuses go off, its ice, blocks
-// and Cells take a hit.
+// A bonus on the match field, a mover (wind, dagger, petard, weight), and the effects of devices and spells.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -27,7 +17,7 @@ public class O_Bonus : MonoBehaviour
     void Update()
     {
         switch (levelBehaviour) {
-            case 0: // on the field: its 32 frames (coin, bomb, petard, weight, rainbow, lightning, hourglass)
+            case 0: // on the field, animated
                 if (tip <= 108 && Time.time - cadrTime > 0.04f) {
                     cadrTime = Time.time;
                     cadr = (cadr + 1) % 32;
@@ -38,7 +28,7 @@ public class O_Bonus : MonoBehaviour
                 if (dx == 0 && dy == 0) Launch();
                 if (Time.time - stepTime > 0.08f) Step();
                 break;
-            case 95: // the hourglass: the time bar stands until 10 s after the last one went off
+            case 95: // the hourglass: time stands 10 s
                 if (Time.time - O_Gameplay.timeFreezeTime > 10) {
                     O_Gameplay.timeFreeze = false;
                     Destroy(gameObject);
@@ -77,7 +67,7 @@ public class O_Bonus : MonoBehaviour
                 renderer.enabled = false;
                 levelBehaviour = 95;
                 return;
-            default: // the clover to its device, the torch to its spell, the dagger and the magic stick to the stick's
+            default: // flies to its console button
                 GameObject[] b = { O_M_Console.bMagic2, O_M_Console.bSpell1, O_M_Console.bSpell4, O_M_Console.bSpell4 };
                 Create.FlyOb2(gameObject, gameObject, b[tip - 109], tip);
                 break;
@@ -86,8 +76,7 @@ public class O_Bonus : MonoBehaviour
         Destroy(gameObject);
     }
 
-    // A mover's first cell and step: the wind from its cell left or right, the dagger down-left from where
-    // Create put it, a petard along its row and a weight down its column from the field's edge.
+    // A mover's first cell and step.
     void Launch()
     {
         dx = tip == 121 || tip == 103 || tip == 150 ? -1 : tip == 122 || tip == 104 ? 1 : 0;
@@ -118,8 +107,7 @@ public class O_Bonus : MonoBehaviour
         if (ix >= 1 && ix <= W && iy >= 1 && iy <= H) Blow((x, y) => x == ix && y == iy);
     }
 
-    // ApplyDamage, as a collapsed group gives it, to what is on the cells the rule picks: pieces (10 points
-    // each), bonuses, ice, blocks and Cells.
+    // ApplyDamage to what is on the cells picked; 10 points a piece.
     public static void Blow(Func<int, int, bool> cells)
     {
         List<GameObject> hit = new List<GameObject>();
@@ -153,7 +141,7 @@ public class O_Bonus : MonoBehaviour
     static int CellX(GameObject g) { return (int)Mathf.Floor(1.5f - g.transform.localPosition.x); }
     static int CellY(GameObject g) { return (int)Mathf.Floor(1.5f - g.transform.localPosition.y); }
 
-    // Device 1 (Leaf, green leaves) and the bomb: the 3 x 3 cells around the creator's cell.
+    // Device 1 (Leaf) and the bomb: the 3 x 3 cells.
     public static void Effect_Bomb(GameObject creator, string kind)
     {
         int ix = CellX(creator), iy = CellY(creator);
@@ -162,7 +150,7 @@ public class O_Bonus : MonoBehaviour
         Blow((x, y) => Mathf.Abs(x - ix) <= 1 && Mathf.Abs(y - iy) <= 1);
     }
 
-    // Device 2 (Clover): the row and the column through the cell, tip cells wide.
+    // Device 2 (Clover): row and column, tip cells wide.
     public static void Effect_Clover(GameObject creator, int ix, int iy, int tip)
     {
         Create.Sparks(creator, 5);
@@ -170,7 +158,7 @@ public class O_Bonus : MonoBehaviour
         Blow((x, y) => Mathf.Abs(x - ix) < tip || Mathf.Abs(y - iy) < tip);
     }
 
-    // Device 3 (Flower) and the rainbow: every cell holding pieceTip.
+    // Device 3 (Flower) and the rainbow: every pieceTip.
     public static void Effect_Rainbow(GameObject creator, int pieceTip, string kind)
     {
         Create.Sparks(creator, kind == "Flower" ? 4 : 1);
@@ -178,14 +166,14 @@ public class O_Bonus : MonoBehaviour
         Blow((x, y) => O_Level.fieldDim2[x, y] == pieceTip);
     }
 
-    // Spell 1: a candle burns on the cell, then its gem goes (O_BurningingPiece).
+    // Spell 1: a candle burns, then the cell goes.
     public static void Effect_Torch(GameObject creator, int ix, int iy)
     {
         O_Audio.soundSource.PlayOneShot(O_Audio.fire);
         Create.BurningingPiece(ix, iy);
     }
 
-    // Spell 2: two winds from the cell, to the left and to the right: the whole row.
+    // Spell 2: winds to the left and right.
     public static void Effect_Wind(int ix, int iy)
     {
         O_Audio.soundSource.PlayOneShot(O_Audio.herb2);
@@ -193,7 +181,7 @@ public class O_Bonus : MonoBehaviour
         Create.BonusWind(ix, iy, "Right");
     }
 
-    // Spell 3 and the lightning: the whole column.
+    // Spell 3 and the lightning: the column.
     public static void Effect_Lighting(GameObject creator, int ix, int iy)
     {
         Create.Lighting(creator, 0);
@@ -201,7 +189,7 @@ public class O_Bonus : MonoBehaviour
         Blow((x, y) => x == ix);
     }
 
-    // Spell 4: the dagger flies down the diagonal through the cell.
+    // Spell 4: the dagger down the diagonal.
     public static void Effect_MagicStick(int ix, int iy)
     {
         O_Audio.soundSource.PlayOneShot(O_Audio.Dev04_P);

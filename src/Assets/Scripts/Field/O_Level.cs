@@ -1,18 +1,4 @@
-// O_Level: the match level (gameType 0), on the prefab Prefabs/Level. Create.Level hands it the level file's
-// hash (levelHashReal) after the component exists, so Start reads it (L_Level) and builds the field.
-// The field is four grids [ix, iy]: ix the column from the left, iy the row from the top, 1-based inside a
-// border (13 x 9 cells), a cell's place (-(ix-1), -(iy-1)): fieldDim cells and blocks, fieldDim2 pieces (1..9),
-// bonuses (101..112) and artifacts (700, 701..711), fieldDim3 ice, fieldDim4 the clicked cell (O_FieldPlane).
-// levelBeh: 0 Ready-Go, 100 playing (a clicked piece takes away its group of touching alike pieces if it has
-// 2 or more, a lone piece is a miss; the cells under and beside the group get ApplyDamage: blocks, Cells,
-// ice and bonuses; pieces and bonuses fall into the cells below), 160 all tasks done (Perfect), then
-// O_Gameplay.endLevel. A clicked bonus gets ApplyDamage too (O_Bonus does the rest). A group of 8 or more
-// gives +200, of 12 or more +1000 (Create.Bonus1000).
-// The level file, as S_Level writes it: GameType, tipTipsOnThisLevel (real), timeLevel, taskLevel1 (blocks),
-// taskLevel2 (Cells), taskLevel3_1..3 with their _Tip (pieces to collect), youNeedBonus2 (real, bonus rate),
-// permitPiece and permitBonus ("1 0 1 ...": pieces 1..9, bonuses 1..12), and the layers fieldDim, fieldDim2,
-// fieldDim3: a line a row from the top, its numbers by column from the left. A missing key counts as 0
-// (the time as 120 s, O_M_Console's): without a file Create.Level gives an empty hash, an empty level.
+// The match level (prefab Prefabs/Level): its field from the level file, played to its tasks.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,8 +12,7 @@ public class O_Level : MonoBehaviour
     public static GameObject level;
     public static Transform levelTransform;
 
-    // The field grids, indexed [ix, iy] from 1 with a border on every side (callers read ix+1, iy+1):
-    // 13 x 9 playable cells, the reach of the on-field tips (x down to about -12, y to about -8).
+    // The field [ix, iy]: 13 x 9 cells from 1, in a border.
     public static int[,] fieldDim = new int[15, 11];   // cells and blocks
     public static int[,] fieldDim2 = new int[15, 11];  // pieces, bonuses, artifacts
     public static int[,] fieldDim3 = new int[15, 11];  // ice
@@ -39,7 +24,7 @@ public class O_Level : MonoBehaviour
     public static float youNeedBonus2;
     public static bool createButterflyHint;
 
-    public static float amountBlock;    // hits the blocks still need (O_FieldPlane counts each hit)
+    public static float amountBlock;    // block hits left
     public static float createdBlock;
 
     public static int levelBeh;
@@ -62,15 +47,15 @@ public class O_Level : MonoBehaviour
     public static float taskLevelWasPieces;
 
     const int W = 13, H = 9;
-    const int minGroup = 2;     // a lone piece is a miss (O_Gameplay.accuracyAmateurTrophy7); two alike make a group
+    const int minGroup = 2;     // a lone piece is a miss
     float fallTime;
 
     void Start()
     {
         level = gameObject;
         levelTransform = transform;
-        transform.localPosition = new Vector3(3, 2, 0);     // half size, the field's middle (-6, -4) on the
-        transform.localScale = new Vector3(0.5f, 0.5f, 0.5f); // screen's: as Create.TipsCreate places its window
+        transform.localPosition = new Vector3(3, 2, 0);     // half size, centred
+        transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
         O_M_LevelResult.ZeroVariable();
         curLevel = O_Gameplay.currentLevel;
         O_Gameplay.accuracyAmateurTrophy7 = 0;
@@ -96,7 +81,7 @@ public class O_Level : MonoBehaviour
                 if (fieldDim3[ix, iy] != 0) Create.FieldIce(1, ix, iy);
             }
         createdBlock = amountBlock;
-        gameObject.SetActiveRecursively(true);     // the copies of res.plane (artifact, its ice) come inactive
+        gameObject.SetActiveRecursively(true);     // res.plane copies come inactive
 
         O_M_Console.timeLevel = timeLevel;
         O_M_Console.U_M_Console();
@@ -121,7 +106,7 @@ public class O_Level : MonoBehaviour
                             fieldDim4[ix, iy] = 0;
                             if (O_Menu.menuLevel == 100) Click(ix, iy);
                         }
-                        // the ice on an artifact's own cell is broken: its big ice shatters, the rest of its ice can break
+                        // an artifact's own ice broken: its big ice goes
                         if (fieldDim2[ix, iy] > 700 && fieldDim3[ix, iy] == 0 && O_ArtifactIce.levelBeh == 0) O_ArtifactIce.levelBeh = 100;
                     }
                 if (Time.time - fallTime > 0.06f) { fallTime = Time.time; Fall(); }
@@ -156,12 +141,12 @@ public class O_Level : MonoBehaviour
         O_Audio.soundSource.PlayOneShot(O_Audio.Piets01P);
         O_Gameplay.playerScoreTemp += 10 * n * n;
         if (n > O_M_LevelResult.topCollapse) O_M_LevelResult.topCollapse = n;
-        GameObject piece;   // a big group: +200 from 8 pieces, +1000 from 12
+        GameObject piece;   // +200 from 8 pieces, +1000 from 12
         if (n >= 8 && FieldObjects().TryGetValue(ix * 100 + iy, out piece)) Create.Bonus1000(piece, n >= 12 ? 2 : 1);
         Damage(group);
     }
 
-    // The touching pieces of that tip, not under ice, marked in group; their number.
+    // Marks the touching pieces of that tip, not under ice; their count.
     static int Group(int ix, int iy, int tip, bool[,] group)
     {
         int n = 0;
@@ -178,7 +163,7 @@ public class O_Level : MonoBehaviour
         return n;
     }
 
-    // ApplyDamage to the pieces of the group and to the blocks, Cells, ice and bonuses on and beside it.
+    // ApplyDamage to the group and to the blocks, Cells, ice and bonuses on and beside it.
     void Damage(bool[,] group)
     {
         bool[,] near = new bool[W + 2, H + 2];
@@ -203,7 +188,7 @@ public class O_Level : MonoBehaviour
         }
     }
 
-    // One step down for every piece and bonus with a free cell (a plain cell or a Cell, no ice) under it.
+    // Pieces and bonuses fall a cell.
     static void Fall()
     {
         Dictionary<int, GameObject> obs = null;
@@ -226,7 +211,7 @@ public class O_Level : MonoBehaviour
             }
     }
 
-    // The live pieces and field bonuses by cell (ix * 100 + iy).
+    // Pieces and bonuses by cell (ix * 100 + iy).
     static Dictionary<int, GameObject> FieldObjects()
     {
         Dictionary<int, GameObject> obs = new Dictionary<int, GameObject>();
@@ -239,7 +224,7 @@ public class O_Level : MonoBehaviour
         return obs;
     }
 
-    // Blocks (taskLevel1), Cells (taskLevel2) and the pieces to collect (taskLevel3_x): none left.
+    // All tasks done.
     static bool TasksDone()
     {
         if (taskLevel1 == 1 && amountBlock > 0) return false;
@@ -249,8 +234,7 @@ public class O_Level : MonoBehaviour
         return true;
     }
 
-    // Help, Tips, TimeIsUp and the editor call this from their Start, with or without a level: a sprite,
-    // gtipOb 1 a cell, 2 a piece, 3 a bonus (its 32 frames in res.bonuses), 4 a block.
+    // A field sprite: gtipOb 1 cell, 2 piece, 3 bonus, 4 block.
     public static GameObject C_FieldObject(int x, int y, int gtipOb, int tip)
     {
         GameObject fieldObject;
@@ -303,7 +287,7 @@ public class O_Level : MonoBehaviour
         fieldDim2[ix, iy] = tip;
     }
 
-    // An artifact (701..711) on its 2 x 2 cells (the other three marked 700) under the artifact ice.
+    // An artifact (2 x 2 cells) under its ice.
     static void C_Artifact(int ix, int iy, int tip)
     {
         GameObject g = (GameObject)Instantiate(res.plane);
@@ -318,15 +302,13 @@ public class O_Level : MonoBehaviour
         Create.ArtifactIce(ix, iy);
     }
 
-    // A piece's frame in the Blocks atlas (O_Gameplay.stockFieldPlane): pieces 1..9 are its first frames.
+    // A piece's frame in the Blocks atlas.
     public static int SetTipPieces(int tip)
     {
         return tip;
     }
 
-    // A cell's or block's frame in the Blocks atlas (x) and the hits it still takes (y): blocks 2xx come in pairs
-    // (201 two hits, a hit makes it 202 with one), 3xx in threes, the rest take one. The art is not in the tree:
-    // the frames are a guess, cells 0..31 at 49.., the rose block 337 at 81 (its animation's first), blocks from 113.
+    // A cell's or block's frame (x, guessed: no art here) and hits left (y).
     public static Vector2 SetTipBlocks(int tip)
     {
         int n = tip % 100 - 1, hits = 1;
@@ -336,7 +318,7 @@ public class O_Level : MonoBehaviour
         return new Vector2(frame, hits);
     }
 
-    // The level from a level file's hash into the statics.
+    // Reads a level file's hash.
     public static void L_Level(Hashtable h)
     {
         timeLevel = h.ContainsKey("timeLevel") ? (int)h["timeLevel"] : 120;    // O_M_Console's own time
@@ -401,14 +383,14 @@ public class O_Level : MonoBehaviour
         return string.Join(" ", s);
     }
 
-    // The editor's save: the level as it is now, to the file Create.Level reads.
+    // The editor's save.
     public static void S_Level()
     {
         Hashtable h = new Hashtable();
         PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), h);     // the keys it does not edit stay
         if (!h.ContainsKey("GameType")) h["GameType"] = 0;
         h["tipTipsOnThisLevel"] = O_Gameplay.tipTipsOnThisLevel;
-        if ((int)h["GameType"] == 0) h["timeLevel"] = timeLevel;           // another game type keeps its own time (a real)
+        if ((int)h["GameType"] == 0) h["timeLevel"] = timeLevel;           // other game types keep their time
         h["taskLevel1"] = taskLevel1;
         h["taskLevel2"] = taskLevel2;
         h["taskLevel3_1_Tip"] = (int)taskLevel3_1_Tip;

@@ -1,8 +1,4 @@
-// O_Piece: a piece on the match field, made by Create.Piece at its cell (ix, iy) with scale 0. It grows in
-// (levelBehaviour 0), follows its cell down as O_Level moves it (O_Level.Fall sets iy), and goes when it gets
-// ApplyDamage (a collapsed group, or a bonus's blow): its cell is freed at once and it counts as destroyed
-// (result screen, the collect tasks); then it splinters, a blue, yellow or red one flying to its magic device
-// when the player has that device (Create.PieceFly).
+// A piece on the match field (Create.Piece).
 using UnityEngine;
 
 public class O_Piece : MonoBehaviour

@@ -1,2 +1,2 @@
-// Create.cs has `using Assets.Scripts.Utilites;` but uses nothing from it: the namespace is empty.
+// The namespace Create.cs uses: empty.
 namespace Assets.Scripts.Utilites { }

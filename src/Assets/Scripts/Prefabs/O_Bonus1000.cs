@@ -1,6 +1,4 @@
-// O_Bonus1000: the +200 / +1000 popup of a big group (tip 1 / 2, on the prefabs Bonus200 and Bonus1000, made
-// by Create.Bonus1000): the points count at once; it swells for a second, shrinks, and sends a glint to the
-// score (Create.FlyScore).
+// The +200 / +1000 popup of a big group (Create.Bonus1000).
 using UnityEngine;
 
 public class O_Bonus1000 : MonoBehaviour {

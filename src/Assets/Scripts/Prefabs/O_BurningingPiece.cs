@@ -1,5 +1,4 @@
-// O_BurningingPiece: the candle of the torch spell (O_Bonus.Effect_Torch, Create.BurningingPiece) over the cell
-// ix, iy: its fire flickers for 0.6 s, then the cell goes as a collapsed one (O_Bonus.Blow), yellow sparks.
+// The torch spell's candle: burns 0.6 s, then its cell goes.
 using UnityEngine;
 
 public class O_BurningingPiece : MonoBehaviour {

@@ -1,5 +1,4 @@
-// O_HideOb: the copy Create.HideOb leaves of an object that has gone (a bonus gone off): it shrinks from the
-// object's scale to nothing, then removes itself.
+// A shrinking copy of an object that has gone (Create.HideOb).
 using UnityEngine;
 
 public class O_HideOb : MonoBehaviour {

@@ -1,5 +1,4 @@
-// O_ParticleFlyScore: the glint Create.FlyScore sends from the field to the score (O_M_Console.scorePivot);
-// it removes itself there.
+// A glint flying to the score (Create.FlyScore).
 using UnityEngine;
 
 public class O_ParticleFlyScore : MonoBehaviour {

@@ -1,6 +1,4 @@
-// O_PieceFly: a blue, yellow or red piece (tip 2, 3, 4) that went, flying from its cell to the magic device it
-// charges (Create.PieceFly: bMagic3 Flower, bMagic1 Leaf, bMagic2 Clover, targetTr): there it adds 5 to the
-// charge (O_M_Console keeps it at most 100) and removes itself.
+// A piece flying to the magic device it charges (Create.PieceFly).
 using UnityEngine;
 
 public class O_PieceFly : MonoBehaviour {

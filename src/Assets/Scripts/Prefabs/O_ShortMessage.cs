@@ -1,7 +1,4 @@
-// O_ShortMessage: a short banner over the field (1 Ready Go, 2 Artifact found, 3 Perfect, 4 Fly time, 5 All
-// coins found, 6 Accuracy), on the sm_* prefabs, made by Create.ShortMessage at (x, y). It grows in, stays a
-// second, then shrinks away towards (xTarget, yTarget); while it is there O_Gameplay.shortMessages blocks
-// the clicks on the field and the console.
+// A short banner over the field (Create.ShortMessage); the field waits while it shows.
 using UnityEngine;
 
 public class O_ShortMessage : MonoBehaviour {
