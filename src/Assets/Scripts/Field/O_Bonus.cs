@@ -45,8 +45,12 @@ public class O_Bonus : MonoBehaviour
         if (O_Level.fieldDim2[ix, iy] == tip) O_Level.fieldDim2[ix, iy] = 0;
         O_Audio.SoundBonusSc();
         switch (tip) {
-            case 101: Create.FlyOb2(gameObject, gameObject, O_M_Console.bCoin, 101); break;
-            case 102: Effect_Bomb(gameObject, "Bomb"); break;
+            case 101:
+                Create.FlyOb2(gameObject, gameObject, O_M_Console.bCoin, 101);
+                break;
+            case 102:
+                Effect_Bomb(gameObject, "Bomb");
+                break;
             case 103:
             case 104:
             case 105:
@@ -56,8 +60,12 @@ public class O_Bonus : MonoBehaviour
                 Create.PetardTrail(gameObject, tip == 103 ? 1 : 0);
                 levelBehaviour = 81;
                 return;
-            case 106: Effect_Rainbow(gameObject, MostPieces(), "Rainbow"); break;
-            case 107: Effect_Lighting(gameObject, ix, iy); break;
+            case 106:
+                Effect_Rainbow(gameObject, MostPieces(), "Rainbow");
+                break;
+            case 107:
+                Effect_Lighting(gameObject, ix, iy);
+                break;
             case 108:
                 O_Gameplay.timeFreeze = true;
                 O_Gameplay.timeFreezeTime = Time.time;
@@ -84,7 +92,8 @@ public class O_Bonus : MonoBehaviour
         if (name == "_wind" || name == "daggerTrail") {
             ix = (int)Mathf.Floor(1.5f - transform.localPosition.x);
             iy = (int)Mathf.Floor(1.5f - transform.localPosition.y);
-            if (tip == 150) Create.SparkleTrail(gameObject, 1); else Create.WindTrail(gameObject, tip == 121 ? 1 : 0);
+            if (tip == 150) Create.SparkleTrail(gameObject, 1);
+            else Create.WindTrail(gameObject, tip == 121 ? 1 : 0);
             Hit(ix, iy);
         }
     }
@@ -145,7 +154,11 @@ public class O_Bonus : MonoBehaviour
     public static void Effect_Bomb(GameObject creator, string kind)
     {
         int ix = CellX(creator), iy = CellY(creator);
-        if (kind == "Leaf") Create.Sparks(creator, 3); else { Create.Blast(creator, 0); Create.Sparks(creator, 2); }
+        if (kind == "Leaf") Create.Sparks(creator, 3);
+        else {
+            Create.Blast(creator, 0);
+            Create.Sparks(creator, 2);
+        }
         O_Audio.soundSource.PlayOneShot(O_Audio.blast2);
         Blow((x, y) => Mathf.Abs(x - ix) <= 1 && Mathf.Abs(y - iy) <= 1);
     }

@@ -96,7 +96,10 @@ public class O_Level : MonoBehaviour
                 break;
             case 10: // Ready, Go
                 globalAlpha = Utilites.CurveValue3(globalAlpha, 1, 1);
-                if (!O_Gameplay.shortMessages) { globalAlpha = 1; levelBeh = 100; }
+                if (!O_Gameplay.shortMessages) {
+                    globalAlpha = 1;
+                    levelBeh = 100;
+                }
                 break;
             case 100: // playing
                 if (O_Gameplay.itsEditor == 1) break;
@@ -109,7 +112,10 @@ public class O_Level : MonoBehaviour
                         // an artifact's own ice broken: its big ice goes
                         if (fieldDim2[ix, iy] > 700 && fieldDim3[ix, iy] == 0 && O_ArtifactIce.levelBeh == 0) O_ArtifactIce.levelBeh = 100;
                     }
-                if (Time.time - fallTime > 0.06f) { fallTime = Time.time; Fall(); }
+                if (Time.time - fallTime > 0.06f) {
+                    fallTime = Time.time;
+                    Fall();
+                }
                 if (TasksDone()) levelBeh = 160;
                 break;
             case 160: // all tasks done
@@ -117,7 +123,10 @@ public class O_Level : MonoBehaviour
                 levelBeh = 170;
                 break;
             case 170:
-                if (!O_Gameplay.shortMessages) { O_Gameplay.endLevel = true; levelBeh = 180; }
+                if (!O_Gameplay.shortMessages) {
+                    O_Gameplay.endLevel = true;
+                    levelBeh = 180;
+                }
                 break;
         }
     }
@@ -157,8 +166,10 @@ public class O_Level : MonoBehaviour
             if (x < 1 || x > W || y < 1 || y > H || group[x, y] || fieldDim2[x, y] != tip || fieldDim3[x, y] != 0) continue;
             group[x, y] = true;
             n++;
-            todo.Push((x + 1) * 100 + y); todo.Push((x - 1) * 100 + y);
-            todo.Push(x * 100 + y + 1); todo.Push(x * 100 + y - 1);
+            todo.Push((x + 1) * 100 + y);
+            todo.Push((x - 1) * 100 + y);
+            todo.Push(x * 100 + y + 1);
+            todo.Push(x * 100 + y - 1);
         }
         return n;
     }
@@ -205,7 +216,10 @@ public class O_Level : MonoBehaviour
                 O_Piece p = g.GetComponent("O_Piece") as O_Piece;
                 O_Bonus b = g.GetComponent("O_Bonus") as O_Bonus;
                 if (p != null) p.iy = iy + 1;
-                if (b != null) { b.iy = iy + 1; g.transform.localPosition = new Vector3(-(ix - 1), -iy, g.transform.localPosition.z); }
+                if (b != null) {
+                    b.iy = iy + 1;
+                    g.transform.localPosition = new Vector3(-(ix - 1), -iy, g.transform.localPosition.z);
+                }
                 obs.Remove(ix * 100 + iy);
                 obs[ix * 100 + iy + 1] = g;
             }

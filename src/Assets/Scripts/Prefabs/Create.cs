@@ -328,7 +328,8 @@ public class Create : MonoBehaviour {
 
         level.AddComponent("O_Clever");
         var oClever = level.GetComponent("O_Clever") as O_Clever;
-        oClever.mat = mat; oClever.isClever4 = tip == 4;
+        oClever.mat = mat;
+        oClever.isClever4 = tip == 4;
         return level;
     }
 

@@ -14,7 +14,10 @@ public class Delete : MonoBehaviour {
         O_FieldPlane f = obj.GetComponent("O_FieldPlane") as O_FieldPlane;
         foreach (Transform c in O_Level.levelTransform) {
             O_FieldPlane o = c.GetComponent("O_FieldPlane") as O_FieldPlane;
-            if (o != null && o != f && o.ix == f.ix && o.iy == f.iy) { Destroy(obj); return; }
+            if (o != null && o != f && o.ix == f.ix && o.iy == f.iy) {
+                Destroy(obj);
+                return;
+            }
         }
         // an empty cell stays hidden, for the editor
         obj.renderer.enabled = false;

@@ -19,7 +19,10 @@ public class O_ShortMessage : MonoBehaviour {
         switch (levelBeh) {
             case 0: // grows in
                 scale = Utilites.CurveValue3(scale, 1, 3);
-                if (scale == 1) { timeCr = Time.time; levelBeh = 10; }
+                if (scale == 1) {
+                    timeCr = Time.time;
+                    levelBeh = 10;
+                }
                 break;
             case 10: // stays
                 if (Time.time - timeCr > 1) levelBeh = 20;
