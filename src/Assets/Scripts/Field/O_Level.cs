@@ -333,7 +333,7 @@ public class O_Level : MonoBehaviour
     }
 
     // Reads a level file's hash.
-    public static void L_Level(Hashtable h)
+    static void L_Level(Hashtable h)
     {
         timeLevel = h.ContainsKey("timeLevel") ? (int)h["timeLevel"] : 120;    // O_M_Console's own time
         taskLevel1 = Int(h, "taskLevel1");
