@@ -119,20 +119,26 @@ public class O_Bonus : MonoBehaviour
     // ApplyDamage to what is on the cells picked; 10 points a piece.
     public static void Blow(Func<int, int, bool> cells)
     {
+        Blow(cells, cells, 10);
+    }
+
+    // ApplyDamage to the pieces on the cells pieces picks, and to the bonuses, ice, blocks and Cells on cells.
+    public static void Blow(Func<int, int, bool> pieces, Func<int, int, bool> cells, int points)
+    {
         List<GameObject> hit = new List<GameObject>();
         foreach (Transform child in O_Level.levelTransform) {
             O_Piece p = child.GetComponent("O_Piece") as O_Piece;
             O_Bonus b = child.GetComponent("O_Bonus") as O_Bonus;
             O_FieldIce i = child.GetComponent("O_FieldIce") as O_FieldIce;
             O_FieldPlane f = child.GetComponent("O_FieldPlane") as O_FieldPlane;
-            if ((p != null && p.levelBehaviour < 90 && cells(p.ix, p.iy)) || (b != null && child.name == "bonus" && cells(b.ix, b.iy))
+            if ((p != null && p.levelBehaviour < 90 && pieces(p.ix, p.iy)) || (b != null && child.name == "bonus" && cells(b.ix, b.iy))
                 || (i != null && cells(i.ix, i.iy)) || (f != null && O_Level.fieldDim[f.ix, f.iy] > 100 && cells(f.ix, f.iy)))
                 hit.Add(child.gameObject);
         }
         foreach (GameObject g in hit) {
             O_FieldPlane f = g.GetComponent("O_FieldPlane") as O_FieldPlane;
             bool cell = f != null && f.tip > 500 && f.tip < 600;
-            if (g.GetComponent("O_Piece") != null) O_Gameplay.playerScoreTemp += 10;
+            if (g.GetComponent("O_Piece") != null) O_Gameplay.playerScoreTemp += points;
             g.SendMessage("ApplyDamage", 1);
             if (cell && O_Level.fieldDim[f.ix, f.iy] == 1) O_M_LevelResult.cellsDestroyed++;
         }

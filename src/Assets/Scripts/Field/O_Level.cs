@@ -181,22 +181,7 @@ public class O_Level : MonoBehaviour
         for (int x = 1; x <= W; x++)
             for (int y = 1; y <= H; y++)
                 near[x, y] = group[x, y] || group[x - 1, y] || group[x + 1, y] || group[x, y - 1] || group[x, y + 1];
-        List<GameObject> hit = new List<GameObject>();
-        foreach (Transform child in levelTransform) {
-            O_Piece p = child.GetComponent("O_Piece") as O_Piece;
-            O_FieldPlane f = child.GetComponent("O_FieldPlane") as O_FieldPlane;
-            O_FieldIce i = child.GetComponent("O_FieldIce") as O_FieldIce;
-            O_Bonus b = child.GetComponent("O_Bonus") as O_Bonus;
-            if ((p != null && group[p.ix, p.iy]) || (f != null && near[f.ix, f.iy] && fieldDim[f.ix, f.iy] > 100)
-                || (i != null && near[i.ix, i.iy]) || (b != null && child.name == "bonus" && near[b.ix, b.iy]))
-                hit.Add(child.gameObject);
-        }
-        foreach (GameObject g in hit) {
-            O_FieldPlane f = g.GetComponent("O_FieldPlane") as O_FieldPlane;
-            bool cell = f != null && f.tip > 500 && f.tip < 600;
-            g.SendMessage("ApplyDamage", 1);
-            if (cell && fieldDim[f.ix, f.iy] == 1) O_M_LevelResult.cellsDestroyed++;
-        }
+        O_Bonus.Blow((x, y) => group[x, y], (x, y) => near[x, y], 0);
     }
 
     // Pieces and bonuses fall a cell.
