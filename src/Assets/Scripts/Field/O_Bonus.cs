@@ -9,7 +9,6 @@ public class O_Bonus : MonoBehaviour
     public int tip, ix, iy;
     public int levelBehaviour = 0;
 
-    const int W = 13, H = 9;        // O_Level's field
     int dx, dy;                     // a mover's step in cells
     float stepTime, cadrTime;
     int cadr;
@@ -55,7 +54,7 @@ public class O_Bonus : MonoBehaviour
             case 104:
             case 105:
                 name = tip == 105 ? "weight" : "petard";
-                ix = tip == 103 ? W + 1 : tip == 104 ? 0 : ix;
+                ix = tip == 103 ? O_Level.W + 1 : tip == 104 ? 0 : ix;
                 iy = tip == 105 ? 0 : iy;
                 Create.PetardTrail(gameObject, tip == 103 ? 1 : 0);
                 levelBehaviour = 81;
@@ -90,8 +89,8 @@ public class O_Bonus : MonoBehaviour
         dx = tip == 121 || tip == 103 || tip == 150 ? -1 : tip == 122 || tip == 104 ? 1 : 0;
         dy = tip == 105 || tip == 150 ? 1 : 0;
         if (name == "_wind" || name == "daggerTrail") {
-            ix = (int)Mathf.Floor(1.5f - transform.localPosition.x);
-            iy = (int)Mathf.Floor(1.5f - transform.localPosition.y);
+            ix = CellX(gameObject);
+            iy = CellY(gameObject);
             if (tip == 150) Create.SparkleTrail(gameObject, 1);
             else Create.WindTrail(gameObject, tip == 121 ? 1 : 0);
             Hit(ix, iy);
@@ -105,7 +104,7 @@ public class O_Bonus : MonoBehaviour
         iy += dy;
         transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), transform.localPosition.z);
         Hit(ix, iy);
-        if ((dx < 0 && ix < 1) || (dx > 0 && ix > W) || iy > H) {
+        if ((dx < 0 && ix < 1) || (dx > 0 && ix > O_Level.W) || iy > O_Level.H) {
             Destroy(gameObject);
             levelBehaviour = 100;
         }
@@ -113,7 +112,7 @@ public class O_Bonus : MonoBehaviour
 
     static void Hit(int ix, int iy)
     {
-        if (ix >= 1 && ix <= W && iy >= 1 && iy <= H) Blow((x, y) => x == ix && y == iy);
+        if (ix >= 1 && ix <= O_Level.W && iy >= 1 && iy <= O_Level.H) Blow((x, y) => x == ix && y == iy);
     }
 
     // ApplyDamage to what is on the cells picked; 10 points a piece.

@@ -46,7 +46,7 @@ public class O_Level : MonoBehaviour
     public static float taskLevel3_3;
     public static float taskLevelWasPieces;
 
-    const int W = 13, H = 9;
+    public const int W = 13, H = 9;
     const int minGroup = 2;     // a lone piece is a miss
     float fallTime;
 
