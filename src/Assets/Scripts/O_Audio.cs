@@ -20,9 +20,9 @@ public class O_Audio : MonoBehaviour {
 		foreach (FieldInfo f in typeof(O_Audio).GetFields(BindingFlags.Public | BindingFlags.Static)) {
 			if (f.FieldType == typeof(AudioClip)) f.SetValue(null, Resources.Load("Audio/Sound/" + f.Name) as AudioClip);
 		}
-		music[0] = L_Music("menu");
-		music[1] = L_Music("gameplay");
-		music[2] = L_Music("congratulations");
+		music[0] = O_M_Intro.L_Music("menu", 0, gameObject);
+		music[1] = O_M_Intro.L_Music("gameplay", 0, gameObject);
+		music[2] = O_M_Intro.L_Music("congratulations", 0, gameObject);
 	}
 	
 	void Update(){
@@ -36,15 +36,6 @@ public class O_Audio : MonoBehaviour {
 	
 	void OnApplicationFocus(bool focusStatus){
 		focus = focusStatus;
-	}
-	
-	AudioSource L_Music(string name){
-		AudioSource source = gameObject.AddComponent<AudioSource>();
-		source.clip = Resources.Load("Audio/Music/" + name) as AudioClip;
-		source.loop = true;
-		source.volume = 0.0f;
-		source.Play();
-		return source;
 	}
 	
 	// One play per 0.1 s.

@@ -599,6 +599,11 @@ public class O_M_Intro : MonoBehaviour {
    
     private AudioSource L_Music(string name, float volume)
     {
+        return L_Music(name, volume, camera2d);
+    }
+
+    public static AudioSource L_Music(string name, float volume, GameObject camera2d)
+    {
         AudioClip clip;
         AudioSource source = camera2d.AddComponent<AudioSource>();
         clip = Resources.Load("Audio/Music/" + name) as AudioClip;
