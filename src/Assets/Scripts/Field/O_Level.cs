@@ -256,13 +256,20 @@ public class O_Level : MonoBehaviour
         return fieldObject;
     }
 
+    // A field sprite on the level at its cell, z deep.
+    static GameObject C_LevelObject(int ix, int iy, int gtipOb, int tip, string name, float z)
+    {
+        GameObject g = C_FieldObject(ix, iy, gtipOb, tip);
+        g.name = name;
+        g.transform.parent = levelTransform;
+        g.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), z);
+        g.transform.localScale = new Vector3(1, 1, 1);
+        return g;
+    }
+
     public static void C_FieldPlane(int ix, int iy, int tip)
     {
-        GameObject g = C_FieldObject(ix, iy, 1, tip);
-        g.name = "fieldPlane";
-        g.transform.parent = levelTransform;
-        g.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), 0);
-        g.transform.localScale = new Vector3(1, 1, 1);
+        GameObject g = C_LevelObject(ix, iy, 1, tip, "fieldPlane", 0);
         g.tag = "fieldObject";
         g.AddComponent("BoxCollider");
         O_FieldPlane f = g.AddComponent("O_FieldPlane") as O_FieldPlane;
@@ -274,11 +281,7 @@ public class O_Level : MonoBehaviour
 
     public static void C_Bonus(int ix, int iy, int tip)
     {
-        GameObject g = C_FieldObject(ix, iy, 3, tip);
-        g.name = "bonus";
-        g.transform.parent = levelTransform;
-        g.transform.localPosition = new Vector3(-(ix - 1), -(iy - 1), 0.1f);
-        g.transform.localScale = new Vector3(1, 1, 1);
+        GameObject g = C_LevelObject(ix, iy, 3, tip, "bonus", 0.1f);
         O_Bonus b = g.AddComponent("O_Bonus") as O_Bonus;
         b.tip = tip;
         b.ix = ix;
