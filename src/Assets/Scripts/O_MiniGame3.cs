@@ -1,10 +1,4 @@
-// O_MiniGame3: the "Bath" mini-game (lucky clover, gameType 4), added by Create.Level to the Menu/miniGame3 prefab.
-// A patch of clover leaves (O_Clever, made by Create.Clover) hides the level file's "clovers" four-leaf clovers
-// (isClever4), each under a leaf. Leaves near the pointer part (moveOutTouch) and go back when it leaves (moveBack);
-// a four-leaf clover under the pointer lights up (moveInTouch). Clicking one that no leaf covers picks it; all found,
-// levelBeh 310 makes the leaves fall and the level is won (endLevel).
-// The level's "coins" lie under leaves too; clicking an uncovered one finds it (Coins).
-// Won without a miss (a click that picks no clover: on nothing or on one still under a leaf): the accuracy achievement.
+// Mini-game 3: find the four-leaf clovers under the leaves
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,9 +16,7 @@ public class O_MiniGame3 : MonoBehaviour {
     Material matLight;
 
     void Start() {
-        Hashtable levelHash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
-        O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+        Hashtable levelHash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
         cloversLeft = (int)levelHash["clovers"];
         int amountLeaves = (int)levelHash["leaves"];
         levelBeh = 0;
@@ -69,7 +61,6 @@ public class O_MiniGame3 : MonoBehaviour {
         Vector3 p = O_Cursor.cursorTransform.position;
         p = new Vector3(p.x - transform.position.x, p.y - transform.position.y, 0);
         foreach (O_Clever c in clovers) {
-            c.viewPosMouse = p;
             c.curPosClever = c.transform.localPosition;
             c.pushPosClever = new Vector3(c.curPosClever.x - p.x, c.curPosClever.y - p.y, 0);
             if (c.isClever4) {

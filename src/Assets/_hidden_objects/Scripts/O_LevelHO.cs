@@ -1,8 +1,4 @@
-// O_LevelHO: the hidden-object level (gameType 1), on the "LevelHO" object Create.Level makes. Start reads the
-// level file: the objects (Object1, Object2, ...: an O_HO each, named "HO" + nec + "_" + n, so the needed ones
-// start with "HO1" as Create.HintHO looks for), the time, the darkness (res.blackHole). The objects that hold a
-// flower (O_HO calls LookForHOFlower when one is found) get it behind them, asleep until then. The last needed
-// object found ends the level (O_Gameplay.endLevel: the relax screen, then the next level).
+// Hidden-object level
 using UnityEngine;
 using System.Collections;
 
@@ -16,10 +12,8 @@ public class O_LevelHO : MonoBehaviour {
 	private int				levelBeh;
 
 	void Start () {
-		Hashtable levelHash = new Hashtable();
-		PListSerializer.LoadPlistFromFile(pathToLevelFile, levelHash);
+		Hashtable levelHash = LoadLevel(pathToLevelFile);
 		levelTask = (string)text.tips["textHOTask"];
-		O_M_Console.timeLevel = (float)levelHash["timeLevel"];
 		amountNecHO = 0;
 		for (int i = 1; levelHash.ContainsKey("Object" + i); i++)
 			C_HO((Hashtable)levelHash["Object" + i], i);
@@ -87,7 +81,7 @@ public class O_LevelHO : MonoBehaviour {
 			}
 	}
 
-	// An object at (x, y) is found: its flower wakes (O_HO_Flower Start leaves it at -10).
+	// The flower behind a found object wakes
 	public static void LookForHOFlower(float x, float y) {
 		foreach (Transform child in O_Gameplay.level.transform)
 		{
@@ -97,25 +91,25 @@ public class O_LevelHO : MonoBehaviour {
 		}
 	}
 
-	// The level is won with its points counted: NextLevel saves playerScore, which the console still counts up
-	// (the hidden-object level and the mini-games).
+	// A level file (also the mini-games'), its time set
+	public static Hashtable LoadLevel(string path) {
+		Hashtable levelHash = new Hashtable();
+		PListSerializer.LoadPlistFromFile(path, levelHash);
+		O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+		return levelHash;
+	}
+
+	// Won, with the points the console still counts up (also the mini-games)
 	public static void Won() {
 		O_Gameplay.playerScore = O_Gameplay.playerScoreTemp;
 		O_Gameplay.endLevel = true;
 	}
 
 	void Update () {
-		switch (levelBeh)
+		if (levelBeh == 0 && amountNecHO == 0)
 		{
-		case 0:
-			if (amountNecHO == 0)
-			{
-				Won();
-				levelBeh = 99999;
-			}
-			break;
-		case 99999:
-			break;
+			Won();
+			levelBeh = 99999;
 		}
 	}
 }

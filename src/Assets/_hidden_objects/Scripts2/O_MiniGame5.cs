@@ -1,9 +1,4 @@
-// O_MiniGame5: the "Mill" mini-game (assistant of bees, gameType 6), added by Create.Level to the Menu/miniGame5 prefab.
-// The player's bee (bee_plane) follows the pointer; O_Honey drops fall from the top every "dropTime" seconds. Honey
-// caught counts down the level file's "honey" task (reduce_amountTask); a bad drop stings: a life icon goes
-// (count_life, life) and the bee is stunned a moment (manage_pause). No life left: lost (menuLevel 87); the task
-// done: won (endLevel). levelBeh above 100 ends the play and fades the drops out.
-// The level's "coins" lie about the field; the bee flying onto one finds it (Coins).
+// Mini-game 5: the bee catches honey, not the bad drops
 using System.Collections;
 using UnityEngine;
 
@@ -13,7 +8,7 @@ public class O_MiniGame5 : MonoBehaviour {
 	public static GameObject collapse_pref;
 	public static GameObject bee_injury_pref;
 	public static int count_life;
-	public static GameObject[] life = new GameObject[3];	// the life icons, one per life
+	public static GameObject[] life = new GameObject[3];
 	public static bool manage_pause;
 	public static float begin_manag_pause;
 
@@ -26,9 +21,7 @@ public class O_MiniGame5 : MonoBehaviour {
 	float timeDrop;
 
 	void Start () {
-		Hashtable levelHash = new Hashtable();
-		PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
-		O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+		Hashtable levelHash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
 		amountTask = (int)levelHash["honey"];
 		dropTime = (float)levelHash["dropTime"];
 		speed = (float)levelHash["speed"];
@@ -66,7 +59,7 @@ public class O_MiniGame5 : MonoBehaviour {
 		if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || levelBeh != 0)
 			return;
 
-		// The bee flies after the pointer, unless stung a moment ago
+		// The bee follows the pointer, unless stung
 		if (manage_pause && Time.time - begin_manag_pause > 1.5f)
 			manage_pause = false;
 		if (!manage_pause) {

@@ -1,6 +1,4 @@
-// Coins: the coins a mini-game hides, as many as its level file's "coins" (left: not found yet). C_Coin lays one
-// under the mini-game; Found flies it to the console's coin counter (O_Particles tip2 100) and the last one found
-// shows the all-coins medal (Create.ShortMessage(5): Wealth Collector). FoundNear finds one that p touches.
+// Coins hidden in a mini-game; the last one found gives a medal
 using UnityEngine;
 
 public class Coins : MonoBehaviour {
@@ -23,6 +21,9 @@ public class Coins : MonoBehaviour {
 
     public static void FoundNear(Vector3 p) {
         foreach (Transform c in O_Gameplay.level.transform)
-            if (c.name == "coin" && Vector2.Distance(c.position, p) < 0.4f) { Found(c.gameObject); return; }
+            if (c.name == "coin" && Vector2.Distance(c.position, p) < 0.4f) {
+                Found(c.gameObject);
+                return;
+            }
     }
 }

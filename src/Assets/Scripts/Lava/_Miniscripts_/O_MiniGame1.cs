@@ -1,23 +1,16 @@
-// O_MiniGame1: the "Trap" mini-game (liberator of butterflies, gameType 11). The level file's "amount" butterflies
-// (copies of the prefab's child "butterfly", clickable) sit in the trap; a click frees one, which flies away
-// (Create.flyButterfly, O_FlyButterfly). All freed is a win (O_Gameplay.endLevel); the time ("timeLevel") runs out
-// as the console and O_Gameplay run it. Won without a click beside a butterfly: the accuracy achievement.
-// The level's "coins" lie in the trap after the butterflies; a click on one finds it (Coins).
+// Mini-game 1: free the butterflies from the trap
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class O_MiniGame1 : MonoBehaviour
 {
-    public List<GameObject> trapped = new List<GameObject>();
-    public int wrong;
+    List<GameObject> trapped = new List<GameObject>();
+    int wrong;
 
     void Start()
     {
-        Hashtable hash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), hash);
-        O_M_Console.timeLevel = (float)hash["timeLevel"];
-
+        Hashtable hash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
         GameObject but = transform.Find("butterfly").gameObject;
         but.renderer.enabled = false;
         for (int i = 0; i < (int)hash["amount"]; i++)

@@ -1,8 +1,4 @@
-// O_MiniGame2: the "Tavern" mini-game (flower magic, gameType 9), added by Create.Level to the Menu/miniGame2 prefab.
-// A sample flower shows a type; a set of O_Flower flowers of different types grows in, one of them of that type
-// (isTarget). Clicking it ends the set (newstab: they sparkle and shrink), any other flower breaks the set
-// (breakstab: they shake and fall), then a new set comes. Won (endLevel) after the level file's "sets" right picks.
-// The first "coins" sets each hide a coin under their right flower: picking it finds the coin, a broken set loses it.
+// Mini-game 2: pick the flower like the sample
 using System.Collections;
 using UnityEngine;
 
@@ -23,9 +19,7 @@ public class O_MiniGame2 : MonoBehaviour
 
     void Start()
     {
-        Hashtable levelHash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
-        O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+        Hashtable levelHash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
         setsLeft = (int)levelHash["sets"];
         amountFlowers = (int)levelHash["flowers"];
         Coins.left = coinSets = (int)levelHash["coins"];
@@ -43,7 +37,7 @@ public class O_MiniGame2 : MonoBehaviour
         if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
             return;
 
-        // The flowers of the old set are gone (O_Flower: 1.7 s after newstab, 4 s after breakstab)
+        // The old set is gone
         if (newstab && Time.time - startnewstab > 2)
         {
             newstab = false;
@@ -87,7 +81,7 @@ public class O_MiniGame2 : MonoBehaviour
         Utilites.U_Text(textTask, "" + setsLeft);
     }
 
-    // A set: flowers of different types in a row, the sample above shows the type to pick
+    // Flowers of different types, the sample above
     void NewSet()
     {
         coinSet = coinSets-- > 0;
@@ -95,7 +89,9 @@ public class O_MiniGame2 : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             int j = Random.Range(i, 5);
-            int t = types[i]; types[i] = types[j]; types[j] = t;
+            int t = types[i];
+            types[i] = types[j];
+            types[j] = t;
         }
         int target = Random.Range(0, amountFlowers);
         for (int i = 0; i < amountFlowers; i++)
@@ -120,8 +116,6 @@ public class O_MiniGame2 : MonoBehaviour
 
         go.AddComponent("O_Flower");
         O_Flower flower = go.GetComponent("O_Flower") as O_Flower;
-        flower.type = type;
-        flower.mat = mats[type];
         flower.anchorPos = go.transform.localPosition;
         return flower;
     }

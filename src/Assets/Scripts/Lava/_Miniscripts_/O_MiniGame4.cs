@@ -1,16 +1,11 @@
-// O_MiniGame4: the "Old Well" mini-game (defender of daisies, gameType 5), added by Create.Level to the Menu/miniGame4
-// prefab. Nine daisies stand in the bed at the centre (shields_pos[0]); three shields around it turn with the pointer
-// (shields_pos[1..3]). An O_FlyBug bug flies past every "bugTime" seconds and shoots (fire: an O_FireBall with its
-// smoky trail); a shield stops fireballs and bugs, a hit daisy falls (O_Flower4). No daisy left: lost (menuLevel 87);
-// the level's time held out: won (endLevel). The level sits at the origin, so its positions are world positions.
-// The level's "coins" lie on the shields' round, 160 degrees apart; a shield turned onto one finds it (Coins).
+// Mini-game 4: shields keep the bugs' fire off the daisies
 using System.Collections;
 using UnityEngine;
 
 public class O_MiniGame4 : MonoBehaviour
 {
-    public static Vector2[] shields_pos = new Vector2[4];       // [0] centre of the flower bed, [1..3] the shields
-    public static Vector3[] flowers_pos = new Vector3[9];       // the nine daisies, zero once lost
+    public static Vector2[] shields_pos = new Vector2[4];       // [0] the bed's centre
+    public static Vector3[] flowers_pos = new Vector3[9];       // zero once lost
     public static GameObject[] flowers_obj = new GameObject[9];
     public static int frowers_left;
 
@@ -25,9 +20,7 @@ public class O_MiniGame4 : MonoBehaviour
 
     void Start()
     {
-        Hashtable levelHash = new Hashtable();
-        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), levelHash);
-        O_M_Console.timeLevel = (float)levelHash["timeLevel"];
+        Hashtable levelHash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
         bugTime = (float)levelHash["bugTime"];
 
         shields_pos[0] = Vector2.zero;
@@ -67,7 +60,7 @@ public class O_MiniGame4 : MonoBehaviour
         if (lost || O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel)
             return;
 
-        // The shields turn round the bed after the pointer
+        // The shields turn after the pointer
         Vector3 p = O_Cursor.cursorTransform.position;
         Vector2 d = new Vector2(p.x - shields_pos[0].x, p.y - shields_pos[0].y).normalized;
         if (d.x != 0 || d.y != 0)
@@ -89,7 +82,6 @@ public class O_MiniGame4 : MonoBehaviour
             O_FlyBug flyBug = go.GetComponent("O_FlyBug") as O_FlyBug;
             flyBug.burn_position = new Vector3(5.5f * side, Random.Range(-2.0f, 2.0f), -1);
             flyBug.direction = new Vector2(-side, 0);
-            flyBug.type = type;
             flyBug.minigame = this;
         }
 
@@ -118,7 +110,7 @@ public class O_MiniGame4 : MonoBehaviour
         }
     }
 
-    // A bug shoots: a fireball with its smoky trail flies from it to the bed
+    // A bug shoots
     public void fire(Vector3 burn_position, Vector3 direction)
     {
         if (O_Menu.menuLevel != 100 || O_Gameplay.endLevel)

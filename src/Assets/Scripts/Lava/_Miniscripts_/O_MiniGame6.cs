@@ -1,19 +1,14 @@
-// O_MiniGame6: the "PK" mini-game (master of snowflakes, gameType 7). Every "period" seconds the next of `kinds`
-// (copies of the prefab's children of those names, clickable) falls from the top at "speed"; a click on a
-// "snowflake" catches it. The level file's "amount" caught is a win (O_Gameplay.endLevel); "missMax" snowflakes
-// fallen uncaught lose (menu 87). Won with none missed and no click beside a snowflake: the accuracy achievement.
-// O_MiniGame7 plays the same rule with the Snow Queen's objects. The level's "coins" fall too, beside the 2nd,
-// 6th, ... one; a click on one finds it (Coins), one fallen uncaught is lost.
+// Mini-game 6: catch the falling snowflakes
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class O_MiniGame6 : MonoBehaviour
 {
-    public int amount;      // snowflakes still to catch
-    public int missed;      // snowflakes fallen uncaught
-    public int wrong;       // clicks that caught nothing
-    protected Hashtable hash = new Hashtable();
+    int amount;
+    int missed;
+    protected int wrong;
+    protected Hashtable hash;
     protected string[] kinds = { "snowflake" };
 
     int missMax;
@@ -27,8 +22,7 @@ public class O_MiniGame6 : MonoBehaviour
 
     protected virtual void Start()
     {
-        PListSerializer.LoadPlistFromFile(PathUtils.GetLevelFile(), hash);
-        O_M_Console.timeLevel = (float)hash["timeLevel"];
+        hash = O_LevelHO.LoadLevel(PathUtils.GetLevelFile());
         amount = (int)hash["amount"];
         missMax = (int)hash["missMax"];
         speed = (float)hash["speed"];
@@ -88,7 +82,7 @@ public class O_MiniGame6 : MonoBehaviour
             return;
         GameObject ob = O_Cursor.globalPicketObject;
         if (ob != null && !falling.Contains(ob))
-            return;     // the console's buttons
+            return;     // a console button
         if (ob != null && ob.name == "coin")
         {
             falling.Remove(ob);
