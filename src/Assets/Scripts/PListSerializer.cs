@@ -4,22 +4,17 @@ using System.Globalization;
 using System.IO;
 using Claunia.PropertyList;
 
-// XML plist <-> Hashtable; the parsing and writing is plist-cil's. Values come back as the game casts them:
-// <integer> int, <real> float, <true/>/<false/> bool, <string> string, <dict> Hashtable.
+// XML plist <-> Hashtable, through plist-cil
 public static class PListSerializer {
 	
-	public static bool LoadPlistFromFile(string path, Hashtable into){
-		if (string.IsNullOrEmpty(path) || !File.Exists(path)) return false;
+	public static void LoadPlistFromFile(string path, Hashtable into){
+		if (string.IsNullOrEmpty(path) || !File.Exists(path)) return;
 		NSDictionary root = PropertyListParser.Parse(new FileInfo(path)) as NSDictionary;
-		if (root == null) return false;
-		Fill(root, into);
-		return true;
+		if (root != null) Fill(root, into);
 	}
 	
-	public static bool SavePlistToFile(string path, Hashtable h){
-		if (string.IsNullOrEmpty(path)) return false;
-		PropertyListParser.SaveAsXml(ToPlist(h), new FileInfo(path));
-		return true;
+	public static void SavePlistToFile(string path, Hashtable h){
+		if (!string.IsNullOrEmpty(path)) PropertyListParser.SaveAsXml(ToPlist(h), new FileInfo(path));
 	}
 	
 	static void Fill(NSDictionary dict, Hashtable into){
@@ -28,7 +23,11 @@ public static class PListSerializer {
 	
 	static object ToValue(NSObject o){
 		NSDictionary dict = o as NSDictionary;
-		if (dict != null) { Hashtable h = new Hashtable(); Fill(dict, h); return h; }
+		if (dict != null) {
+			Hashtable h = new Hashtable();
+			Fill(dict, h);
+			return h;
+		}
 		NSNumber n = o as NSNumber;
 		if (n == null) return o.ToObject();
 		if (n.isBoolean()) return n.ToBool();
@@ -43,7 +42,7 @@ public static class PListSerializer {
 			foreach (DictionaryEntry e in h) { if (e.Value != null) dict.Add((string)e.Key, ToPlist(e.Value)); }
 			return dict;
 		}
-		// a float is written by its shortest form ("0.7", not 0.699999988...), so it reads back the same
+		// shortest form: "0.7", not 0.699999988
 		if (v is float) return new NSNumber(double.Parse(((float)v).ToString("R", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture));
 		return NSObject.Wrap(v);
 	}

@@ -1,23 +1,21 @@
 using UnityEngine;
 
-// Menu glue: buttons of the menu tables, their hover light, and the slide from one table to the next.
-// The slide itself is O_MenuObClones; O_Menu.HideShowMenuOb shows the real table once the incoming clone has arrived.
+// Menu buttons and the slide between menu tables
 public static class UMenu {
 	
 	public enum menuAnim { Short }
 	
 	public static GameObject SetButton(GameObject menu, string path, string name){
 		GameObject button = menu.transform.Find(path + name).gameObject;
-		if (button.GetComponent<Collider>() == null) button.AddComponent("BoxCollider");	// O_Cursor picks by Physics.Linecast
+		if (button.GetComponent<Collider>() == null) button.AddComponent("BoxCollider");
 		return button;
 	}
 	
-	// Its table shows and hides it (by scale or active) as cheats are on or off.
 	public static GameObject SetCheatsButton(GameObject menu, string path, string name){
 		return SetButton(menu, path, name);
 	}
 	
-	// Every frame: the size of a shown button (HS_Button), lit under the cursor, dimmed when disabled (-1).
+	// Lit under the cursor, dimmed if disabled (-1)
 	public static void ButtonLight(GameObject button, int mode){
 		if (button == null || !button.active) return;
 		Utilites.HS_Button(button, true);
@@ -27,7 +25,7 @@ public static class UMenu {
 		Utilites.EntityAlpha(button, alpha);
 	}
 	
-	// from slides out towards direction, to slides in from the other side; menuLevel is set at once.
+	// from slides out, to slides in
 	public static void MenuOb(GameObject from, GameObject to, string direction, int menuLevel){
 		O_Menu.menuLevel = menuLevel;
 		O_Menu.findMenuObClonesVar = to != null;
@@ -37,23 +35,18 @@ public static class UMenu {
 			clone.SendMessage("WhatDirection", direction);
 		}
 		if (to != null) {
-			float x = 0, y = 0;
-			switch (direction) {
-				case "Left":  x = -12; break;
-				case "Right": x = 12;  break;
-				case "Up":    y = -10; break;
-				case "Down":  y = 10;  break;
-			}
+			float x = direction == "Left" ? -12 : direction == "Right" ? 12 : 0;
+			float y = direction == "Up" ? -10 : direction == "Down" ? 10 : 0;
 			Clone(to, x, y);
 		}
 	}
 	
-	// The one caller (O_M_Achievements) goes back to Extras.
+	// Back to Extras
 	public static void MenuOb(GameObject from, GameObject to, string direction, menuAnim anim){
 		MenuOb(from, to, direction, to == O_Menu.M_Extras ? 16 : O_Menu.menuLevel);
 	}
 	
-	// A copy of the table without its O_M_ script (its Start would take the static button fields), sliding from (x,y).
+	// A copy at (x,y) without its O_M_ script, whose Start would take the button fields
 	static GameObject Clone(GameObject menu, float x, float y){
 		menu.SetActiveRecursively(false);
 		GameObject clone = (GameObject)Object.Instantiate(menu);
