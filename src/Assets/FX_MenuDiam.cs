@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Spin of a menu diamond, added by Utilites.SetAnimDiam (tip 1, or -1 for diamR); its frames run on mat.diamBlue.
+// Spins a menu diamond
 public class FX_MenuDiam : MonoBehaviour {
 	
 	public int tip = 1;

@@ -7,7 +7,7 @@ public class O_Menu : MonoBehaviour {
 
 	public static int ourPlatform = 1;
 	public static int ourPlatformD = 1;
-	public static class Platform { public const int iOS = 3, Android = 4, Droid = 6; }	// other builds' ourPlatform (O_M_Achievements); this build is 2
+	public static class Platform { public const int iOS = 3, Android = 4, Droid = 6; }	// other builds' ourPlatform
 
 	public static GameObject Camera2d;
 	public static GameObject plane;

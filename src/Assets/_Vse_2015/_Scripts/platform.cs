@@ -1,4 +1,4 @@
-// The iOS build's value of O_Menu.ourPlatform; this build is 2 (O_Menu.SetPlatform), so iPhone branches stay off.
+// The iOS build's O_Menu.ourPlatform
 public enum platform {
 	iPhone = 3
 }
