@@ -83,11 +83,12 @@ public class ProgressionTests
             Assert.True(n % 10 == 0 ? type == miniGame[n / 10] : type == 0 || type == 1, file);
             Assert.True(type != 1 || h.Values.OfType<Hashtable>().Any(o => (int)o["nec"] == 1), file);
             if (type != 0) continue;
-            O_Level.L_Level(h);
-            Assert.True(O_Level.taskLevel1 + O_Level.taskLevel2 + O_Level.taskLevel3_1 + O_Level.taskLevel3_2 > 0, file);
-            foreach (var (tip, left) in new[] { (O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), (O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2) })
-                Assert.True(left == 0 || O_Level.permitPiece[(int)tip], file);
-            Assert.True(O_Level.youNeedBonus2 == 0 || O_Level.permitBonus.Any(b => b), file);
+            int Key(string key) => h.ContainsKey(key) ? (int)h[key] : 0;
+            string[] Permit(string key) => ((string)h[key] ?? "").Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+            Assert.True(Key("taskLevel1") + Key("taskLevel2") + Key("taskLevel3_1") + Key("taskLevel3_2") > 0, file);
+            foreach (var task in new[] { "taskLevel3_1", "taskLevel3_2" })
+                Assert.True(Key(task) == 0 || Permit("permitPiece").ElementAtOrDefault(Key(task + "_Tip") - 1) == "1", file);
+            Assert.True((h.ContainsKey("youNeedBonus2") ? (float)h["youNeedBonus2"] : 0) == 0 || Permit("permitBonus").Contains("1"), file);
         }
     }
 }
