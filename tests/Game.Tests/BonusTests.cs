@@ -9,21 +9,14 @@ using Xunit;
 
 public class BonusTests
 {
-    // From the start to Adventure level LEVEL (its tip closed), by a player whose Player.plist holds these values;
+    // From the start to Adventure level LEVEL (its tip closed), by a player with devices, coins and mana;
     // atMenu runs at the main menu.
     static Play AtLevel(int level, Action<string> atMenu = null)
     {
-        var first = new Play();
-        first.Do("wait 4", "click bClose", "wait 4", "type Ann", "key Return", "quit");
-        string f = Path.Combine(first.Data, "Player_1_Ann", "Player.plist"), s = File.ReadAllText(f);
-        foreach (var (key, v) in new[] { ("adventureCurrentLevel", level), ("adventureProgressLevels", level), ("adventureAmountLeaf", 100),
-                ("adventureAmountClover", 100), ("adventureAmountFlower", 100), ("adventureAmountCouns", 20), ("amountMana", 100) })
-            s = Regex.Replace(s, "(<key>" + key + @"</key>\s*<integer>)-?\d+", "${1}" + v);
-        File.WriteAllText(f, s);
-        var p = new Play(first.Data);
-        p.Do("wait 4", "click bClose", "wait 4");
+        var p = Play.AtLevel(level, ("adventureAmountLeaf", 100), ("adventureAmountClover", 100), ("adventureAmountFlower", 100),
+                             ("adventureAmountCouns", 20), ("amountMana", 100));
         atMenu?.Invoke(p.Data);
-        Assert.Contains("levelBeh 100", p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3"));
+        Assert.Contains("levelBeh 100", p.Adventure());
         p.Do("wait 8", "click");   // the level's tip
         EngineHost.SeedRandom(2);
         return p;
@@ -105,7 +98,7 @@ public class BonusTests
         O_Level.fieldDim[5, 4] = 201; O_Level.fieldDim2[5, 4] = O_Level.fieldDim2[6, 5] = 0; O_Level.fieldDim3[7, 6] = 1;
         O_Level.timeLevel = 300; O_Level.taskLevel3_1_Tip = 9; O_Level.taskLevel3_1 = 99;
         O_Level.S_Level();
-        Assert.Contains("levelBeh 100", p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3"));
+        Assert.Contains("levelBeh 100", p.Adventure());
         return p;
     }
 

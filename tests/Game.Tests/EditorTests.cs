@@ -10,16 +10,8 @@ public class EditorTests
     static Play CheatsOn()
     {
         var p = Play.NewPlayer();
-        p.Do("click bOptions", "press bSoundVolume", "mouse 300 300", "release", "press bMusicVolume", "mouse 300 300", "release",
-             "click bShowTips", "click bCh01", "click bCh02", "click bCh03", "click bCh04", "click bClose");
-        return p;
-    }
-
-    // ... and plays Adventure level 1.
-    static Play CheatsInLevel1()
-    {
-        var p = CheatsOn();
-        p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3");
+        p.Cheats();
+        p.Do("click bClose");
         return p;
     }
 
@@ -31,7 +23,8 @@ public class EditorTests
     public void EditsArePaintedSavedAndComeBackOnReload()
     {
         using var build = new MenuTests.OtherBuild("BuildVersion", "0.9");
-        using var p = CheatsInLevel1();
+        using var p = CheatsOn();
+        p.Adventure();
         Assert.Contains("no field cell 1 5", p.Do("cell 1 5"));      // no cell there: nothing to click in play
         Assert.Contains("editor: Field, tile 0, helper at 0.1 0.2", p.Do("key F6", "mouse 500 400"));
         Assert.Contains("editor: Pieces, tile 3", p.Do("gui Pieces", "scroll 2", "cell 4 2"));
@@ -52,7 +45,8 @@ public class EditorTests
     public void EachConsoleCheatButtonDoesItsJob()
     {
         using var build = new MenuTests.OtherBuild("BuildVersion", "0.9");
-        using var p = CheatsInLevel1();
+        using var p = CheatsOn();
+        p.Adventure();
         var s = p.Shown;
         Assert.Contains("bLevelNext, bLevelPrev, bTimePlus, bTimeMinus, bFinishLevel, bFullAmmo", s);
         int t = TimeLeft(s);

@@ -3,13 +3,14 @@
 using System.IO;
 using Xunit;
 using static MenuTests;
+using static Play;
 
 public class ExtrasTests
 {
     [Fact]
     public void HelpTurnsItsPagesAndF1OpensItOverALevel()
     {
-        using var p = Returning("Ann", ("adventureProgressLevels", 10));
+        using var p = Play.AtLevel(1, ("adventureProgressLevels", 10));
         var s = p.Do("click bExtras", "click bRules");
         Assert.Contains("text8: " + text.tips["textHelp8"], s);
         Assert.DoesNotContain("text13:", s);
@@ -27,7 +28,7 @@ public class ExtrasTests
     [Fact]
     public void ScoresStartFromTheDefaultsAndTakeThePlayersScore()
     {
-        using var p = Returning("Ann", ("adventureScore", 8200));
+        using var p = Play.AtLevel(1, ("adventureScore", 8200));
         Assert.Equal(text.tips["textTopScoresPlayer1"], Plist(p.Data, "Scores.plist")["player1"]);
         var s = p.Do("click bExtras", "click bScores");
         Assert.Contains("textPlayer5: Ann\n", s);
@@ -44,7 +45,7 @@ public class ExtrasTests
         var accuracy = new (string, int)[8];
         for (int i = 1; i <= 7; i++) accuracy[i] = ("accuracyAmateurV_" + i, 1);
         accuracy[0] = ("achMGV_3", 1);
-        using var p = Returning("Ann", accuracy);
+        using var p = Play.AtLevel(1, accuracy);
         var s = p.Do("click bExtras", "click bAchievements");
         foreach (var earned in new[] { "achMGzero03", "AccuracyAmateurZero", "KingOfAccuracyZero" }) Assert.DoesNotContain(earned, s);
         foreach (var open in new[] { "achMGzero01", "WealthCollectorZero01", "LotsOfZerosZero" }) Assert.Contains(open, s);
@@ -58,7 +59,7 @@ public class ExtrasTests
     [Fact]
     public void MiniGameIOpensAtAdventureProgress10TimesIAndStartsItsLevel()
     {
-        using var p = Returning("Ann", ("adventureProgressLevels", 25));
+        using var p = Play.AtLevel(1, ("adventureProgressLevels", 25));
         var s = p.Do("click bExtras", "click bMiniGames");
         Assert.DoesNotContain("gameLock02", s);
         Assert.Contains("gameLock03", s);

@@ -1,7 +1,5 @@
 // Part 6: the hidden-object level (Adventure level 5, game type 1): finding, a wrong click, the hint, the win.
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -10,14 +8,8 @@ public class HiddenObjectTests
     // From the start to Adventure level 5, by a player whose Player.plist is at level 5.
     static Play AtLevel5()
     {
-        var first = new Play();   // (Play.NewPlayer clicks Skip before the intro shows it)
-        first.Do("wait 4", "click bClose", "wait 4", "type Ann", "key Return", "quit");
-        string file = Path.Combine(first.Data, "Player_1_Ann", "Player.plist");
-        File.WriteAllText(file, Regex.Replace(File.ReadAllText(file),
-            @"(<key>adventure(CurrentLevel|ProgressLevels)</key>\s*<integer>)\d+", "${1}5"));
-        var p = new Play(first.Data);
-        p.Do("wait 4", "click bClose", "wait 4", "click bAdventure", "click bRelax", "click bClose",
-            "click bNext", "click bPlay", "wait 2");
+        var p = Play.AtLevel(5);
+        p.Adventure();
         return p;
     }
 
@@ -30,7 +22,7 @@ public class HiddenObjectTests
         for (int i = 1; i <= 4; i++) Assert.Contains("Objects left: " + (5 - i), p.Do("click HO1_" + i));
         var relax = p.Do("click HO1_5");
         Assert.Contains("menuLevel 93", relax);
-        Assert.Equal(500, (int)MenuTests.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"]);   // the last object's 100 too
+        Assert.Equal(500, (int)Play.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"]);   // the last object's 100 too
         Assert.Contains("Click anywhere to continue", relax);
         Assert.Contains("Episode 1, level 6.", p.Do("click"));
     }

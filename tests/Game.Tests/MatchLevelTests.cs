@@ -7,9 +7,6 @@ using Xunit;
 
 public class MatchLevelTests
 {
-    static string Play1(Play p, string difficulty) =>
-        p.Do("click bAdventure", "click " + difficulty, "click bClose", "click bNext", "click bPlay", "wait 3");
-
     // A piece with a like neighbour: beside a block or ice first, then a gem of the task (2).
     internal static string Pick()
     {
@@ -32,7 +29,7 @@ public class MatchLevelTests
     {
         using var p = Play.NewPlayer();
         EngineHost.SeedRandom(4);
-        var s = Play1(p, "bRelax");
+        var s = p.Adventure();
         Assert.Contains("levelBeh 100", s);
         Assert.Contains("tasks: blocks 4 hits left, cells -, gem 2 x12", s);
         for (int i = 0; i < 60 && s.Contains("levelBeh 100"); i++) s = p.Do(Pick());
@@ -42,7 +39,7 @@ public class MatchLevelTests
         Assert.Contains("menuLevel 92", s);
         Assert.Contains("textBlocksDestroyed2: 3", s);
         Assert.Contains("textEpisode: Level 1-1", s);
-        Assert.Contains("textTotalScore2: " + MenuTests.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"] + "\n", s);   // saved with the time bonus
+        Assert.Contains("textTotalScore2: " + Play.Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"] + "\n", s);   // saved with the time bonus
         Assert.Contains("textTable: Episode 1, level 2.", p.Do("click bClose"));
     }
 
@@ -50,7 +47,7 @@ public class MatchLevelTests
     public void OnActionWaitingRunsTheTimeOutIntoTimeIsUp()
     {
         using var p = Play.NewPlayer();
-        Assert.Contains("time left 88s", Play1(p, "bAction"));
+        Assert.Contains("time left 88s", p.Adventure("bAction"));
         p.Do("wait 8", "click");   // the level's tip window stops the time until a click
         Assert.Contains("menuLevel 97", p.Do("wait 100"));
         Assert.Contains("bClose: Try again", p.Do("wait 5"));
@@ -88,7 +85,7 @@ public class MatchLevelTests
         foreach (var d in new[] { O_Level.fieldDim, O_Level.fieldDim2, O_Level.fieldDim3 }) Array.Clear(d);
         O_Level.timeLevel = O_Level.taskLevel1 = 0; O_Level.taskLevel3_2 = 0; O_Level.permitPiece[2] = false; O_Gameplay.tipTipsOnThisLevel = 0;
 
-        Assert.Contains("levelBeh 100", Play1(p, "bRelax"));
+        Assert.Contains("levelBeh 100", p.Adventure());
         Assert.Equal(saved, new[] { O_Level.fieldDim, O_Level.fieldDim2, O_Level.fieldDim3 });
         Assert.Equal((77, 1, 4f, 30f, 1.5f, 5f), (O_Level.timeLevel, O_Level.taskLevel1, O_Level.taskLevel3_2_Tip,
             O_Level.taskLevel3_2, O_Level.youNeedBonus2, O_Gameplay.tipTipsOnThisLevel));

@@ -1,33 +1,12 @@
 // Part 2: the menu jobs (new player, main menu, profiles, options, credits, reset, quit) and the rules they rest on.
 using System;
-using System.Collections;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 public class MenuTests
 {
-    internal static Hashtable Plist(string data, string file)
-    {
-        var h = new Hashtable();
-        PListSerializer.LoadPlistFromFile(Path.Combine(data, file), h);
-        return h;
-    }
-
-    // Player NAME made and quit, these Player.plist values written, then the next start, at the main menu.
-    internal static Play Returning(string name, params (string key, int value)[] values)
-    {
-        var first = Play.NewPlayer(name);
-        first.Do("quit");
-        string file = Path.Combine(first.Data, "Player_1_" + name, "Player.plist");
-        var h = Plist(first.Data, file);
-        foreach (var (k, v) in values) h[k] = v;
-        PListSerializer.SavePlistToFile(file, h);
-        var p = new Play(first.Data);
-        p.Do("wait 4", "click bClose", "wait 4");
-        return p;
-    }
-
     // The program run from a copy of its folder whose Settings.plist has KEY = VALUE (another build).
     internal sealed class OtherBuild : IDisposable
     {
@@ -76,15 +55,15 @@ public class MenuTests
     [Fact]
     public void ProfilesMakeSwitchAndDeletePlayers()
     {
-        using var p = Returning("Ann", ("adventureScore", 5000));
+        using var p = Play.AtLevel(1, ("adventureScore", 5000));
         var s = p.Do("click bProfiles", "click bPlayer2", "type Ann", "click bOk");
         Assert.Contains("menuLevel 4", s);
         Assert.Contains("textAlreadyExist", s);
         Assert.Contains("Welcome, Bob", p.Do("key Backspace", "key Backspace", "key Backspace", "type Bob", "key Return"));
         Assert.True(File.Exists(Path.Combine(p.Data, "Player_2_Bob", "Player.plist")));
         // Bob plays, then Ann is picked and the game quit: each file keeps its own player's progress.
-        p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3", "key Escape", "click bMainMenu",
-             "click bProfiles", "click bPlayer1", "click bClose", "click bQuit", "click bOk");
+        p.Adventure();
+        p.Do("key Escape", "click bMainMenu", "click bProfiles", "click bPlayer1", "click bClose", "click bQuit", "click bOk");
         Assert.Equal((5000, 0), ((int)Plist(p.Data, "Player_1_Ann/Player.plist")["adventureScore"],
                                  (int)Plist(p.Data, "Player_2_Bob/Player.plist")["adventureScore"]));
         using var q = new Play(p.Data);
@@ -118,21 +97,19 @@ public class MenuTests
     [Fact]
     public void CheatSequenceWorksOnlyInADevelopmentBuild()
     {
-        string[] sequence = { "click bOptions", "press bSoundVolume", "mouse 300 300", "release", "press bMusicVolume", "mouse 300 300",
-                              "release", "click bShowTips", "click bCh01", "click bCh02", "click bCh03", "click bCh04" };
         using (var shipped = Play.NewPlayer())
-            Assert.DoesNotContain("Label FPS", shipped.Do(sequence));
+            Assert.DoesNotContain("Label FPS", shipped.Cheats());
         using (new OtherBuild("BuildVersion", "0.9")) {
             using var dev = Play.NewPlayer();
             Assert.DoesNotContain("Label FPS", dev.Do("click bOptions", "click bCh01", "click bCh02", "click bCh03", "click bCh04", "click bClose"));
-            Assert.Contains("Label FPS", dev.Do(sequence));
+            Assert.Contains("Label FPS", dev.Cheats());
         }
     }
 
     [Fact]
     public void CreditsShowTheirLinesAndResetClearsTheProgress()
     {
-        using var p = Returning("Ann", ("adventureProgressLevels", 35), ("adventureCurrentLevel", 35), ("adventureScore", 5000));
+        using var p = Play.AtLevel(35, ("adventureScore", 5000));
         var s = p.Do("click bOptions", "click bCredits");
         Assert.Contains("text17: " + text.tips["textCredits17"], s);
         Assert.Contains("textCopyright: " + text.tips["textCopyright"], s);

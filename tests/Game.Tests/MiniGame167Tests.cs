@@ -1,20 +1,14 @@
 // Part 8: mini-games 1, 6 and 7 (trap, snowflakes, church), chosen on the mini-game screen (Extras, Mini-games)
 // by a player whose adventure progress opens them all.
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class MiniGame167Tests
 {
     static Play AtMiniGames()
     {
-        var first = new Play();
-        first.Do("wait 4", "click bClose", "wait 4", "type Ann", "key Return", "quit");
-        string f = Path.Combine(first.Data, "Player_1_Ann", "Player.plist");
-        File.WriteAllText(f, Regex.Replace(File.ReadAllText(f), @"(adventureProgressLevels</key>\s*<integer>)\d+", "${1}70"));
-        var p = new Play(first.Data);
-        Assert.Contains("game7", p.Do("wait 4", "click bClose", "wait 4", "click bExtras", "click bMiniGames"));
+        var p = Play.AtLevel(1, ("adventureProgressLevels", 70));
+        Assert.Contains("game7", p.Do("click bExtras", "click bMiniGames"));
         return p;
     }
 

@@ -5,21 +5,18 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static MenuTests;
+using static Play;
 
 public class ProgressionTests
 {
-    static Play At(int level, int score = 0) =>
-        Returning("Ann", ("adventureCurrentLevel", level), ("adventureProgressLevels", level), ("adventureScore", score));
-
     static Hashtable Saved(Play p) => Plist(p.Data, "Player_1_Ann/Player.plist");
 
     [Fact]
     public void Level9ThenMiniGame1LeadToEpisode2AndOpenMiniGame1()
     {
-        using var p = At(9);
+        using var p = Play.AtLevel(9);
         EngineHost.SeedRandom(9);
-        var s = p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3");
+        var s = p.Adventure();
         Assert.Contains("textLevelNumber: 9", s);
         Assert.Contains("tasks: blocks 3 hits left, cells -, gem 2 x15, gem 3 x12", s);
         for (int i = 0; i < 150 && s.Contains("levelBeh 100"); i++) s = p.Do(MatchLevelTests.Pick());
@@ -48,8 +45,8 @@ public class ProgressionTests
     [InlineData(12)]
     public void Levels7And12StartStraightOnTheDesktopBuild(int level)
     {
-        using var p = At(level, 100);
-        var s = p.Do("click bAdventure", "click bNext", "click bPlay");
+        using var p = Play.AtLevel(level, ("adventureScore", 100));
+        var s = p.Adventure(null);
         Assert.Contains("menuLevel 100", s);
         Assert.Contains("textLevelNumber: " + level, s);
     }
@@ -57,8 +54,8 @@ public class ProgressionTests
     [Fact]
     public void After70TheAdventureEndsAndStartsAgainAt1()
     {
-        using var p = At(70, 100);
-        var s = p.Do("click bAdventure", "click bNext", "click bPlay");
+        using var p = Play.AtLevel(70, ("adventureScore", 100));
+        var s = p.Adventure(null);
         for (int i = 0; i < 200 && s.Contains("menuLevel 100"); i++) s = p.Do(s.Contains("snowflake") ? "click snowflake" : "wait 0.2");
         Assert.True(O_Gameplay.endAdventure);
         Assert.Equal((1, 70), ((int)Saved(p)["adventureCurrentLevel"], (int)Saved(p)["adventureProgressLevels"]));
