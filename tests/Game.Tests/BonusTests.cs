@@ -1,4 +1,4 @@
-// Part 5: bonuses, magic devices and spells on the match level: level 2 gives bonuses and its devices are
+// Bonuses, magic devices and spells on the match level: level 2 gives bonuses and its devices are
 // armed and used, the spells on a level that shows them; the rule of each effect and bonus.
 using System;
 using System.IO;
@@ -162,7 +162,7 @@ public class BonusTests
         Refill(false);
         O_Level.C_Bonus(6, 5, 108);                         // the hourglass: the time stands 10 s, +10 mana
         var s = p.Do("cell 6 5", "wait 5");
-        Assert.Matches(@"leaf -1, clover \d+, flower -1, mana 10, coins 2, armed 0, time stopped", s);   // the clover gave its device   // the clover counts to its device
+        Assert.Matches(@"leaf -1, clover \d+, flower -1, mana 10, coins 2, armed 0, time stopped", s);   // the clover gave its device
         string Time(string screen) => Regex.Match(screen, @"time left \d+").Value;
         Assert.Equal(Time(s), Time(p.Do("wait 3")));
         Assert.NotEqual(Time(s), Time(p.Do("wait 2")));

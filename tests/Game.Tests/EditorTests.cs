@@ -1,4 +1,4 @@
-// Part 10: the level editor and the console's and the map's cheat buttons, in a development build (BuildVersion "0.9", a copy
+// The level editor and the console's and the map's cheat buttons, in a development build (BuildVersion "0.9", a copy
 // of the program folder: the editor saves its level there) with cheats turned on by the Options sequence.
 using System.Linq;
 using System.Text.RegularExpressions;

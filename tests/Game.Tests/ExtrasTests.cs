@@ -1,5 +1,4 @@
-// Part 3: the extras jobs (help, scores, achievements, mini-game choice, more games, store screens) and their rules.
-// The Help page throws every frame until O_Level.C_FieldObject makes its bonus icons (part 4): these tests don't look at errors.
+// The extras jobs (help, scores, achievements, mini-game choice, more games, store screens) and their rules.
 using System.IO;
 using Xunit;
 using static MenuTests;

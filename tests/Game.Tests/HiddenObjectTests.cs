@@ -1,4 +1,4 @@
-// Part 6: the hidden-object level (Adventure level 5, game type 1): finding, a wrong click, the hint, the win.
+// The hidden-object level (Adventure level 5, game type 1): finding, a wrong click, the hint, the win.
 using System.Linq;
 using UnityEngine;
 using Xunit;

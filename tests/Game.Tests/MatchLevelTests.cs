@@ -1,4 +1,4 @@
-// Part 4: the match level (Adventure level 1 won, time-up on Action) and the field rules it rests on.
+// The match level (Adventure level 1 won, time-up on Action) and the field rules it rests on.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Part 2: the menu jobs (new player, main menu, profiles, options, credits, reset, quit) and the rules they rest on.
+// The menu jobs (new player, main menu, profiles, options, credits, reset, quit) and the rules they rest on.
 using System;
 using System.IO;
 using UnityEngine;

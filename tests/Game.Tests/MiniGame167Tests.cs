@@ -1,4 +1,4 @@
-// Part 8: mini-games 1, 6 and 7 (trap, snowflakes, church), chosen on the mini-game screen (Extras, Mini-games)
+// Mini-games 1, 6 and 7 (trap, snowflakes, church), chosen on the mini-game screen (Extras, Mini-games)
 // by a player whose adventure progress opens them all.
 using System.Linq;
 using Xunit;

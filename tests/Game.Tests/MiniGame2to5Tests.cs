@@ -1,4 +1,4 @@
-// Part 7: mini-games 2 to 5 (flowers, clover, daisies, bees), chosen on the mini-game screen and played on the
+// Mini-games 2 to 5 (flowers, clover, daisies, bees), chosen on the mini-game screen and played on the
 // printed field (pointer pixels), with their win and loss rules.
 using System.Linq;
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-// Part 9: the adventure's progression (level 9, mini-game 1 at 10, the next episode and the mini-game it
+// The adventure's progression (level 9, mini-game 1 at 10, the next episode and the mini-game it
 // opens; levels 7 and 12 on the desktop build; the end after 70) and the level files it plays.
 using System.Collections;
 using System.IO;

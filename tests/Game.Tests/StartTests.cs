@@ -1,4 +1,4 @@
-// Part 1: the start (loader, intro, new player, main menu, quit, restart) and the plist files it rests on.
+// The start (loader, intro, new player, main menu, quit, restart) and the plist files it rests on.
 using System.Collections;
 using System.IO;
 using Xunit;
