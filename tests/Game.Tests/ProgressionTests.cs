@@ -1,25 +1,22 @@
-// Part 9: the adventure's progression (level 9, mini-game 1 at 10, the next episode and the mini-game it
+// The adventure's progression (level 9, mini-game 1 at 10, the next episode and the mini-game it
 // opens; levels 7 and 12 on the desktop build; the end after 70) and the level files it plays.
 using System.Collections;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static MenuTests;
+using static Play;
 
 public class ProgressionTests
 {
-    static Play At(int level, int score = 0) =>
-        Returning("Ann", ("adventureCurrentLevel", level), ("adventureProgressLevels", level), ("adventureScore", score));
-
     static Hashtable Saved(Play p) => Plist(p.Data, "Player_1_Ann/Player.plist");
 
     [Fact]
     public void Level9ThenMiniGame1LeadToEpisode2AndOpenMiniGame1()
     {
-        using var p = At(9);
+        using var p = Play.AtLevel(9);
         EngineHost.SeedRandom(9);
-        var s = p.Do("click bAdventure", "click bRelax", "click bClose", "click bNext", "click bPlay", "wait 3");
+        var s = p.Adventure();
         Assert.Contains("textLevelNumber: 9", s);
         Assert.Contains("tasks: blocks 3 hits left, cells -, gem 2 x15, gem 3 x12", s);
         for (int i = 0; i < 150 && s.Contains("levelBeh 100"); i++) s = p.Do(MatchLevelTests.Pick());
@@ -48,8 +45,8 @@ public class ProgressionTests
     [InlineData(12)]
     public void Levels7And12StartStraightOnTheDesktopBuild(int level)
     {
-        using var p = At(level, 100);
-        var s = p.Do("click bAdventure", "click bNext", "click bPlay");
+        using var p = Play.AtLevel(level, ("adventureScore", 100));
+        var s = p.Adventure(null);
         Assert.Contains("menuLevel 100", s);
         Assert.Contains("textLevelNumber: " + level, s);
     }
@@ -57,8 +54,8 @@ public class ProgressionTests
     [Fact]
     public void After70TheAdventureEndsAndStartsAgainAt1()
     {
-        using var p = At(70, 100);
-        var s = p.Do("click bAdventure", "click bNext", "click bPlay");
+        using var p = Play.AtLevel(70, ("adventureScore", 100));
+        var s = p.Adventure(null);
         for (int i = 0; i < 200 && s.Contains("menuLevel 100"); i++) s = p.Do(s.Contains("snowflake") ? "click snowflake" : "wait 0.2");
         Assert.True(O_Gameplay.endAdventure);
         Assert.Equal((1, 70), ((int)Saved(p)["adventureCurrentLevel"], (int)Saved(p)["adventureProgressLevels"]));
@@ -83,11 +80,12 @@ public class ProgressionTests
             Assert.True(n % 10 == 0 ? type == miniGame[n / 10] : type == 0 || type == 1, file);
             Assert.True(type != 1 || h.Values.OfType<Hashtable>().Any(o => (int)o["nec"] == 1), file);
             if (type != 0) continue;
-            O_Level.L_Level(h);
-            Assert.True(O_Level.taskLevel1 + O_Level.taskLevel2 + O_Level.taskLevel3_1 + O_Level.taskLevel3_2 > 0, file);
-            foreach (var (tip, left) in new[] { (O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), (O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2) })
-                Assert.True(left == 0 || O_Level.permitPiece[(int)tip], file);
-            Assert.True(O_Level.youNeedBonus2 == 0 || O_Level.permitBonus.Any(b => b), file);
+            int Key(string key) => h.ContainsKey(key) ? (int)h[key] : 0;
+            string[] Permit(string key) => ((string)h[key] ?? "").Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
+            Assert.True(Key("taskLevel1") + Key("taskLevel2") + Key("taskLevel3_1") + Key("taskLevel3_2") > 0, file);
+            foreach (var task in new[] { "taskLevel3_1", "taskLevel3_2" })
+                Assert.True(Key(task) == 0 || Permit("permitPiece").ElementAtOrDefault(Key(task + "_Tip") - 1) == "1", file);
+            Assert.True((h.ContainsKey("youNeedBonus2") ? (float)h["youNeedBonus2"] : 0) == 0 || Permit("permitBonus").Contains("1"), file);
         }
     }
 }
