@@ -1,17 +1,11 @@
-// Stand-in for CallNativeCode, the game's native plug-in (store, rating, Game Center, analytics, busy
-// spinner, dashboard). The store answers not purchased, not rated, no subscription; only a test's own code
-// may set these fields otherwise. GetBuildVersion answers "" so Settings.plist gives the version.
-// Everything else does nothing.
+// Stand-in for CallNativeCode, the game's native plug-in (store, rating, Game Center, analytics):
+// not purchased, not rated, no subscription; an empty build version (Settings.plist gives it); the rest does nothing.
 
 public static class CallNativeCode
 {
-    public static bool purchased = false;
-    public static bool rated = false;
-    public static bool subscription = false;
-
-    public static bool AppAlreadyPurchased() { return purchased; }
-    public static bool AppAlreadyRated() { return rated; }
-    public static bool AppAlreadySubscription() { return subscription; }
+    public static bool AppAlreadyPurchased() { return false; }
+    public static bool AppAlreadyRated() { return false; }
+    public static bool AppAlreadySubscription() { return false; }
     public static bool bfgModulesIsActive() { return false; }
     public static string GetBuildVersion() { return string.Empty; }
 

@@ -1,7 +1,6 @@
 // Stand-in for Unity's rendering, sound, animation and asset classes, Resources and WWW: blank assets that only keep their values.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace UnityEngine
 {
@@ -52,7 +51,7 @@ namespace UnityEngine
     // The arrays are copied in and out, as Unity's are.
     public sealed class Mesh : Object
     {
-        Vector3[] verts = new Vector3[0], norms = new Vector3[0];
+        Vector3[] verts = new Vector3[0];
         Vector2[] uvs = new Vector2[0];
         int[] tris = new int[0];
         Color[] cols = new Color[0];
@@ -61,7 +60,6 @@ namespace UnityEngine
         public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = Copy(value); } }
         public Vector2[] uv { get { return (Vector2[])uvs.Clone(); } set { uvs = Copy(value); } }
         public int[] triangles { get { return (int[])tris.Clone(); } set { tris = Copy(value); } }
-        public Vector3[] normals { get { return (Vector3[])norms.Clone(); } set { norms = Copy(value); } }
         public Color[] colors { get { return (Color[])cols.Clone(); } set { cols = Copy(value); } }
         public void RecalculateNormals() { }
         public void RecalculateBounds() { }
@@ -150,63 +148,23 @@ namespace UnityEngine
 
     public enum TextureFormat { ARGB4444 = 2, RGB24 = 3, ARGB32 = 5 }
 
-    // Reads file:// URLs (file:///path too) at once. A missing or unreadable image gives a blank texture, as Unity does.
-    public sealed class WWW : IDisposable
+    // Done at once, nothing read: its texture is blank, 256x256 (Utilites.SetTextureCadr* read the size).
+    public sealed class WWW
     {
-        readonly string path;
         Texture2D tex;
-
-        public WWW(string url) { path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? url.Substring(7) : url; }
-
-        public Texture2D texture
-        {
-            get
-            {
-                if ((object)tex == null) { tex = new Texture2D(256, 256) { name = Path.GetFileNameWithoutExtension(path) }; LoadImageIntoTexture(tex); }
-                return tex;
-            }
-        }
-
-        // The image's size from its PNG or JPEG header; a blank texture stays as it is (256x256 when made here).
-        public void LoadImageIntoTexture(Texture2D tex)
-        {
-            byte[] b;
-            try { b = File.ReadAllBytes(path); } catch (Exception) { return; }
-            if (b.Length > 24 && b[0] == 0x89 && b[1] == (byte)'P' && b[2] == (byte)'N' && b[3] == (byte)'G')
-            {
-                tex.width = b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19];
-                tex.height = b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23];
-                return;
-            }
-            if (b.Length < 4 || b[0] != 0xFF || b[1] != 0xD8) return;
-            for (int i = 2; i + 9 < b.Length;)
-            {
-                if (b[i] != 0xFF) { i++; continue; }
-                int marker = b[i + 1];
-                if (marker == 0xFF) { i++; continue; }
-                if (marker >= 0xC0 && marker <= 0xCF && marker != 0xC4 && marker != 0xC8 && marker != 0xCC)
-                {
-                    tex.height = b[i + 5] << 8 | b[i + 6];
-                    tex.width = b[i + 7] << 8 | b[i + 8];
-                    return;
-                }
-                i += 2 + (b[i + 2] << 8 | b[i + 3]);
-            }
-        }
-
-        public void Dispose() { }
+        public WWW(string url) { }
+        public Texture2D texture { get { return tex ??= new Texture2D(256, 256); } }
+        public void LoadImageIntoTexture(Texture2D tex) { }
     }
 
     public sealed class AudioSource : Behaviour
     {
-        internal AudioClip lastPlayed;
-        internal int plays;
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; plays++; }
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public float volume { get; set; } = 1;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public void Play() { lastPlayed = clip; plays++; }
+        public void Play() { }
     }
 
     public sealed class AudioClip : Object { internal AudioClip() { } }

@@ -117,7 +117,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        internal static void Collect(Transform t, Type type, IList found)
+        static void Collect(Transform t, Type type, List<Component> found)
         {
             if (!t.go.activeSelf) return;
             foreach (Component c in t.go.components) if (type.IsInstanceOfType(c)) found.Add(c);
@@ -175,13 +175,6 @@ namespace UnityEngine
         public ParticleEmitter particleEmitter { get { return (ParticleEmitter)go.Get(typeof(ParticleEmitter)); } }
         public Component GetComponent(string type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
-
-        public T[] GetComponentsInChildren<T>() where T : Component
-        {
-            var found = new List<T>();
-            GameObject.Collect(go.tr, typeof(T), found);
-            return found.ToArray();
-        }
 
         internal virtual void MakeBlank() { }    // fill in blank art (scene content)
         internal virtual void AfterCopy() { }    // fix up state that Instantiate's field copy must not share

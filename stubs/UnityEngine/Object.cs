@@ -44,14 +44,6 @@ namespace UnityEngine
             return original is Component ? map[original] : copy;
         }
 
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (GameObject go in Runtime.LiveObjects())
-                foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public static implicit operator bool(Object exists) { return (object)exists != null && !exists.destroyed; }
 
         // Unity's comparison: a destroyed object equals null; two live objects are equal only if they are the same.

@@ -17,45 +17,13 @@ namespace UnityEngine
         internal static readonly HashSet<int> buttonsHeld = new HashSet<int>(), buttonsDown = new HashSet<int>();
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKeyDown(string name) { return keysDown.Contains(KeyNamed(name)); }
+        public static bool GetKeyDown(string name) { return name == "escape" && GetKeyDown(KeyCode.Escape); }
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
         public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button); }
         public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
         public static string inputString { get { return EngineHost.InputString ?? ""; } }
         public static float GetAxis(string axisName) { return axisName == "Mouse ScrollWheel" ? EngineHost.ScrollWheel : 0; }
-
-        // Unity's key names: "escape", "return", "enter" (keypad), "space", "a", "1", "f1", "left ctrl", "up", ...
-        static KeyCode KeyNamed(string name)
-        {
-            string n = name.ToLowerInvariant();
-            switch (n)
-            {
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "return": return KeyCode.Return;
-                case "escape": return KeyCode.Escape;
-                case "space": return KeyCode.Space;
-                case "delete": return KeyCode.Delete;
-                case "enter": return KeyCode.KeypadEnter;
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "right": return KeyCode.RightArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "home": return KeyCode.Home;
-                case "end": return KeyCode.End;
-                case "right shift": return KeyCode.RightShift;
-                case "left shift": return KeyCode.LeftShift;
-                case "right ctrl": return KeyCode.RightControl;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right alt": return KeyCode.RightAlt;
-                case "left alt": return KeyCode.LeftAlt;
-            }
-            if (n.Length == 1 && n[0] >= 'a' && n[0] <= 'z') return (KeyCode)n[0];
-            if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return KeyCode.Alpha0 + (n[0] - '0');
-            if (n.Length >= 2 && n[0] == 'f' && int.TryParse(n.Substring(1), out int f) && f >= 1 && f <= 12) return KeyCode.F1 + (f - 1);
-            throw new ArgumentException("Input Key named: " + name + " is unknown");
-        }
     }
 
     // Unity's numbering.
@@ -75,17 +43,10 @@ namespace UnityEngine
         public static int height { get { return EngineHost.ScreenHeight; } }
         public static bool fullScreen { get; set; }
         public static bool showCursor { get; set; } = true;
-        public static Resolution[] resolutions
-        {
-            get { return new[] { new Resolution(640, 480), new Resolution(800, 600), new Resolution(1024, 768), new Resolution(1280, 720), new Resolution(1280, 1024), new Resolution(1920, 1080) }; }
-        }
+        public static Resolution[] resolutions { get { return new Resolution[6]; } }   // the game counts them
     }
 
-    public struct Resolution
-    {
-        internal int width, height;
-        internal Resolution(int width, int height) { this.width = width; this.height = height; }
-    }
+    public struct Resolution { }
 
     public class AsyncOperation
     {

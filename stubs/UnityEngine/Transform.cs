@@ -95,15 +95,9 @@ namespace UnityEngine
             position += relativeTo == Space.World ? translation : Quaternion.Rotate(rotation, translation);
         }
 
-        public void Translate(Vector3 translation, Transform relativeTo)
-        {
-            position += (object)relativeTo == null ? translation : Quaternion.Rotate(relativeTo.rotation, translation);
-        }
-
         // Local axes, as Unity's default Space.Self.
         public void Rotate(float xAngle, float yAngle, float zAngle) { lr = Quaternion.Normalize(Quaternion.Mul(lr, Quaternion.Euler(xAngle, yAngle, zAngle))); }
         public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
-        public void Rotate(Vector3 axis, float angle) { lr = Quaternion.Normalize(Quaternion.Mul(lr, Quaternion.AngleAxis(angle, axis))); }
 
         // Unity 4's obsolete overload: a world axis through the object's own position, the angle in radians.
         public void RotateAround(Vector3 axis, float angle)
@@ -118,8 +112,6 @@ namespace UnityEngine
             Vector3 forward = Vector3.Sub(worldPosition, position);
             if (forward != Vector3.zero) rotation = Quaternion.LookRotation(forward, Vector3.up);
         }
-
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 
         // Over a snapshot: the game destroys and reparents children inside such loops.
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
