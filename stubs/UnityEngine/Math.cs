@@ -185,8 +185,7 @@ namespace UnityEngine
 
     public struct Rect
     {
-        internal float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public struct Mathf

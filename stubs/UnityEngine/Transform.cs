@@ -105,11 +105,9 @@ namespace UnityEngine
             rotation = Quaternion.Mul(Quaternion.AngleAxis(angle * 57.29578f, axis), rotation);
         }
 
-        public void LookAt(Transform target) { LookAt(target.position); }
-
-        public void LookAt(Vector3 worldPosition)
+        public void LookAt(Transform target)
         {
-            Vector3 forward = Vector3.Sub(worldPosition, position);
+            Vector3 forward = Vector3.Sub(target.position, position);
             if (forward != Vector3.zero) rotation = Quaternion.LookRotation(forward, Vector3.up);
         }
 
