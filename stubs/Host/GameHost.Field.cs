@@ -1,9 +1,4 @@
-// The host standing in for the Unity player: the match field (game type 0). `cell X Y` points at the field cell
-// in column X, row Y (from 1 at the top left, O_Level's ix, iy) and clicks it, as the player's mouse would
-// (`cell X Y right`: with the right button); the printout shows the field as text while a match level is live,
-// then the device charges (-1: not owned), the mana, the coins, the device or spell armed on the cursor
-// (O_Gameplay.cursorMagicDeviceTip) and a stopped time, and the level editor's mode, tile and helper sprite
-// while it is on.
+// Stand-in for the Unity player: a match level's `cell` command and field printout (see README).
 using System;
 using System.Globalization;
 using System.Linq;
@@ -12,24 +7,22 @@ using UnityEngine;
 
 public partial class GameHost
 {
-    void FieldCommand(string verb, string arg, ref bool done, ref string msg)
+    string Cell(string arg)
     {
-        if (verb != "cell") return;
-        done = true;
         var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int button = xy.Length == 3 && xy[2] == "right" ? 1 : 0;
-        if (xy.Length != 2 + button || !int.TryParse(xy[0], out int x) || !int.TryParse(xy[1], out int y)) { msg = "usage: cell X Y [right]"; return; }
+        if (xy.Length != 2 + button || !int.TryParse(xy[0], out int x) || !int.TryParse(xy[1], out int y)) return "usage: cell X Y [right]";
         var cell = LiveLevel() ? O_Level.level.GetComponentsInChildren(typeof(O_FieldPlane)).Cast<O_FieldPlane>()
             .FirstOrDefault(f => f.ix == x && f.iy == y && EngineHost.IsClickable(f.gameObject)) : null;
-        if (cell == null) { msg = "no field cell " + x + " " + y; return; }
+        if (cell == null) return "no field cell " + x + " " + y;
         EngineHost.Pointed = cell.gameObject;
-        EngineHost.MouseDown(button); Frames(2); EngineHost.MouseUp(button); mouseHeld = false;
+        Click(button);
+        return null;
     }
 
     static bool LiveLevel() => O_Gameplay.gameType == 0 && O_Level.level != null && Live(O_Level.level);
 
-    // One token a cell: a piece 1-9, a bonus b1-b12, an artifact A, empty '.', a block #N (N hits left),
-    // a generator v, another cell o, no cell blank; '*' ice over it, 'c' a Cell under it.
+    // One token a cell (see README).
     void PrintField(StringBuilder sb)
     {
         if (!LiveLevel()) return;

@@ -1,5 +1,4 @@
-// The host standing in for the Unity player: its printout of the hidden-object level (game type 1): the hidden object the hint butterfly
-// (Create.HintHO puts it at that object's place) is sitting on. The objects themselves are in "buttons".
+// Stand-in for the Unity player: a hidden-object level's printout, the object the hint butterfly sits on.
 using System.Text;
 using UnityEngine;
 

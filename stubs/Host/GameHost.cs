@@ -1,6 +1,4 @@
-// The host standing in for the Unity player: one play session. It loads build scene 0 (the scripts load _Intro
-// and _Gameplay themselves), feeds the player's input as typed commands and prints what the player would see.
-// Used by Program.Main and by the tests.
+// Stand-in for the Unity player: a play session, driven by typed commands (see README).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,7 +14,7 @@ public partial class GameHost
     bool mouseHeld;
     int errorsSeen;
 
-    // playerData: the folder for Config.plist, Player_N_NAME/ and Scores.plist (persistentDataPath); null = default.
+    // playerData: persistentDataPath (null: the default)
     public GameHost(string playerData = null)
     {
         EngineHost.Reset();
@@ -24,25 +22,13 @@ public partial class GameHost
         EngineHost.PersistentDataPath = playerData;
         Scenes.Fill();
         EngineHost.MousePosition = new Vector3(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f, 0);
-        Guard(() => { EngineHost.LoadScene("0"); Run(Settle); });
+        Guard(() => {
+            EngineHost.LoadScene("0");
+            Run(Settle);
+        });
     }
 
-    // Commands (one a line; names are object names, KEYCODE a UnityEngine.KeyCode name):
-    //   click [NAME]     point at the live object NAME that has a collider, press and release the left
-    //                    button (held for 2 frames); without NAME: press and release wherever the pointer is
-    //   press [NAME]     the left button down (over NAME, pointed as by click), and it stays held
-    //   mouse X Y        move the pointer to screen pixels X Y; while the button is held the pressed object stays
-    //                    pointed (a drag: `press bSoundVolume`, `mouse 600 300`, `release`), else the mini-game piece
-    //                    listed under those pixels is pointed (PieceAt), or nothing
-    //   release          the left button up
-    //   key K[+K2...]    keys down then up; a combo (LeftAlt+F4) holds all, the last one pressed a frame later
-    //   type TEXT        one character of Input.inputString a frame
-    //   scroll N         turn the mouse wheel N steps (Input.GetAxis("Mouse ScrollWheel") 0.1 a step, one frame)
-    //   wait SECONDS     run that much game time (and no more)
-    //   gui LABEL        press the OnGUI Button/Toggle with that text; gui LABEL=TEXT types into that TextField
-    //   focus off|on     the window loses / gets back focus: OnApplicationFocus(false / true) goes to the game
-    //   quit             the window closes: Application.Quit, the game's OnApplicationQuit runs, the session ends
-    // Every command but wait and quit then runs Settle seconds of frames. Returns the message and the screen.
+    // One command; returns its message and the screen.
     public string Command(string line)
     {
         line = (line ?? "").Trim();
@@ -52,78 +38,86 @@ public partial class GameHost
         string verb = (sp < 0 ? line : line.Substring(0, sp)).ToLowerInvariant();
         string arg = sp < 0 ? "" : line.Substring(sp + 1).Trim();
         string msg = null;
-        bool settle = true;
         Guard(() => {
-            switch (verb) {
-                case "click":
-                    if (arg.Length > 0 && (msg = Point(arg)) != null) { settle = false; break; }
-                    EngineHost.MouseDown(0); Frames(2); EngineHost.MouseUp(0); mouseHeld = false;
-                    break;
-                case "press":
-                    if (arg.Length > 0 && (msg = Point(arg)) != null) { settle = false; break; }
-                    EngineHost.MouseDown(0); mouseHeld = true;
-                    break;
-                case "release":
-                    EngineHost.MouseUp(0); mouseHeld = false;
-                    break;
-                case "mouse":
-                    var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                    if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
-                        || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y)) {
-                        msg = "usage: mouse X Y"; settle = false; break;
-                    }
-                    EngineHost.MousePosition = new Vector3(x, y, 0);
-                    if (!mouseHeld) EngineHost.Pointed = PieceAt(x, y);
-                    break;
-                case "key":
-                    var keys = new List<KeyCode>();
-                    foreach (var k in arg.Split('+', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)) {
-                        if (Enum.TryParse<KeyCode>(k, true, out var code) && !int.TryParse(k, out _)) keys.Add(code);
-                        else { msg = "no such KeyCode: " + k; break; }
-                    }
-                    if (msg != null || keys.Count == 0) { msg ??= "usage: key KEYCODE[+KEYCODE]"; settle = false; break; }
-                    for (int i = 0; i < keys.Count - 1; i++) EngineHost.KeyDown(keys[i]);
-                    if (keys.Count > 1) Frames(1);
-                    EngineHost.KeyDown(keys[keys.Count - 1]); Frames(1);
-                    for (int i = keys.Count - 1; i >= 0; i--) EngineHost.KeyUp(keys[i]);
-                    break;
-                case "type":
-                    foreach (char c in arg) { EngineHost.InputString = c.ToString(); Frames(1); }
-                    break;
-                case "scroll":
-                    if (!int.TryParse(arg, out var steps)) { msg = "usage: scroll N"; settle = false; break; }
-                    EngineHost.ScrollWheel = steps / 10f;
-                    break;
-                case "wait":
-                    if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var s) || s < 0) { msg = "usage: wait SECONDS"; settle = false; break; }
-                    Run(s); settle = false;
-                    break;
-                case "gui":
-                    int eq = arg.IndexOf('=');
-                    if (arg.Length == 0) { msg = "usage: gui LABEL or gui LABEL=TEXT"; settle = false; }
-                    else if (eq < 0) EngineHost.GuiPress(arg);
-                    else EngineHost.GuiType(arg.Substring(0, eq).Trim(), arg.Substring(eq + 1));
-                    break;
-                case "focus":
-                    if (arg != "off" && arg != "on") { msg = "usage: focus off|on"; settle = false; break; }
-                    EngineHost.Focus(arg == "on");
-                    break;
-                case "quit":
-                    Application.Quit();   // OnApplicationQuit reaches O_Menu, which saves and quits (O_Menu.Quit)
-                    Ended = true; settle = false;
-                    break;
-                default:
-                    bool done = false;
-                    FieldCommand(verb, arg, ref done, ref msg);   // cell X Y: a field cell by column and row
-                    if (!done) { msg = "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, scroll, gui, cell, focus, quit)"; settle = false; }
-                    break;
-            }
-            if (settle) Run(Settle);
+            msg = Act(verb, arg);
+            if (verb != "wait" && (msg == null || verb == "cell")) Run(Settle);   // a missed cell settles too
         });
         var sb = new StringBuilder();
         if (msg != null) sb.Append(msg).Append('\n');
-        if (Ended) { sb.Append("(the window closed)\n"); return sb.Append(NewErrors()).ToString(); }
+        if (Ended) return sb.Append("(the window closed)\n").Append(NewErrors()).ToString();
         return sb.Append(Screen()).ToString();
+    }
+
+    // Does the command; returns null, or what went wrong.
+    string Act(string verb, string arg)
+    {
+        switch (verb) {
+            case "click":
+                if (arg.Length > 0 && Point(arg) is string notFound) return notFound;
+                Click(0);
+                return null;
+            case "press":
+                if (arg.Length > 0 && Point(arg) is string notPressed) return notPressed;
+                EngineHost.MouseDown(0);
+                mouseHeld = true;
+                return null;
+            case "release":
+                EngineHost.MouseUp(0);
+                mouseHeld = false;
+                return null;
+            case "mouse":
+                var xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+                    || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y)) return "usage: mouse X Y";
+                EngineHost.MousePosition = new Vector3(x, y, 0);
+                if (!mouseHeld) EngineHost.Pointed = PieceAt(x, y);
+                return null;
+            case "key":
+                var keys = new List<KeyCode>();
+                foreach (var k in arg.Split('+', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)) {
+                    if (!Enum.TryParse<KeyCode>(k, true, out var code) || int.TryParse(k, out _)) return "no such KeyCode: " + k;
+                    keys.Add(code);
+                }
+                if (keys.Count == 0) return "usage: key KEYCODE[+KEYCODE]";
+                for (int i = 0; i < keys.Count - 1; i++) EngineHost.KeyDown(keys[i]);
+                if (keys.Count > 1) Frames(1);
+                EngineHost.KeyDown(keys[keys.Count - 1]);
+                Frames(1);
+                for (int i = keys.Count - 1; i >= 0; i--) EngineHost.KeyUp(keys[i]);
+                return null;
+            case "type":
+                foreach (char c in arg) {
+                    EngineHost.InputString = c.ToString();
+                    Frames(1);
+                }
+                return null;
+            case "scroll":
+                if (!int.TryParse(arg, out var steps)) return "usage: scroll N";
+                EngineHost.ScrollWheel = steps / 10f;
+                return null;
+            case "wait":
+                if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out var s) || s < 0) return "usage: wait SECONDS";
+                Run(s);
+                return null;
+            case "gui":
+                int eq = arg.IndexOf('=');
+                if (arg.Length == 0) return "usage: gui LABEL or gui LABEL=TEXT";
+                if (eq < 0) EngineHost.GuiPress(arg);
+                else EngineHost.GuiType(arg.Substring(0, eq).Trim(), arg.Substring(eq + 1));
+                return null;
+            case "focus":
+                if (arg != "off" && arg != "on") return "usage: focus off|on";
+                EngineHost.Focus(arg == "on");
+                return null;
+            case "quit":
+                Application.Quit();   // OnApplicationQuit reaches O_Menu, which saves
+                Ended = true;
+                return null;
+            case "cell":
+                return Cell(arg);
+            default:
+                return "unknown command: " + verb + " (click, press, release, mouse, key, type, wait, scroll, gui, cell, focus, quit)";
+        }
     }
 
     // What the player sees now.
@@ -142,15 +136,12 @@ public partial class GameHost
         sb.Append("buttons: ").Append(string.Join(", ", Clickable(roots).Select(g => g.name).Distinct())).Append('\n');
         if (EngineHost.GuiDrawn.Count > 0) sb.Append("gui: ").Append(string.Join(" | ", EngineHost.GuiDrawn)).Append('\n');
         PrintField(sb);
-        PrintHint(sb);   // part 6: the hidden-object level
+        PrintHint(sb);
         PrintMiniGame(sb);
         return sb.Append(NewErrors()).ToString();
     }
 
-    // ---- helpers ----
-    // Each session is a new run of the player, so the game's static fields start as in a new process: the values
-    // they had before the first session (taken then; game code has not run yet) are put back, arrays and
-    // collections as fresh copies. Sessions in one process (the tests) stay apart.
+    // The game's static fields as a new process has them (the tests run many sessions).
     static Dictionary<FieldInfo, object> initialStatics;
     static void FreshStatics()
     {
@@ -176,7 +167,7 @@ public partial class GameHost
     static IEnumerable<Component> Components(IEnumerable<GameObject> roots, Type type) =>
         roots.SelectMany(r => r.GetComponentsInChildren(type)).Where(c => Live(c.gameObject));
 
-    // What the cursor's raycast (Physics.Linecast on EngineHost.Pointed) can hit, by the engine's own rule.
+    // What Physics.Linecast can hit.
     static IEnumerable<GameObject> Clickable(IEnumerable<GameObject> roots) =>
         Components(roots, typeof(Collider)).Select(c => c.gameObject).Distinct().Where(EngineHost.IsClickable);
 
@@ -188,11 +179,19 @@ public partial class GameHost
         return null;
     }
 
+    void Click(int button)
+    {
+        EngineHost.MouseDown(button);
+        Frames(2);
+        EngineHost.MouseUp(button);
+        mouseHeld = false;
+    }
+
     void Frames(int n) { for (int i = 0; i < n && !EngineHost.QuitRequested; i++) EngineHost.Frame(); }
 
     void Run(float seconds) { if (seconds > 0) EngineHost.Run(seconds); }
 
-    // A failure inside a frame is reported and the session goes on, as the Unity player logs and continues.
+    // An exception is kept and the session goes on, as in Unity.
     void Guard(Action a)
     {
         try { a(); }
@@ -200,8 +199,7 @@ public partial class GameHost
         if (EngineHost.QuitRequested) Ended = true;
     }
 
-    // Exceptions thrown by game code since the last printout (Unity logs them and goes on): what and where,
-    // each once with its count (an exception in an Update comes every frame).
+    // Exceptions since the last screen, each once with its count.
     string NewErrors()
     {
         var seen = new List<string>();

@@ -1,5 +1,4 @@
-// The host standing in for the Unity player: what a mini-game level shows (part 7). Its visible pieces by name,
-// each at the pointer position that points at it (for `mouse X Y`): O_Cursor.MoveCursor's mapping turned round.
+// Stand-in for the Unity player: a mini-game's pieces, each at the pointer pixels that point at it.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -18,8 +17,7 @@ public partial class GameHost
         sb.Append('\n');
     }
 
-    // What `mouse X Y` points at, as Unity's picking would: of the clickable pieces listed, the nearest to those pixels
-    // within half a unit (a blank piece taken as a unit square, Screen.height / 7.68 pixels), or nothing.
+    // The clickable piece nearest those pixels, within half a unit (a blank piece is a unit square).
     static GameObject PieceAt(float x, float y)
     {
         var level = MiniGame();
@@ -40,6 +38,7 @@ public partial class GameHost
         level.GetComponentsInChildren(typeof(Renderer)).Cast<Renderer>().Where(r => r.enabled && r.gameObject != level && Live(r.gameObject)
             && r.transform.localScale.x != 0 && r.transform.localScale.y != 0);
 
+    // O_Cursor.MoveCursor's mapping turned round.
     static Vector2 Pixels(Vector3 world)
     {
         Transform cursorParent = O_Cursor.cursorTransform.parent;

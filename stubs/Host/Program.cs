@@ -1,7 +1,4 @@
-// The host standing in for the Unity player: the program. `dotnet run --project stubs/Host [-- [--data DIR] [FILE]]`
-// plays the game from build scene 0, reading commands (see GameHost.Command) one a line from FILE or standard
-// input and printing the screen after the start and after each command. It stops at `quit` or at the end of the
-// input, which closes the window the same way. --data DIR: the player's data folder (default: per-user folder).
+// Stand-in for the Unity player: the program; commands from FILE or standard input (see README).
 using System;
 using System.IO;
 

@@ -1,5 +1,4 @@
-// Stand-in for CallNativeCode, the game's native plug-in (store, rating, Game Center, analytics):
-// not purchased, not rated, no subscription; an empty build version (Settings.plist gives it); the rest does nothing.
+// Stand-in for CallNativeCode, the native plug-in: nothing bought or rated, an empty build version, the rest does nothing.
 
 public static class CallNativeCode
 {

@@ -1,5 +1,4 @@
-// Stand-in for SpriteTextMesh, the third-party bitmap-font text component of the Unity asset store:
-// only the text it is given is kept (the host prints it); no glyph mesh is built.
+// Stand-in for SpriteTextMesh, a third-party bitmap-font text component: keeps its text.
 using UnityEngine;
 
 public class SpriteTextMesh : MonoBehaviour

@@ -1,5 +1,4 @@
-// Stand-in for WinAPI, the Windows-only native call that sets the game window's title (called only when
-// Application.platform is WindowsPlayer). There is no such window here, so both calls do nothing.
+// Stand-in for WinAPI, the Windows window-title calls: they do nothing.
 
 public static class WinAPI
 {
