@@ -1,6 +1,7 @@
-// Stand-in for Unity's rendering, sound, animation and asset classes, Resources and WWW: blank assets that only keep their values.
+// Stand-in for Unity's rendering, sound, animation and asset classes, Resources and WWW: blank assets.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -8,12 +9,16 @@ namespace UnityEngine
     {
         internal Material shared;
         public Material sharedMaterial { get { return shared; } set { shared = value; } }
-        // This renderer's own copy of its material, made on first use, as in Unity (a copied renderer makes its own).
+        // Its own copy, made on first use.
         public Material material
         {
             get
             {
-                if ((object)shared != null && !ReferenceEquals(shared.owner, this)) { shared = shared.Copy(); shared.owner = this; }
+                if ((object)shared != null && !ReferenceEquals(shared.owner, this))
+                {
+                    shared = shared.Copy(" (Instance)");
+                    shared.owner = this;
+                }
                 return shared;
             }
             set { shared = value; }
@@ -27,20 +32,30 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
-        internal override void MakeBlank() { base.MakeBlank(); sharedMesh = Mesh.Blank(name); }
+        internal override void MakeBlank()
+        {
+            base.MakeBlank();
+            sharedMesh = Mesh.Blank(name);
+        }
     }
 
     public sealed class MeshFilter : Component
     {
         internal Mesh shared;
         public Mesh sharedMesh { get { return shared; } set { shared = value; } }
-        // This filter's own copy of its mesh (an empty mesh if it has none), as in Unity.
+        // Its own copy (an empty mesh if none).
         public Mesh mesh
         {
             get
             {
                 if ((object)shared == null) shared = new Mesh { owner = this };
-                else if (!ReferenceEquals(shared.owner, this)) { var own = (Mesh)shared.CopyAsset(); own.name = shared.name + " Instance"; own.owner = this; shared = own; }
+                else if (!ReferenceEquals(shared.owner, this))
+                {
+                    var own = (Mesh)shared.CopyAsset();
+                    own.name = shared.name + " Instance";
+                    own.owner = this;
+                    shared = own;
+                }
                 return shared;
             }
             set { shared = value; }
@@ -48,7 +63,7 @@ namespace UnityEngine
         internal override void MakeBlank() { shared = Mesh.Blank(name); }
     }
 
-    // The arrays are copied in and out, as Unity's are.
+    // The arrays are copied in and out.
     public sealed class Mesh : Object
     {
         Vector3[] verts = new Vector3[0];
@@ -66,8 +81,7 @@ namespace UnityEngine
 
         static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
 
-        // Blank meshes are an 11x11 grid of vertices (121) over the unit quad in XY: the page-turn (Create.ScreenChange,
-        // the M_Page prefab's skinned mesh) writes 121 uvs into its mesh; the grid also serves as a plane for the rest.
+        // An 11x11 grid, 121 vertices: the page turn (Create.ScreenChange) writes 121 uvs.
         internal static Mesh Blank(string name)
         {
             var m = new Mesh { name = name, verts = new Vector3[121], uvs = new Vector2[121], tris = new int[600] };
@@ -106,19 +120,19 @@ namespace UnityEngine
         public void SetTextureScale(string propertyName, Vector2 scale) { scaleOf[propertyName] = scale; }
         public void SetColor(string propertyName, Color color) { colorOf[propertyName] = color; }
 
-        // A blank material has its own blank 256x256 texture (Utilites.SetTextureCadr* read its width and height).
+        // A blank 256x256 texture (Utilites.SetTextureCadr* read its size).
         internal static Material Blank(string name) { return new Material(Shader.Find("Diffuse")) { name = name, mainTexture = new Texture2D(256, 256) { name = name } }; }
 
-        internal Material Copy()
+        internal Material Copy(string suffix)
         {
-            var m = new Material(shader) { name = name + " (Instance)", mainTexture = mainTexture };
+            var m = new Material(shader) { name = name + suffix, mainTexture = mainTexture };
             foreach (var kv in colorOf) m.colorOf[kv.Key] = kv.Value;
             foreach (var kv in offsetOf) m.offsetOf[kv.Key] = kv.Value;
             foreach (var kv in scaleOf) m.scaleOf[kv.Key] = kv.Value;
             return m;
         }
 
-        internal override Object CopyAsset() { Material m = Copy(); m.name = name + "(Clone)"; return m; }
+        internal override Object CopyAsset() { return Copy("(Clone)"); }
     }
 
     public sealed class Shader : Object
@@ -141,7 +155,7 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-        internal Texture2D(int width, int height) { this.width = width; this.height = height; }
+        internal Texture2D(int width, int height) { (this.width, this.height) = (width, height); }
         public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
         public void Apply() { }
     }
@@ -174,14 +188,14 @@ namespace UnityEngine
         public static bool pause { get; set; }
     }
 
-    // Play/Stop/isPlaying keep state per clip: a clip plays for its length divided by its speed.
+    // A clip plays for its length divided by its speed.
     public sealed class Animation : Behaviour
     {
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         public void AddClip(AnimationClip clip, string newName) { this[newName].length = (object)clip == null ? 1 : clip.length; }
 
-        // Blank art has whatever clip the game names.
+        // Blank art has any clip the game names.
         public AnimationState this[string name]
         {
             get
@@ -191,7 +205,7 @@ namespace UnityEngine
             }
         }
 
-        public bool Play() { foreach (string name in states.Keys) return Play(name); return Play("default"); }
+        public bool Play() { return Play(states.Keys.FirstOrDefault() ?? "default"); }
 
         public bool Play(string animation)
         {
@@ -204,7 +218,7 @@ namespace UnityEngine
 
         public void Stop() { foreach (AnimationState s in states.Values) s.playing = false; }
 
-        public bool isPlaying { get { foreach (AnimationState s in states.Values) if (s.IsPlaying) return true; return false; } }
+        public bool isPlaying { get { return states.Values.Any(s => s.IsPlaying); } }
 
         internal override void AfterCopy()
         {
@@ -216,7 +230,7 @@ namespace UnityEngine
 
     public sealed class AnimationState
     {
-        // Blank clips last 1 second: long enough to be seen playing, short enough for the overlays that wait for the end.
+        // Blank clips last 1 second.
         internal float length = 1;
         internal bool playing;
         internal double start;
@@ -228,7 +242,7 @@ namespace UnityEngine
 
     public sealed class AnimationClip : Object
     {
-        internal float length = 1;   // blank clips last 1 second (see AnimationState)
+        internal float length = 1;
         internal AnimationClip() { }
     }
 
@@ -237,7 +251,7 @@ namespace UnityEngine
         public bool emit { get; set; } = true;
     }
 
-    // Blank assets by path; the same path gives the same asset. Untyped loads pick the kind from the path (see KindOf).
+    // Blank assets, one a path.
     public sealed class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -254,9 +268,7 @@ namespace UnityEngine
             return asset;
         }
 
-        // The rules, from every Resources.Load in the game: "Audio/..." sound clips, "Animation/..." animation clips,
-        // ".../Cursor/..." cursor textures, ".../Texture/..." materials (the game loads that folder as materials),
-        // anything else a prefab.
+        // The kind an untyped load gets, by path.
         static Type KindOf(string path)
         {
             if (path.StartsWith("Audio/")) return typeof(AudioClip);
@@ -279,7 +291,7 @@ namespace UnityEngine
             return null;
         }
 
-        // A prefab: blank scene content outside the scene, with the game scripts of EngineHost.PrefabScripts (no Awake).
+        // Blank scene content outside the scene, with its scripts (no Awake).
         static GameObject Prefab(string path, string name)
         {
             var root = new GameObject(name, false) { sceneContent = true, prefab = true };

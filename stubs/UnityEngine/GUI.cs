@@ -1,4 +1,4 @@
-// Stand-in for Unity's immediate-mode GUI: controls are recorded in EngineHost.GuiDrawn and answer EngineHost.GuiPress/GuiType.
+// Stand-in for Unity's immediate-mode GUI: controls are recorded and answer what the host pressed or typed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +9,7 @@ namespace UnityEngine
 
         internal static readonly HashSet<string> pressed = new HashSet<string>();
         internal static readonly Dictionary<string, string> typed = new Dictionary<string, string>();
-        static string lastLabel;   // names the TextFields after it (within one OnGUI call)
+        static string lastLabel;   // names the TextFields after it
         static int fieldsAfterLabel;
         static GUISkin current = new GUISkin();
 
@@ -55,7 +55,11 @@ namespace UnityEngine
 
         public static void DragWindow() { }
 
-        internal static void BeginCall() { lastLabel = null; fieldsAfterLabel = 0; }
+        internal static void BeginCall()
+        {
+            lastLabel = null;
+            fieldsAfterLabel = 0;
+        }
 
         static void Draw(string what) { EngineHost.GuiDrawn.Add(what); }
     }

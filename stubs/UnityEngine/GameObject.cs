@@ -1,4 +1,4 @@
-// Stand-in for GameObject, Component, Behaviour, MonoBehaviour and Coroutine: components by type or name, activation, Find, tags, SendMessage.
+// Stand-in for GameObject, Component, Behaviour, MonoBehaviour and Coroutine.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,11 +12,10 @@ namespace UnityEngine
         internal Transform tr;
         internal bool activeSelf = true;
         internal string tagName = "Untagged";
-        // Scene content: built by a scene load or a Resources prefab (or a copy of one). Its missing children and engine
-        // components are made blank when looked up, except the ones the game destroyed (goneChildren, goneKinds).
+        // Scene content (a loaded scene, a prefab): a missing child or engine part is made blank, but not a destroyed one.
         internal bool sceneContent;
         internal HashSet<string> goneChildren, goneKinds;
-        internal bool prefab;   // the root of a Resources prefab: a template outside the scene, never live
+        internal bool prefab;   // a prefab's root: never live
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
@@ -29,8 +28,7 @@ namespace UnityEngine
             if (inScene) Runtime.roots.Add(this);
         }
 
-        // Without '/': any live object of that name. With '/': a path whose first part names a root ("/A/B" or "A/B");
-        // under scene content the missing objects along the path are made blank. Only live (active) objects are found.
+        // Live objects only; a path starts at a root.
         public static GameObject Find(string name)
         {
             if (name.IndexOf('/') < 0)
@@ -57,11 +55,15 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        // Unity 3: 'active' is the object's own flag; an object runs only if it and all its parents are active.
+        // Unity 3: the object's own flag.
         public bool active
         {
             get { return activeSelf; }
-            set { activeSelf = value; if (value) Runtime.WakeTree(this); }
+            set
+            {
+                activeSelf = value;
+                if (value) Runtime.WakeTree(this);
+            }
         }
 
         public void SetActiveRecursively(bool state)
@@ -85,11 +87,15 @@ namespace UnityEngine
         public Component AddComponent(string className)
         {
             Type t = Runtime.FindType(className);
-            if (t == null) { Debug.Log("Error: Can't add component because class '" + className + "' doesn't exist!"); return null; }
+            if (t == null)
+            {
+                Debug.Log("Error: Can't add component because class '" + className + "' doesn't exist!");
+                return null;
+            }
             return AddComponent(t);
         }
 
-        // Awake runs now when the object is live (else when it first becomes live); Start waits for the next frame.
+        // Awake now if live; Start before the next Update.
         public Component AddComponent(Type componentType)
         {
             var c = (Component)Activator.CreateInstance(componentType, true);
@@ -126,7 +132,7 @@ namespace UnityEngine
         public void SendMessage(string methodName) { Send(methodName, null, false); }
         public void SendMessage(string methodName, object value) { Send(methodName, value, true); }
 
-        // Every component's method of that name (public or private) with one parameter taking the value, or none.
+        // Every component's method of that name, public or private.
         void Send(string method, object value, bool hasValue)
         {
             bool received = false;
@@ -148,7 +154,7 @@ namespace UnityEngine
             if (c is MonoBehaviour b) Runtime.behaviours.Add(b);
         }
 
-        // The first component of that type; on scene content a missing engine part (or SpriteTextMesh) is added blank.
+        // On scene content a missing engine part is added blank.
         internal Component Get(Type t)
         {
             foreach (Component c in components) if (t.IsInstanceOfType(c)) return c;
@@ -166,7 +172,7 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        internal bool awoken, started;   // lifecycle (MonoBehaviour), not copied by Instantiate
+        internal bool awoken, started;   // not copied by Instantiate
 
         public Transform transform { get { return go.tr; } }
         public GameObject gameObject { get { return go; } }
@@ -175,8 +181,8 @@ namespace UnityEngine
         public Component GetComponent(string type) { return go.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return go.GetComponent<T>(); }
 
-        internal virtual void MakeBlank() { }    // fill in blank art (scene content)
-        internal virtual void AfterCopy() { }    // fix up state that Instantiate's field copy must not share
+        internal virtual void MakeBlank() { }    // blank art
+        internal virtual void AfterCopy() { }    // after Instantiate's field copy
     }
 
     public class Behaviour : Component

@@ -1,4 +1,4 @@
-// Stand-in for Unity's math types: Vector2, Vector3, Quaternion, Color, Rect, Mathf, Random, Space (Unity's formulas and conventions).
+// Stand-in for Unity's math types: Vector2, Vector3, Quaternion, Color, Rect, Mathf, Random, Space.
 using System;
 
 namespace UnityEngine
@@ -8,8 +8,8 @@ namespace UnityEngine
     public struct Vector3
     {
         public float x, y, z;
-        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0; }
+        public Vector3(float x, float y, float z) { (this.x, this.y, this.z) = (x, y, z); }
+        public Vector3(float x, float y) : this(x, y, 0) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -18,12 +18,23 @@ namespace UnityEngine
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero; } }
+        public Vector3 normalized
+        {
+            get
+            {
+                float m = magnitude;
+                return m > 1e-5f ? new Vector3(x / m, y / m, z / m) : zero;
+            }
+        }
 
         public static float Distance(Vector3 a, Vector3 b) { return Sub(a, b).magnitude; }
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+        }
 
-        // Unity's Slerp: the direction turns along the great circle, the length goes linearly.
+        // The direction turns along the great circle, the length linearly.
         public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
         {
             t = Mathf.Clamp01(t);
@@ -42,7 +53,11 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         // Unity compares vectors approximately.
-        public static bool operator ==(Vector3 lhs, Vector3 rhs) { Vector3 d = Sub(lhs, rhs); return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f; }
+        public static bool operator ==(Vector3 lhs, Vector3 rhs)
+        {
+            Vector3 d = Sub(lhs, rhs);
+            return d.x * d.x + d.y * d.y + d.z * d.z < 9.99999944E-11f;
+        }
         public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
         public override bool Equals(object o) { return o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z); }
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
@@ -58,10 +73,21 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public Vector2(float x, float y) { (this.x, this.y) = (x, y); }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public Vector2 normalized { get { float m = (float)Math.Sqrt(x * x + y * y); return m > 1e-5f ? new Vector2(x / m, y / m) : new Vector2(0, 0); } }
-        public static float Distance(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return (float)Math.Sqrt(dx * dx + dy * dy); }
+        public Vector2 normalized
+        {
+            get
+            {
+                float m = (float)Math.Sqrt(x * x + y * y);
+                return m > 1e-5f ? new Vector2(x / m, y / m) : new Vector2(0, 0);
+            }
+        }
+        public static float Distance(Vector2 a, Vector2 b)
+        {
+            float dx = a.x - b.x, dy = a.y - b.y;
+            return (float)Math.Sqrt(dx * dx + dy * dy);
+        }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
@@ -70,11 +96,11 @@ namespace UnityEngine
         public override string ToString() { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
     }
 
-    // x, y, z, w as Unity stores them; products and conversions use Unity's conventions (Euler order: z, then x, then y).
+    // Unity's conventions (Euler order: z, x, y).
     public struct Quaternion
     {
         internal float x, y, z, w;
-        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal Quaternion(float x, float y, float z, float w) { (this.x, this.y, this.z, this.w) = (x, y, z, w); }
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
@@ -123,7 +149,7 @@ namespace UnityEngine
             return v + t * q.w + Vector3.Cross(u, t);
         }
 
-        // Unity's LookRotation; a forward along 'up' falls back to the rotation taking +z onto forward, as Unity does.
+        // A forward along up falls back to the turn from +z, as in Unity.
         internal static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
             Vector3 f = forward.normalized;
@@ -134,9 +160,21 @@ namespace UnityEngine
             Vector3 u = Vector3.Cross(f, r);
             float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z;
             float trace = m00 + m11 + m22, s;
-            if (trace > 0) { s = (float)Math.Sqrt(trace + 1) * 2; return Normalize(new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s)); }
-            if (m00 > m11 && m00 > m22) { s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2; return Normalize(new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s)); }
-            if (m11 > m22) { s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2; return Normalize(new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s)); }
+            if (trace > 0)
+            {
+                s = (float)Math.Sqrt(trace + 1) * 2;
+                return Normalize(new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s));
+            }
+            if (m00 > m11 && m00 > m22)
+            {
+                s = (float)Math.Sqrt(1 + m00 - m11 - m22) * 2;
+                return Normalize(new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s));
+            }
+            if (m11 > m22)
+            {
+                s = (float)Math.Sqrt(1 + m11 - m00 - m22) * 2;
+                return Normalize(new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s));
+            }
             s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2;
             return Normalize(new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s));
         }
@@ -149,7 +187,7 @@ namespace UnityEngine
             return AngleAxis((float)(Math.Acos(d) * 180 / Math.PI), axis);
         }
 
-        // Euler angles in degrees, each in [0, 360), as Unity's eulerAngles returns them.
+        // In degrees, each in [0, 360).
         internal Vector3 ToEuler()
         {
             double sx = 2 * (w * x - y * z), ex, ey, ez;
@@ -179,7 +217,7 @@ namespace UnityEngine
     public struct Color
     {
         internal float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b, float a) { (this.r, this.g, this.b, this.a) = (r, g, b, a); }
         public override string ToString() { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
     }
 

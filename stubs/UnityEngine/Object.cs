@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Object: names, Unity's "fake null" for destroyed objects, Destroy, and Instantiate as a deep copy.
+// Stand-in for UnityEngine.Object: names, null once destroyed, Destroy, Instantiate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,16 +11,20 @@ namespace UnityEngine
         string ownName = "";
         internal bool destroyed;
 
-        // A component's name is its object's name, as in Unity.
+        // A component's name is its object's.
         public string name
         {
-            get { Component c = this as Component; return c != null && (object)c.go != null ? c.go.name : ownName; }
-            set { Component c = this as Component; if (c != null && (object)c.go != null) c.go.name = value; else ownName = value; }
+            get { return this is Component c && !destroyed && (object)c.go != null ? c.go.name : ownName; }
+            set
+            {
+                if (this is Component c && !destroyed && (object)c.go != null) c.go.name = value;
+                else ownName = value;
+            }
         }
 
         public static void Destroy(Object obj) { Destroy(obj, 0); }
 
-        // Takes effect at the end of the frame in which 't' seconds have passed (Destroy(null) is allowed).
+        // At the end of the frame in which t seconds have passed.
         public static void Destroy(Object obj, float t)
         {
             if (obj) Runtime.destroyQueue.Add(new KeyValuePair<Object, double>(obj, Runtime.time + t));
@@ -46,7 +50,7 @@ namespace UnityEngine
 
         public static implicit operator bool(Object exists) { return (object)exists != null && !exists.destroyed; }
 
-        // Unity's comparison: a destroyed object equals null; two live objects are equal only if they are the same.
+        // A destroyed object equals null.
         public static bool operator ==(Object x, Object y)
         {
             bool xNull = (object)x == null, yNull = (object)y == null;
@@ -60,7 +64,7 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        // Instantiate of an asset (material, texture, mesh): a shallow copy named "X(Clone)".
+        // An asset's copy: shallow, named "X(Clone)".
         internal virtual Object CopyAsset()
         {
             Object copy = (Object)MemberwiseClone();
@@ -68,11 +72,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // ---- Instantiate of a hierarchy ----
-
-        // Copies the objects (names, flags, local placement) and components with every instance field; references to
-        // objects inside the copied hierarchy are pointed at their copies, as Unity does. The copy is a scene root at the
-        // given place, named "X(Clone)"; Awake runs on it now if it is active, Start before its first Update.
+        // A hierarchy's copy, its references inside it pointed at the copies: a scene root named "X(Clone)".
         static GameObject CloneTree(GameObject original, Dictionary<Object, Object> map, Vector3 position, Quaternion rotation)
         {
             var pairs = new List<KeyValuePair<Component, Component>>();
@@ -101,8 +101,14 @@ namespace UnityEngine
                 goneKinds = src.goneKinds == null ? null : new HashSet<string>(src.goneKinds),
             };
             Transform t = go.tr, s = src.tr;
-            t.lp = s.lp; t.lr = s.lr; t.ls = s.ls;
-            if ((object)parent != null) { t.p = parent; parent.children.Add(t); }
+            t.lp = s.lp;
+            t.lr = s.lr;
+            t.ls = s.ls;
+            if ((object)parent != null)
+            {
+                t.p = parent;
+                parent.children.Add(t);
+            }
             map[src] = go;
             map[s] = t;
             foreach (Component c in src.components)
@@ -117,7 +123,7 @@ namespace UnityEngine
             return go;
         }
 
-        // Arrays and lists are copied (as Unity's serializer does); their object references are remapped too.
+        // Arrays and lists are copied too, as Unity's serializer does.
         static object Remap(object v, Dictionary<Object, Object> map)
         {
             if (v is Object o) return map.TryGetValue(o, out Object c) ? c : o;
@@ -128,7 +134,11 @@ namespace UnityEngine
                 var idx = new int[b.Rank];
                 for (int n = 0; n < b.Length; n++)
                 {
-                    for (int d = b.Rank - 1, rest = n; d >= 0; d--) { idx[d] = b.GetLowerBound(d) + rest % b.GetLength(d); rest /= b.GetLength(d); }
+                    for (int d = b.Rank - 1, rest = n; d >= 0; d--)
+                    {
+                        idx[d] = b.GetLowerBound(d) + rest % b.GetLength(d);
+                        rest /= b.GetLength(d);
+                    }
                     b.SetValue(Remap(b.GetValue(idx), map), idx);
                 }
                 return b;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's player services: Time, Input and KeyCode, Screen, Application, Physics picking, PlayerPrefs, Debug.
+// Stand-in for Unity's player services: Time, Input, Screen, Application, Physics, PlayerPrefs, Debug.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -73,7 +73,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void CancelQuit() { }
 
-        // OnApplicationQuit goes once to every live behaviour (a Quit from inside it does nothing more), then the run ends.
+        // OnApplicationQuit once to every live behaviour, then the run ends.
         public static void Quit()
         {
             if (quitting) return;
@@ -86,7 +86,7 @@ namespace UnityEngine
             EngineHost.QuitRequested = true;
         }
 
-        // The scene is built at the end of the current frame (EngineHost.LoadScene); isDone turns true then.
+        // Built at the end of the frame.
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
         {
             var op = new AsyncOperation();
@@ -105,7 +105,7 @@ namespace UnityEngine
         }
     }
 
-    // Picking: the line hits the collider of EngineHost.Pointed when that object is live and has one.
+    // The line hits the collider of what the pointer is on.
     public class Physics
     {
         public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo)
@@ -113,7 +113,11 @@ namespace UnityEngine
             hitInfo = default;
             if (!EngineHost.IsClickable(EngineHost.Pointed)) return false;
             foreach (Component c in EngineHost.Pointed.components)
-                if (c is Collider collider) { hitInfo.hit = collider; return true; }
+                if (c is Collider collider)
+                {
+                    hitInfo.hit = collider;
+                    return true;
+                }
             return false;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity player's internals (not Unity API): object registry, lifecycle calls, coroutines, deferred destroys, classes by name.
+// Stand-in for the Unity player's internals (not Unity API): objects, lifecycle, coroutines, destroys, classes by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,21 +9,19 @@ namespace UnityEngine
 {
     internal static class Runtime
     {
-        internal static readonly List<GameObject> roots = new List<GameObject>();               // scene roots, in creation order
-        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();     // in creation order (Update order)
-        internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();   // awoken, Start not yet run
-        internal static readonly List<List<MonoBehaviour>> sceneStarts = new List<List<MonoBehaviour>>(); // per loaded scene, table order
+        internal static readonly List<GameObject> roots = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();     // Update order
+        internal static readonly List<MonoBehaviour> pendingStart = new List<MonoBehaviour>();   // awoken, not started
+        internal static readonly List<List<MonoBehaviour>> sceneStarts = new List<List<MonoBehaviour>>(); // per loaded scene
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         internal static readonly List<KeyValuePair<string, AsyncOperation>> loadQueue = new List<KeyValuePair<string, AsyncOperation>>();
         internal static double time;
         internal static float deltaTime = 0.02f;
         internal static int frame;
-        internal static bool building;   // a scene is being built: Awake waits for the whole scene
+        internal static bool building;   // a scene is being built: Awake waits
 
-        // ---- what is live ----
-
-        // Live: not destroyed, not in a prefab, and it and all its parents active.
+        // Not destroyed, not in a prefab, it and its parents active.
         internal static bool Live(GameObject go)
         {
             if ((object)go == null || go.destroyed) return false;
@@ -53,12 +51,10 @@ namespace UnityEngine
             return go.tr;
         }
 
-        // ---- lifecycle ----
-
         internal sealed class Hooks { internal MethodInfo Awake, Start, Update, OnGUI, OnMouseOver, OnMouseDown, OnApplicationQuit, OnDestroy; }
         static readonly Dictionary<Type, Hooks> hooks = new Dictionary<Type, Hooks>();
 
-        // Lifecycle methods without parameters, public or private, declared by the game's class or its game base classes.
+        // Without parameters, public or private, in the class or its game base classes.
         internal static Hooks HooksOf(Type t)
         {
             if (!hooks.TryGetValue(t, out Hooks h))
@@ -94,12 +90,16 @@ namespace UnityEngine
                     if (m.Name != name) continue;
                     ParameterInfo[] ps = m.GetParameters();
                     if (ps.Length == 0) none = none ?? m;
-                    else if (ps.Length == 1 && hasValue && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value))) { found = m; break; }
+                    else if (ps.Length == 1 && hasValue && (value == null ? !ps[0].ParameterType.IsValueType : ps[0].ParameterType.IsInstanceOfType(value)))
+                    {
+                        found = m;
+                        break;
+                    }
                 }
             return messages[key] = found ?? none;
         }
 
-        // A call into game code; like Unity, an exception is logged and the frame goes on.
+        // An exception is logged and the frame goes on, as in Unity.
         internal static void Invoke(Component c, MethodInfo m, object[] args = null)
         {
             try
@@ -123,7 +123,7 @@ namespace UnityEngine
             startQueue.Add(b);
         }
 
-        // Runs Awake for the components under go that are live and have not had it (after activation, reparenting, copying).
+        // Awake for the live components under go that have not had it.
         internal static void WakeTree(GameObject go)
         {
             if (!building && Live(go)) WakeRec(go.tr);
@@ -144,8 +144,7 @@ namespace UnityEngine
             if (start != null) Invoke(b, start);
         }
 
-        // A loaded scene's Starts first, all of them, whatever a Start activates or deactivates meanwhile; then the other
-        // awoken components whose objects are live (again while a Start makes more).
+        // A loaded scene's Starts all first; then the others that are live.
         internal static void RunStarts()
         {
             while (sceneStarts.Count > 0)
@@ -160,7 +159,11 @@ namespace UnityEngine
                 ran = false;
                 foreach (MonoBehaviour b in pendingStart.ToArray())
                 {
-                    if (b.destroyed || b.started) { pendingStart.Remove(b); continue; }
+                    if (b.destroyed || b.started)
+                    {
+                        pendingStart.Remove(b);
+                        continue;
+                    }
                     if (!b.enabled || !Live(b.go)) continue;
                     pendingStart.Remove(b);
                     DoStart(b);
@@ -171,12 +174,16 @@ namespace UnityEngine
 
         internal static bool Runs(MonoBehaviour b) { return !b.destroyed && b.started && b.enabled && Live(b.go); }
 
-        // ---- coroutines ----
+        internal sealed class Routine
+        {
+            internal MonoBehaviour owner;
+            internal IEnumerator steps;
+            internal object wait;
+            internal Coroutine handle;
+            internal int frame;
+        }
 
-        internal sealed class Routine { internal MonoBehaviour owner; internal IEnumerator steps; internal object wait; internal Coroutine handle; internal int frame; }
-
-        // Runs to the first yield now; then resumes once a frame after Update (a yielded Coroutine, WWW or AsyncOperation
-        // is waited for; anything else waits one frame). It stops when its object is destroyed or no longer live.
+        // To the first yield now, then once a frame after Update; a yielded Coroutine or AsyncOperation is waited for.
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator steps)
         {
             var handle = new Coroutine();
@@ -196,7 +203,11 @@ namespace UnityEngine
             r.frame = frame;
             bool more;
             try { more = r.steps.MoveNext(); }
-            catch (Exception e) { Report(e); more = false; }
+            catch (Exception e)
+            {
+                Report(e);
+                more = false;
+            }
             r.wait = more ? r.steps.Current : null;
             if (!more) r.handle.done = true;
             return more;
@@ -205,13 +216,18 @@ namespace UnityEngine
         internal static void ResumeRoutines()
         {
             Routine[] list = routines.ToArray();
-            for (bool stepped = true; stepped;)   // again while a finished nested coroutine lets its caller go on
+            for (bool stepped = true; stepped;)   // a finished nested coroutine lets its caller go on
             {
                 stepped = false;
                 foreach (Routine r in list)
                 {
                     if (r.handle.done || r.frame == frame) continue;
-                    if (r.owner.destroyed || !Live(r.owner.go)) { r.handle.done = true; stepped = true; continue; }
+                    if (r.owner.destroyed || !Live(r.owner.go))
+                    {
+                        r.handle.done = true;
+                        stepped = true;
+                        continue;
+                    }
                     if (r.wait is Coroutine c && !c.done) continue;
                     if (r.wait is AsyncOperation op && !op.isDone) continue;
                     Step(r);
@@ -220,8 +236,6 @@ namespace UnityEngine
             }
             routines.RemoveAll(r => r.handle.done);
         }
-
-        // ---- destruction ----
 
         internal static void ProcessDestroys()
         {
@@ -259,7 +273,7 @@ namespace UnityEngine
             else o.destroyed = true;
         }
 
-        // Marks a hierarchy destroyed (OnDestroy first when asked).
+        // Marks a hierarchy destroyed.
         internal static void Kill(GameObject go, bool callbacks)
         {
             foreach (Transform child in go.tr.children.ToArray()) Kill(child.go, callbacks);
@@ -280,13 +294,10 @@ namespace UnityEngine
             }
         }
 
-        // ---- component classes by name ----
-
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         static bool loadedAll;
 
-        // An engine class ("BoxCollider", "Animation") or a game class found in any loaded assembly. The first miss loads
-        // the assemblies beside the program (a test runner may not have loaded the game yet).
+        // An engine or game class; the first miss loads the assemblies beside the program.
         internal static Type FindType(string name)
         {
             if (types.TryGetValue(name, out Type t)) return t;
@@ -317,7 +328,7 @@ namespace UnityEngine
             return null;
         }
 
-        // Unity's serializer makes the serializable-class fields of scene and prefab scripts (O_M_BuyNowELVINEX.style).
+        // GUIStyle fields are made, as Unity's serializer does.
         internal static void SerializedDefaults(Component c)
         {
             foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -327,9 +338,17 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (GameObject go in roots.ToArray()) Kill(go, false);
-            roots.Clear(); behaviours.Clear(); pendingStart.Clear(); sceneStarts.Clear(); routines.Clear();
-            destroyQueue.Clear(); loadQueue.Clear();
-            time = 0; frame = 0; deltaTime = EngineHost.FrameTime; building = false;
+            roots.Clear();
+            behaviours.Clear();
+            pendingStart.Clear();
+            sceneStarts.Clear();
+            routines.Clear();
+            destroyQueue.Clear();
+            loadQueue.Clear();
+            time = 0;
+            frame = 0;
+            deltaTime = EngineHost.FrameTime;
+            building = false;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Transform: the parent/child hierarchy, '/'-separated child paths, and local/world position, rotation, scale.
+// Stand-in for Transform: the hierarchy, child paths, local and world placement.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -45,7 +45,7 @@ namespace UnityEngine
             return Vector3.Divide(Quaternion.Rotate(Quaternion.Inverse(lr), Vector3.Sub(q, lp)), ls);
         }
 
-        // Like Unity's setter: the world position, rotation and scale stay; the local ones change.
+        // The world placement stays.
         public Transform parent
         {
             get { return p; }
@@ -53,12 +53,18 @@ namespace UnityEngine
             {
                 if (ReferenceEquals(value, p)) return;
                 for (Transform a = value; (object)a != null; a = a.p)
-                    if (ReferenceEquals(a, this)) { Debug.Log("Error: Cannot make " + go.name + " a child of its own descendant"); return; }
+                    if (ReferenceEquals(a, this))
+                    {
+                        Debug.Log("Error: Cannot make " + go.name + " a child of its own descendant");
+                        return;
+                    }
                 Vector3 wp = position, ws = lossyScale;
                 Quaternion wr = rotation;
-                if ((object)p != null) p.children.Remove(this); else Runtime.roots.Remove(go);
+                if ((object)p != null) p.children.Remove(this);
+                else Runtime.roots.Remove(go);
                 p = value;
-                if ((object)p != null) p.children.Add(this); else if (!go.destroyed) Runtime.roots.Add(go);
+                if ((object)p != null) p.children.Add(this);
+                else if (!go.destroyed) Runtime.roots.Add(go);
                 position = wp;
                 rotation = wr;
                 ls = (object)p == null ? ws : Vector3.Divide(ws, p.lossyScale);
@@ -66,16 +72,14 @@ namespace UnityEngine
             }
         }
 
-        // A '/'-separated path of child names (inactive children too). Under scene content a missing child is made blank
-        // (and active), unless the game destroyed a child of that name.
+        // Inactive children too; under scene content a missing child is made blank.
         public Transform Find(string name)
         {
             Transform t = this;
             foreach (string part in name.Split('/'))
             {
                 if (part.Length == 0) continue;
-                Transform next = null;
-                foreach (Transform c in t.children) if (c.go.name == part) { next = c; break; }
+                Transform next = t.children.Find(c => c.go.name == part);
                 if ((object)next == null)
                 {
                     if (!t.go.sceneContent || (t.go.goneChildren != null && t.go.goneChildren.Contains(part))) return null;
@@ -95,11 +99,11 @@ namespace UnityEngine
             position += relativeTo == Space.World ? translation : Quaternion.Rotate(rotation, translation);
         }
 
-        // Local axes, as Unity's default Space.Self.
+        // Local axes (Space.Self).
         public void Rotate(float xAngle, float yAngle, float zAngle) { lr = Quaternion.Normalize(Quaternion.Mul(lr, Quaternion.Euler(xAngle, yAngle, zAngle))); }
         public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
 
-        // Unity 4's obsolete overload: a world axis through the object's own position, the angle in radians.
+        // Unity 4's obsolete one: a world axis, radians.
         public void RotateAround(Vector3 axis, float angle)
         {
             rotation = Quaternion.Mul(Quaternion.AngleAxis(angle * 57.29578f, axis), rotation);
@@ -111,7 +115,7 @@ namespace UnityEngine
             if (forward != Vector3.zero) rotation = Quaternion.LookRotation(forward, Vector3.up);
         }
 
-        // Over a snapshot: the game destroys and reparents children inside such loops.
+        // A snapshot: the game destroys children in such loops.
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 }
