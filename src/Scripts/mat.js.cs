@@ -65,7 +65,7 @@ public class mat : MonoBehaviour {
 			ShortMessages.SetTextureOffset ("_Clouds", offsetFog);
 			//SparkleBomb text    				
 			sparkleBombOffsetX = sparkleBombOffsetX + 0.125f;
-			if ( sparkleBombOffsetX > 1 ) { sparkleBombOffsetX = 0;}
+			if ( sparkleBombOffsetX >= 1 ) { sparkleBombOffsetX = 0;}
 			Vector2 sparkleBombOffset = new Vector2(sparkleBombOffsetX,0);
 			sparkleBomb.SetTextureOffset ("_MainTex", sparkleBombOffset);
 			///////////////////////////////////

@@ -74,6 +74,8 @@ public class BonusTests
             File.Copy(O_Menu.pathApplicationData + "/Load/Levels/Adventure/2.plist", app + "/Load/Levels/Adventure/45.plist");
             O_Menu.pathApplicationData = app;
         });
+        Assert.Contains("mana 100, coins 20, armed 5", p.Do("click bCoin", "click bSpell4"));   // mana full: no coins taken
+        p.Do("click bCoin");
         Assert.Contains("mana 50", Use(p, "bSpell4", 14, "cell 9 5"));
         Assert.Contains("mana 20", Use(p, "bSpell3", 13, "cell 8 4"));
         Assert.Contains("mana 0", Use(p, "bSpell2", 12, "cell 10 7"));

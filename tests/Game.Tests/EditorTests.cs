@@ -27,6 +27,9 @@ public class EditorTests
         p.Adventure();
         Assert.Contains("no field cell 1 5", p.Do("cell 1 5"));      // no cell there: nothing to click in play
         Assert.Contains("editor: Field, tile 0, helper at 0.1 0.2", p.Do("key F6", "mouse 500 400"));
+        foreach (var text in new[] { "", "9x" })                      // a field cleared or a letter typed keeps its number
+            Assert.DoesNotContain("\n!", p.Do("gui TimeL=" + text));
+        Assert.Equal(90, O_Level.timeLevel);
         Assert.Contains("editor: Pieces, tile 3", p.Do("gui Pieces", "scroll 2", "cell 4 2"));
         p.Do("gui Blocks x1", "cell 6 3", "gui Ice", "cell 7 4", "cell 4 7 right", "gui Field", "cell 3 2 right", "cell 1 5", "cell 8 2 right", "cell 8 2");
         Assert.Single(O_Level.level.GetComponentsInChildren(typeof(O_FieldPlane)).Cast<O_FieldPlane>(), f => f.ix == 8 && f.iy == 2);

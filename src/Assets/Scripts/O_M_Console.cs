@@ -601,7 +601,7 @@ public class O_M_Console : MonoBehaviour {
 				if (hintCharge < 100) {hintCharge = 100;temMag = bHint;} else {O_Audio.soundSource.PlayOneShot(O_Audio.menu_No);}
 			break;
 			case 10:
-				if (O_Gameplay.amountMana <= 100) {
+				if (O_Gameplay.amountMana < 100) {
 					O_Audio.soundSource.PlayOneShot(O_Audio.bonusMana2);
 					O_Gameplay.amountMana += 10;
 					Create.FlyMana (mana, 10);temMag = mana;

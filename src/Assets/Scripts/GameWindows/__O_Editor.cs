@@ -153,6 +153,13 @@ public class O_Editor : MonoBehaviour {
         return gtip;
     }
 
+    // A number typed into a field; the old value while the text is no number (cleared, or a letter typed).
+    static int Number(string text, float old)
+    {
+        int value;
+        return int.TryParse(text, out value) ? value : (int)old;
+    }
+
     //klikabelnoye editorskoe okoshko
     void OnGUI()
     {
@@ -166,29 +173,29 @@ public class O_Editor : MonoBehaviour {
 
         //Box1
         GUI.Label(new Rect(10, 300, 40, 20), "TimeL");
-        O_Level.timeLevel = Convert.ToInt32(GUI.TextField(new Rect(50, 300, 34, 20), string.Empty + O_Level.timeLevel, 25));
+        O_Level.timeLevel = Number(GUI.TextField(new Rect(50, 300, 34, 20), string.Empty + O_Level.timeLevel, 25), O_Level.timeLevel);
         GUI.Label(new Rect(90, 300, 40, 20), "Tips");
-        O_Gameplay.tipTipsOnThisLevel = Convert.ToInt32(GUI.TextField(new Rect(120, 300, 34, 20), string.Empty + O_Gameplay.tipTipsOnThisLevel, 25));
+        O_Gameplay.tipTipsOnThisLevel = Number(GUI.TextField(new Rect(120, 300, 34, 20), string.Empty + O_Gameplay.tipTipsOnThisLevel, 25), O_Gameplay.tipTipsOnThisLevel);
 
         // tasks
         ypos = 320;
         GUI.Label(new Rect(10, ypos, 100, 20), "taskLevel1 Block");
-        O_Level.taskLevel1 = Convert.ToInt32(GUI.TextField(new Rect(120, ypos, 20, 20), string.Empty + O_Level.taskLevel1, 25));
+        O_Level.taskLevel1 = Number(GUI.TextField(new Rect(120, ypos, 20, 20), string.Empty + O_Level.taskLevel1, 25), O_Level.taskLevel1);
         ypos = 340;
         GUI.Label(new Rect(10, ypos, 100, 20), "taskLevel2 Cell");
-        O_Level.taskLevel2 = Convert.ToInt32(GUI.TextField(new Rect(120, ypos, 20, 20), string.Empty + O_Level.taskLevel2, 25));
+        O_Level.taskLevel2 = Number(GUI.TextField(new Rect(120, ypos, 20, 20), string.Empty + O_Level.taskLevel2, 25), O_Level.taskLevel2);
         ypos = 360;
         GUI.Label(new Rect(10, ypos, 100, 20), "taskLevel3_1_Tip");
-        O_Level.taskLevel3_1_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_1_Tip, 25));
-        O_Level.taskLevel3_1 = Convert.ToInt32(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_1, 25));
+        O_Level.taskLevel3_1_Tip = Number(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_1_Tip, 25), O_Level.taskLevel3_1_Tip);
+        O_Level.taskLevel3_1 = Number(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_1, 25), O_Level.taskLevel3_1);
         ypos = 380;
         GUI.Label(new Rect(10, ypos, 100, 20), "taskLevel3_2_Tip");
-        O_Level.taskLevel3_2_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_2_Tip, 25));
-        O_Level.taskLevel3_2 = Convert.ToInt32(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_2, 25));
+        O_Level.taskLevel3_2_Tip = Number(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_2_Tip, 25), O_Level.taskLevel3_2_Tip);
+        O_Level.taskLevel3_2 = Number(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_2, 25), O_Level.taskLevel3_2);
         ypos = 400;
         GUI.Label(new Rect(10, ypos, 100, 20), "taskLevel3_3_Tip");
-        O_Level.taskLevel3_3_Tip = Convert.ToInt32(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_3_Tip, 25));
-        O_Level.taskLevel3_3 = Convert.ToInt32(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_3, 25));
+        O_Level.taskLevel3_3_Tip = Number(GUI.TextField(new Rect(110, ypos, 20, 20), string.Empty + O_Level.taskLevel3_3_Tip, 25), O_Level.taskLevel3_3_Tip);
+        O_Level.taskLevel3_3 = Number(GUI.TextField(new Rect(130, ypos, 40, 20), string.Empty + O_Level.taskLevel3_3, 25), O_Level.taskLevel3_3);
         
         //permit pieces
         ypos = 400;

@@ -52,7 +52,7 @@ public class O_HO_Flower : MonoBehaviour {
 			gameObject.transform.localScale = new Vector3(scale, scale, scale);
 			alpha = Utilites.CurveValue3(alpha, 1, 3);
 			mat.color = new Color(1, 1, 1, alpha);
-			if (alpha == 0)
+			if (alpha == 1)
 				levelBeh = 99999;
 			break;
 		case 99999:

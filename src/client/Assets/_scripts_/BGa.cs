@@ -106,7 +106,7 @@ public class BGa : MonoBehaviour{
             if((Time.time-varr[4])>0.08f){
                 varr[4] = Time.time;
                 varr[3]++;
-                if(varr[3]>5) varr[3] = 1;
+                if(varr[3]>8) varr[3] = 1;
             }
             for(int i=1; i<=8; i++){
                         if(i == varr[3]) obj2[i].renderer.enabled = true;
