@@ -52,6 +52,7 @@ namespace UnityEngine
         // Starts, Update, coroutines, mouse messages, OnGUI, destroys, scene loads.
         public static void Frame()
         {
+            if (Application.quitAgain) { Application.quitAgain = false; Application.Quit(); }
             Runtime.frame++;
             Runtime.time += (double)(decimal)FrameTime;   // Time.time stays a round number
             Runtime.deltaTime = FrameTime;

@@ -60,7 +60,8 @@ namespace UnityEngine
 
     public sealed class Application
     {
-        static bool quitting;
+        static bool quitting, cancelled;
+        internal static bool quitAgain;   // Quit asked from OnApplicationQuit: carried out at the next frame
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string dataPath { get { return EngineHost.DataPath ?? Path.Combine(AppContext.BaseDirectory, "Game_Data"); } }
@@ -71,19 +72,21 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-        public static void CancelQuit() { }
+        public static void CancelQuit() { cancelled = true; }
 
-        // OnApplicationQuit once to every live behaviour, then the run ends.
+        // OnApplicationQuit once to every live behaviour, then the run ends unless one of them called CancelQuit.
         public static void Quit()
         {
-            if (quitting) return;
+            if (quitting) { quitAgain = true; return; }
             quitting = true;
+            cancelled = false;
             foreach (MonoBehaviour b in Runtime.behaviours.ToArray())
             {
                 var onQuit = Runtime.HooksOf(b.GetType()).OnApplicationQuit;
                 if (onQuit != null && b.awoken && !b.destroyed && Runtime.Live(b.go)) Runtime.Invoke(b, onQuit);
             }
-            EngineHost.QuitRequested = true;
+            quitting = false;
+            if (!cancelled) EngineHost.QuitRequested = true;
         }
 
         // Built at the end of the frame.
@@ -96,7 +99,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            quitting = false;
+            quitting = quitAgain = false;
             targetFrameRate = -1;
             runInBackground = false;
             Screen.fullScreen = false;

@@ -97,12 +97,15 @@ public class MenuTests
     [Fact]
     public void CheatSequenceWorksOnlyInADevelopmentBuild()
     {
-        using (var shipped = Play.NewPlayer())
+        using (var shipped = Play.NewPlayer()) {
+            Assert.DoesNotContain("M_Page", shipped.Do("key LeftControl"));   // the cheat key turns no page
             Assert.DoesNotContain("Label FPS", shipped.Cheats());
+        }
         using (new OtherBuild("BuildVersion", "0.9")) {
             using var dev = Play.NewPlayer();
             Assert.DoesNotContain("Label FPS", dev.Do("click bOptions", "click bCh01", "click bCh02", "click bCh03", "click bCh04", "click bClose"));
             Assert.Contains("Label FPS", dev.Cheats());
+            Assert.Contains("M_Page", dev.Do("key LeftControl"));
         }
     }
 

@@ -91,7 +91,7 @@ public class O_Menu : MonoBehaviour {
 		
 		HideShowMenuOb(menuLevel);
 		
-		O_Cheats();
+		if (cheats) O_Cheats();
 	}
 
 	public static void O_Cheats(){
@@ -460,12 +460,15 @@ public class O_Menu : MonoBehaviour {
 		
 	}
 	
+	static bool quitting;
 	void OnApplicationQuit() {
+		if (quitting) return;
 		Application.CancelQuit();
 		Quit();
 	}
 	
 	public static void Quit(){
+		quitting = true;
 		CallNativeCode.FA_EndGame();
 		S_Config();
 		O_M_Scores.S_Scores();		
@@ -618,7 +621,7 @@ public class O_Menu : MonoBehaviour {
 		
 		Utilites.HashSet(configHash,"CurrentPlayerNumber", currentPlayer);
 		Utilites.HashSet(configHash,"ResolutionValue", resolutionValue);
-		Utilites.HashSet(configHash,"ResolutionIndex", showTips);
+		Utilites.HashSet(configHash,"ResolutionIndex", resolutionIndex);
 		
 		string path=pathConfig +"/Config.plist";
 		PListSerializer.SavePlistToFile(path, configHash);

@@ -174,7 +174,7 @@ public class O_M_Intro : MonoBehaviour {
             fullScreen = Screen.fullScreen;
             StartCoroutine(Scr.ChangeRes(fullScreen));
         }
-        if (Input.GetMouseButton(0)
+        if (Input.GetMouseButtonDown(0)
              && (levelBeh == 3 || levelBeh == 6 || levelBeh == 10 || levelBeh == 14 || levelBeh == 18 || levelBeh == 22)
              )
         {
@@ -569,7 +569,7 @@ public class O_M_Intro : MonoBehaviour {
         yield return www;
 
        	mat1.mainTexture = www.texture;
-        matRingFlowers.mainTexture = www.texture;
+        matRingFlowers.mainTexture = mat1.mainTexture;
         
         tex1 = mat1.mainTexture;
     }
@@ -584,7 +584,7 @@ public class O_M_Intro : MonoBehaviour {
        	mat2.mainTexture = www.texture;
 
         tex2 = mat2.mainTexture;
-        matRing.mainTexture = www.texture;
+        matRing.mainTexture = tex2;
         mat1_1.mainTexture = tex2;
     }
 

@@ -117,7 +117,7 @@ public class O_M_Menu : MonoBehaviour
 		{
 			flashTime = Time.time;
 			flashTime2 = Random.Range(0.6f,0.8f);
-			flashCount = Random.Range(0,9);
+			flashCount = Random.Range(0,20);
 			if(flashCount==flashCountOLD)
 			{
 				flashCount += 1;

@@ -42,12 +42,12 @@ public class O_M_NewPlayer : MonoBehaviour
 		{
 			clickedName = string.Empty;
 		}
-		O_Clicked(clickedName);
 		namePermit = false;
 		if(newName.Length>0)
 		{
 			namePermit = true;
 		}
+		O_Clicked(clickedName);
 		if(namePermit==tBool)
 		{
 			UMenu.ButtonLight(bOk,1);

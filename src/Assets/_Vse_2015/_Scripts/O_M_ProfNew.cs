@@ -58,14 +58,6 @@ public class O_M_ProfNew : MonoBehaviour
 			}
 		}
 
-		if ( Input.GetKeyDown( KeyCode.KeypadEnter ) || Input.GetKeyDown( KeyCode.Return ) )
-		{										
-			clickedName = bOkName;
-			O_Clicked( clickedName );	
-		}
-
-		
-		
 		UMenu.ButtonLight( bClose, 1 );
 
 		if ( Input.GetKeyDown( KeyCode.Escape ) )
@@ -106,6 +98,17 @@ public class O_M_ProfNew : MonoBehaviour
 				textAlreadyExist.transform.localScale = new Vector3( 0.5f, 1, 1 );
 				borderTitle.transform.localScale = new Vector3( 1f, 1f, 1f );
 			}
+		}
+		else
+		{
+			textAlreadyExist.transform.localScale = new Vector3( 0, 0, 0 );
+			borderTitle.transform.localScale = new Vector3( 0, 0, 0 );
+		}
+
+		if ( Input.GetKeyDown( KeyCode.KeypadEnter ) || Input.GetKeyDown( KeyCode.Return ) )
+		{										
+			clickedName = bOkName;
+			O_Clicked( clickedName );	
 		}
 
 		
