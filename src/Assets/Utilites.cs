@@ -16,7 +16,7 @@ public class Utilites : MonoBehaviour {
 		float x = O_Cursor.cursor.transform.localPosition.x;
 		float y = O_Cursor.cursor.transform.localPosition.y;
 		
-		text = "case "+flashCounter+":Create.Flash( "+x+"f , "+y+"f , 1.0f ,  0 , gameObject );break;";	
+		text = "case "+flashCounter+":Create.Flash( "+x.ToString(System.Globalization.CultureInfo.InvariantCulture)+"f , "+y.ToString(System.Globalization.CultureInfo.InvariantCulture)+"f , 1.0f ,  0 , gameObject );break;";	
 		using (System.IO.StreamWriter sw = System.IO.File.AppendText(path)) 
 		{ sw.WriteLine(text) ;}
 	}
@@ -72,7 +72,7 @@ public class Utilites : MonoBehaviour {
 		float yAng = obj2.transform.eulerAngles.y;
 		Quaternion qAng = Quaternion.Euler(0 , yAng , 0 );		
 		obj1.transform.rotation = Quaternion.Lerp( obj1.transform.rotation , qAng , ry*smooth );
-		float Amount = Mathf.Abs(obj1.transform.eulerAngles.y - obj2.transform.eulerAngles.y);
+		float Amount = Mathf.Abs(Mathf.DeltaAngle(obj1.transform.eulerAngles.y, obj2.transform.eulerAngles.y));
 		if ( Amount < 20 ) {reached = true;}				
 		return reached;
 	}
@@ -83,7 +83,7 @@ public class Utilites : MonoBehaviour {
 		Quaternion qAng = Quaternion.Euler(0 , yAng , 0 );		
 		obj1.transform.rotation = Quaternion.Lerp( obj1.transform.rotation , qAng , Time.deltaTime*smooth );
 		float ObjYAng = obj1.transform.localEulerAngles.y;
-		if ( Mathf.Abs(yAng) - Mathf.Abs(ObjYAng) < 10 ) {reached = true;}
+		if ( Mathf.Abs(Mathf.DeltaAngle(ObjYAng, yAng)) < 10 ) {reached = true;}
 		return reached;
 	}
 	

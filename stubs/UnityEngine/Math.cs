@@ -236,6 +236,12 @@ namespace UnityEngine
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         internal static float Clamp01(float value) { return Clamp(value, 0, 1); }
+        // The shortest turn from current to target, in (-180, 180].
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = ((target - current) % 360 + 360) % 360;
+            return d > 180 ? d - 360 : d;
+        }
         public static float PingPong(float t, float length)
         {
             float l2 = length * 2;

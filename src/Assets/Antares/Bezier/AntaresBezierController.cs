@@ -89,13 +89,13 @@ public class AntaresBezierController : MonoBehaviour
         if (temp.Length > 0)
             startPos = temp[temp.Length - 1].position;
 
-        GameObject cylinderParent = new GameObject("goSpiralCenter");
-        cylinderParent.transform.position = startPos + new Vector3(0, 0, radiusD);
-
         if (pointCount <= 1)
         {
             return;
         }
+
+        GameObject cylinderParent = new GameObject("goSpiralCenter");
+        cylinderParent.transform.position = startPos + new Vector3(0, 0, radiusD);
 
         float oborotsF = (oborots * 360);
         float stepAngle = oborotsF / (pointCount - 1);
@@ -270,7 +270,7 @@ public class AntaresBezierController : MonoBehaviour
         int _l = wp.Length - 1;
         for (int i = 0; i < _l; i++)
         {
-            if (_l == 1)
+            if (_l < 1)
                 break;
             Gizmos.color = Color.cyan;
             Gizmos.DrawLine(wp[i].transform.position, wp[i + 1].transform.position);

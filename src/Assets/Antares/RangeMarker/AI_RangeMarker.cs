@@ -69,6 +69,16 @@ public class AI_RangeMarker : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        foreach (Transform anchor in new[] { anchorLeft, anchorRight, anchorTarget, _target })
+        {
+            if (!anchor) continue;
+            if (Application.isEditor) DestroyImmediate(anchor.gameObject);
+            else Destroy(anchor.gameObject);
+        }
+    }
+
     private void LateUpdate()
     {
         if (_lastUpdate)

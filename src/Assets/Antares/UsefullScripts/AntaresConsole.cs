@@ -212,4 +212,9 @@ public class AntaresConsoleRuntime : MonoBehaviour
     {
         Console.ClearAll();
     }
+
+    private void OnDestroy()
+    {
+        Application.RegisterLogCallback(null);
+    }
 }
