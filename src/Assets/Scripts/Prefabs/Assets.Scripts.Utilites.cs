@@ -1,2 +1,0 @@
-// The namespace Create.cs uses: empty.
-namespace Assets.Scripts.Utilites { }
