@@ -15,13 +15,12 @@ public class O_M_NewPlayer : MonoBehaviour
 	
 	void Update()
 	{
-		bool tBool = true;
 		newName = Utilites.InputPlayerName(newName);
 		if(Time.time-timeName>0.15)
 		{
 			timeName = Time.time;
 			cursNameC = !cursNameC;
-			if(cursNameC==tBool)
+			if(cursNameC)
 			{
 				textCursor = "|";
 			}
@@ -48,7 +47,7 @@ public class O_M_NewPlayer : MonoBehaviour
 			namePermit = true;
 		}
 		O_Clicked(clickedName);
-		if(namePermit==tBool)
+		if(namePermit)
 		{
 			UMenu.ButtonLight(bOk,1);
 		}

@@ -35,7 +35,6 @@ public class O_M_ProfNew : MonoBehaviour
 	
 	void Update() 
 	{	
-		bool o = true;
 		
 		if ( O_Menu.ourPlatform != (int)platform.iPhone )
 		{
@@ -48,7 +47,7 @@ public class O_M_ProfNew : MonoBehaviour
 			
 			cursNameC = !cursNameC;
 			
-			if ( cursNameC == o ) 
+			if ( cursNameC ) 
 			{
 				textCursor = "|";
 			}
@@ -113,7 +112,7 @@ public class O_M_ProfNew : MonoBehaviour
 
 		
 		
-		if ( namePermit == o )
+		if ( namePermit )
 		{
 			UMenu.ButtonLight( bOk, 1 );			
 		}
