@@ -148,7 +148,7 @@ public class O_M_Arcade: MonoBehaviour
 				icoNumber = 1;
 			}
 		}
-		float scroll = 1;
+		float scale = 1;
 		float ry = 40*Mathf.Sin(Time.time * 2.4f);
 		icoRoll = Utilites.CurveValue3(icoRoll, ry, 40.0f * 2);
 		
@@ -162,8 +162,8 @@ public class O_M_Arcade: MonoBehaviour
 			{
 				icoYD[i] = Utilites.CurveValue3(icoYD[i], 0, 4.0f/100);
 			}
-			scroll = 1 + icoYD[i] * 1;
-			ico[i].localScale = new Vector3(scroll, scroll, scroll);		
+			scale = 1 + icoYD[i] * 1;
+			ico[i].localScale = new Vector3(scale, scale, scale);		
 			ico[i].localPosition = new Vector3(icoX[i], icoY[i] + icoYD[i], icoZ[i]);
 			ico[i].localEulerAngles = new Vector3(0, 0, icoRoll/20);			
 		}
