@@ -32,21 +32,21 @@ string clickedName;
 	public static void HS_Markers()
 	{
 		
-		float variaA = 1;
-		float variaB = 1;
+		float relaxScale = 1;
+		float actionScale = 1;
 		
 		switch( Player.adventureDifficulty )
 		{
 			case 1:
-				variaA = 1; variaB = 0;
+				relaxScale = 1; actionScale = 0;
 				break;
 			case 2:
-				variaA = 0; variaB = 1;
+				relaxScale = 0; actionScale = 1;
 				break;
 		}										
 		
-		diamRelax.transform.localScale = new Vector3(variaA,variaA,variaA);
-		diamAction.transform.localScale = new Vector3(variaB,variaB,variaB);
+		diamRelax.transform.localScale = new Vector3(relaxScale,relaxScale,relaxScale);
+		diamAction.transform.localScale = new Vector3(actionScale,actionScale,actionScale);
 		
 	}
 	
