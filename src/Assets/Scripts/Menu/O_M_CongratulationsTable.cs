@@ -81,20 +81,20 @@ public class O_M_CongratulationsTable: MonoBehaviour
 	
 	public static void U_M_CongratulationsTable()
 	{
-		float va = 1;
+		float scale = 1;
 		for(int i=1; i <= 7; i++)
 		{
 			if(BG.episode == i)
 			{
-				va = 1;
+				scale = 1;
 				artif = artifact[i];
 			}
 			else
 			{
-				va = 0;
+				scale = 0;
 			}
-			princess[i].transform.localScale = new Vector3(va, va, va);
-			artifact[i].transform.localScale = new Vector3(va, va, va);
+			princess[i].transform.localScale = new Vector3(scale, scale, scale);
+			artifact[i].transform.localScale = new Vector3(scale, scale, scale);
 		}
 		switch(BG.episode)
 		{
