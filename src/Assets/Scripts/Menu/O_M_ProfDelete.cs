@@ -51,7 +51,7 @@ public class O_M_ProfDelete : MonoBehaviour
 	
 	void D_Player()
 	{
-		bool flag = false;
+		bool playerFound = false;
 		
 		System.IO.Directory.Delete( O_Menu.pathConfig + "/Player_" + O_Menu.currentPlayer + "_" + O_Menu.playerName[ O_Menu.currentPlayer ], true );
 		O_Menu.playerName[ O_Menu.currentPlayer ] = string.Empty;
@@ -60,7 +60,7 @@ public class O_M_ProfDelete : MonoBehaviour
 		{
 			if ( O_Menu.playerName[ i ] != string.Empty )
 			{
-				flag = true;
+				playerFound = true;
 				O_Menu.currentPlayer = i;
 				Player.Load( i );
 				Player.PlayerToGameplay();
@@ -68,7 +68,7 @@ public class O_M_ProfDelete : MonoBehaviour
 			}
 		}
 		
-		if ( flag )
+		if ( playerFound )
 		{
 			O_M_Profiles.U_M_Profiles();
 			UMenu.MenuOb( O_Menu.M_ProfDelete, O_Menu.M_Profiles, "Left", 2 );
