@@ -108,7 +108,7 @@ public class O_M_Scores : MonoBehaviour
             textPlayer[i] = this.gameObject.transform.Find("textPlayer" + i).gameObject;
             textMaxScore[i] = this.gameObject.transform.Find("textMaxScore" + i).gameObject;
         }
-		Awake111();
+		InitScores();
     }
 	
     public static void S_Scores()
@@ -138,7 +138,7 @@ public class O_M_Scores : MonoBehaviour
         }
     }
 
-    void Awake111()
+    void InitScores()
     {
         for(int i = 1; i <= 10; i++)
         {
