@@ -215,7 +215,7 @@ public class O_M_Arcade: MonoBehaviour
 		
 		for(int i=1;i<=7;i++)
 		{
-			ico[i] = transform.Find(menuChildName + "ico" + i).gameObject.transform;
+			ico[i] = transform.Find(menuChildName + "ico" + i);
 			icoX[i] = ico[i].localPosition.x;
 			icoY[i] = ico[i].localPosition.y;
 			icoZ[i] = ico[i].localPosition.z;		

@@ -26,7 +26,7 @@ public class O_M_Congratulations: MonoBehaviour
 	void Start()
 	{
 		transform.localPosition = new Vector3(0, 0, 0);
-		body = transform.gameObject.transform.Find("M_Congratulations").gameObject;
+		body = transform.Find("M_Congratulations").gameObject;
 		body.animation["idle"].speed = 0.3f;
 	}	
 }
