@@ -26,10 +26,10 @@ public partial class GameHost
     void PrintField(StringBuilder sb)
     {
         if (!LiveLevel()) return;
-        sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, 13).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');
-        for (int y = 1; y <= 9; y++) {
+        sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, O_Level.W).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');
+        for (int y = 1; y <= O_Level.H; y++) {
             sb.Append("  row ").Append(y.ToString().PadRight(3));
-            for (int x = 1; x <= 13; x++) {
+            for (int x = 1; x <= O_Level.W; x++) {
                 int c = O_Level.fieldDim[x, y], p = O_Level.fieldDim2[x, y];
                 string t = c == 0 ? "" : c == 3 || c == 4 || c == 17 || c == 24 || c == 25 || c == 26 || c == 29 || c == 30 ? "v"
                     : c > 100 && (c < 500 || c > 599) ? "#" + (int)O_Level.SetTipBlocks(c).y
