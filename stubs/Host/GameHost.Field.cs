@@ -45,7 +45,7 @@ public partial class GameHost
         sb.Append(string.Format(CultureInfo.InvariantCulture, "levelBeh {0}  time left {1:0}s  score {2:0}  tasks: blocks {3}, cells {4}{5}{6}{7}\n",
             O_Level.levelBeh, O_M_Console.timeLevel - O_M_Console.timeGameplay, O_Gameplay.playerScoreTemp,
             O_Level.taskLevel1 == 1 ? O_Level.amountBlock + " hits left" : "-",
-            O_Level.taskLevel2 == 1 ? "" + O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
+            O_Level.taskLevel2 == 1 ? O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
             Task(O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), Task(O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2),
             Task(O_Level.taskLevel3_3_Tip, O_Level.taskLevel3_3)));
         sb.Append(string.Format("magic: leaf {0}, clover {1}, flower {2}, mana {3}, coins {4}, armed {5}{6}\n", O_Gameplay.amountLeaf,
