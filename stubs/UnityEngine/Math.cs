@@ -80,7 +80,7 @@ namespace UnityEngine
             get
             {
                 float m = (float)Math.Sqrt(x * x + y * y);
-                return m > 1e-5f ? new Vector2(x / m, y / m) : new Vector2(0, 0);
+                return m > 1e-5f ? new Vector2(x / m, y / m) : zero;
             }
         }
         public static float Distance(Vector2 a, Vector2 b)
