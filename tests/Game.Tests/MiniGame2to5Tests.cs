@@ -134,9 +134,9 @@ public class MiniGame2to5Tests
     static void Catch(Play p, string name, System.Func<bool> done)
     {
         for (int i = 0; i < 80 && !done(); i++) {
-            var drops = Field(p.Shown, name);
-            if (drops.Length == 0) { p.Do("wait 0.5"); continue; }
-            var (x, y) = drops.OrderBy(d => d.y).First();
+            var pieces = Field(p.Shown, name);
+            if (pieces.Length == 0) { p.Do("wait 0.5"); continue; }
+            var (x, y) = pieces.OrderBy(d => d.y).First();
             p.Do($"mouse {x} {System.Math.Max(y - 60, 20)}");
         }
     }
