@@ -13,8 +13,7 @@ public class MenuTests
         readonly string app = Path.Combine(Path.GetTempPath(), "game-app-" + Guid.NewGuid().ToString("N"));
         public OtherBuild(string key, object value)
         {
-            string load = Path.Combine(AppContext.BaseDirectory, "Load");
-            foreach (var f in Directory.GetFiles(load, "*", SearchOption.AllDirectories)) {
+            foreach (var f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Load"), "*", SearchOption.AllDirectories)) {
                 string to = Path.Combine(app, Path.GetRelativePath(AppContext.BaseDirectory, f));
                 Directory.CreateDirectory(Path.GetDirectoryName(to));
                 File.Copy(f, to);
