@@ -26,10 +26,10 @@ public partial class GameHost
     void PrintField(StringBuilder sb)
     {
         if (!LiveLevel()) return;
-        sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, 13).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');
-        for (int y = 1; y <= 9; y++) {
+        sb.Append("field:   ").Append(string.Concat(Enumerable.Range(1, O_Level.W).Select(x => x.ToString().PadRight(4))).TrimEnd()).Append('\n');
+        for (int y = 1; y <= O_Level.H; y++) {
             sb.Append("  row ").Append(y.ToString().PadRight(3));
-            for (int x = 1; x <= 13; x++) {
+            for (int x = 1; x <= O_Level.W; x++) {
                 int c = O_Level.fieldDim[x, y], p = O_Level.fieldDim2[x, y];
                 string t = c == 0 ? "" : c == 3 || c == 4 || c == 17 || c == 24 || c == 25 || c == 26 || c == 29 || c == 30 ? "v"
                     : c > 100 && (c < 500 || c > 599) ? "#" + (int)O_Level.SetTipBlocks(c).y
@@ -45,7 +45,7 @@ public partial class GameHost
         sb.Append(string.Format(CultureInfo.InvariantCulture, "levelBeh {0}  time left {1:0}s  score {2:0}  tasks: blocks {3}, cells {4}{5}{6}{7}\n",
             O_Level.levelBeh, O_M_Console.timeLevel - O_M_Console.timeGameplay, O_Gameplay.playerScoreTemp,
             O_Level.taskLevel1 == 1 ? O_Level.amountBlock + " hits left" : "-",
-            O_Level.taskLevel2 == 1 ? "" + O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
+            O_Level.taskLevel2 == 1 ? O_Level.fieldDim.Cast<int>().Count(c => c > 500 && c < 600) + " left" : "-",
             Task(O_Level.taskLevel3_1_Tip, O_Level.taskLevel3_1), Task(O_Level.taskLevel3_2_Tip, O_Level.taskLevel3_2),
             Task(O_Level.taskLevel3_3_Tip, O_Level.taskLevel3_3)));
         sb.Append(string.Format("magic: leaf {0}, clover {1}, flower {2}, mana {3}, coins {4}, armed {5}{6}\n", O_Gameplay.amountLeaf,
