@@ -83,7 +83,6 @@ public int cadr4;
 public int cadrOffset;
 private void RotateBonus(GameObject obj, float rot){
 GameObject g=null;
-GameObject child=null;
 string childName;
 float factorSize = 0.52f*alphaPage2;
 foreach (Transform trans in obj.transform) {
@@ -148,9 +147,7 @@ case "bop4":
 Utilites.SetTextureCadr(g,cadr4+32+1,true);
 break;
 }
-string childName2;
-childName2=g.name.Substring(0,3);
-switch(childName2){
+switch(g.name.Substring(0,3)){
 case "bon":
 case "bop":
 g.transform.localScale=new Vector3(factorSize,factorSize,factorSize);
@@ -203,7 +200,6 @@ page2.SetActiveRecursively(true);
 
 float factorSize = 0;
 GameObject g=null;
-GameObject child=null;
 string childName;
 foreach (Transform trans in page2.transform) {
 g = trans.gameObject;

@@ -542,7 +542,7 @@ public class O_M_Intro : MonoBehaviour {
 
     private IEnumerator LoadGame()
     {
-        AsyncOperation async = Application.LoadLevelAdditiveAsync("_Gameplay");
+        Application.LoadLevelAdditiveAsync("_Gameplay");
         yield return null;
     }
 

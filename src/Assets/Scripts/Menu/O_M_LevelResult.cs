@@ -269,8 +269,7 @@ using System;
             String s2 = String.Empty + seconds;
 	        if (s2.Length == 1)
 				s2 = "0" + s2;
-			String qwerty = s1 + ":" + s2;
-			return qwerty;
+			return s1 + ":" + s2;
 		}
 		
 		void O_StepVar(GameObject textObject, float destination)

@@ -313,7 +313,6 @@ public class O_M_Menu : MonoBehaviour
 		transform.localPosition = new Vector3(0,0,0);
 		Utilites.SetAnimDiam(gameObject);
 		AllText();
-		string tmpMenu = menuChildName; 
 		bAdventure = UMenu.SetButton(gameObject,string.Empty,bAdventureName);
 		bOptions = UMenu.SetButton(gameObject,string.Empty,bOptionsName);
 		bQuit = UMenu.SetButton(gameObject,string.Empty,bQuitName);
@@ -321,10 +320,10 @@ public class O_M_Menu : MonoBehaviour
 		bProfiles = UMenu.SetButton(gameObject,string.Empty,bProfilesName);
 		bExtras = UMenu.SetButton(gameObject,string.Empty,bExtrasName);
 		bBuyNow = UMenu.SetButton(gameObject,string.Empty,bBuyNowName);
-		bRateItNow = UMenu.SetButton(gameObject,tmpMenu,bRateItNowName);
+		bRateItNow = UMenu.SetButton(gameObject,menuChildName,bRateItNowName);
 		bFreeGames = UMenu.SetButton(gameObject,string.Empty,bFreeGamesName);
-		biSplash = UMenu.SetButton(gameObject,tmpMenu,biSplashName);
-		bElvinexGames = UMenu.SetButton(gameObject,tmpMenu,bElvinexGamesName);
+		biSplash = UMenu.SetButton(gameObject,menuChildName,biSplashName);
+		bElvinexGames = UMenu.SetButton(gameObject,menuChildName,bElvinexGamesName);
 		bElvinexGamesLight = gameObject.transform.Find(menuChildName+"bElvinexGamesLight").gameObject;
 		bElvinexGamesLight.renderer.enabled = false;
 		borderQuit = gameObject.transform.Find(menuChildName+"borderQuit").gameObject;
