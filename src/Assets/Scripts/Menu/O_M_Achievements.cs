@@ -62,21 +62,21 @@ public static GameObject textTips;
 public static GameObject borderTips;
 
 void O_Clicked (string name) {
-	int spr = 0;
+	int newValue = 0;
 	
 	if(O_Menu.cheats == true){
 		for (int i = 1; i <= 7; i++) {
 			if(Player.achMGV[i] == 0){
-				spr = 1;	
+				newValue = 1;	
 			} else {
-				spr = 0;		
+				newValue = 0;		
 			}
 			
 			if (bAchCheat[i].name == name) {
-				Player.wealthCollectorV[i] = spr;
-				Player.accuracyAmateurV[i] = spr;
-				Player.achMGV[i] = spr;
-				Player.wallpaperSetV[i] = spr - 1;
+				Player.wealthCollectorV[i] = newValue;
+				Player.accuracyAmateurV[i] = newValue;
+				Player.achMGV[i] = newValue;
+				Player.wallpaperSetV[i] = newValue - 1;
 				
 				U_M_Achievements ();
 				U_M_Achievements ();
@@ -189,24 +189,24 @@ public static void SendRetrievedAchievements () {
 	if (Player.achMGV[7] == 1) CallNativeCode.GC_SendAchievements ("snowQueensFriend_HD", 100);
 
 	
-	int z1 = 0;
-	int z2 = 0;
+	int wealthCollectorCount = 0;
+	int accuracyAmateurCount = 0;
 	
 	for (int i = 1; i <= 7; i++) {
-		z1 = z1 + Player.wealthCollectorV[i];
-		z2 = z2 + Player.accuracyAmateurV[i];
+		wealthCollectorCount = wealthCollectorCount + Player.wealthCollectorV[i];
+		accuracyAmateurCount = accuracyAmateurCount + Player.accuracyAmateurV[i];
 	}
 	
-	if (z1 == 7) {
+	if (wealthCollectorCount == 7) {
 		CallNativeCode.GC_SendAchievements ("lotsOfZeros_HD", 100);
 	} else {
-		CallNativeCode.GC_SendAchievements ("lotsOfZeros_HD", z1 * 14);
+		CallNativeCode.GC_SendAchievements ("lotsOfZeros_HD", wealthCollectorCount * 14);
 	}
 	
-	if (z2 == 7) {
+	if (accuracyAmateurCount == 7) {
 		CallNativeCode.GC_SendAchievements ("kingOfAccuracy_HD", 100);
 	} else {
-		CallNativeCode.GC_SendAchievements ("kingOfAccuracy_HD", z2 * 14);
+		CallNativeCode.GC_SendAchievements ("kingOfAccuracy_HD", accuracyAmateurCount * 14);
 	}
 }
 
@@ -348,22 +348,22 @@ public static void U_M_Achievements () {
 		}
 	}
 	
-	int z1 = 0;
-	int z2 = 0;
+	int wealthCollectorCount = 0;
+	int accuracyAmateurCount = 0;
 	
 	
 	for (int i = 1; i <= 7; i++) {
-		z1 = z1 + Player.wealthCollectorV[i];
-		z2 = z2 + Player.accuracyAmateurV[i];
+		wealthCollectorCount = wealthCollectorCount + Player.wealthCollectorV[i];
+		accuracyAmateurCount = accuracyAmateurCount + Player.accuracyAmateurV[i];
 	}
 	
-	if (z1 == 7) {
+	if (wealthCollectorCount == 7) {
 		Player.lotsOfZerosV = 1;
 	} else {
 		Player.lotsOfZerosV = 0;
 	}
 	
-	if (z2 == 7) {
+	if (accuracyAmateurCount == 7) {
 		Player.kingOfAccuracyV = 1;
 	} else {
 		Player.kingOfAccuracyV = 0;
