@@ -52,7 +52,7 @@ public class O_M_Options : MonoBehaviour
 	public	static 	GameObject 	bCh03;
 	public	static 	GameObject 	bCh04;
 	
-	public	static int ccc;
+	public	static int cheatStep;
 	private	float testSoundTime;
 	private	float bFullScreenTime;
 	private	float bCustomCursorTime;
@@ -224,7 +224,7 @@ public class O_M_Options : MonoBehaviour
 					
 		O_Options();
 		
-		ccc = 00;
+		cheatStep = 00;
 		textCheatMode.transform.localScale = new Vector3( 0, 0, 0 );
 	}
 	
@@ -303,11 +303,11 @@ public class O_M_Options : MonoBehaviour
 			{
 				if  ( O_Menu.soundVolume < 0.1f && O_Menu.musicVolume < 0.1f && !O_Menu.showTips )
 				{
-					ccc = 01;
+					cheatStep = 01;
 				}
 				else
 				{
-					ccc = 0;
+					cheatStep = 0;
 				}
 				O_Cursor.globalClickedObject = null;	
 			}
@@ -315,13 +315,13 @@ public class O_M_Options : MonoBehaviour
 			
 		case bCh02Name:  //....................................................................... ch02
 			{
-				if ( ccc == 01 )
+				if ( cheatStep == 01 )
 				{
-					ccc = 02;
+					cheatStep = 02;
 				}
 				else
 				{
-					ccc = 0;
+					cheatStep = 0;
 				}
 				O_Cursor.globalClickedObject = null;	
 			}
@@ -329,13 +329,13 @@ public class O_M_Options : MonoBehaviour
 			
 		case bCh03Name:  //....................................................................... ch03
 			{
-				if ( ccc == 02 )
+				if ( cheatStep == 02 )
 				{
-					ccc = 03;
+					cheatStep = 03;
 				}
 				else
 				{
-					ccc = 0;
+					cheatStep = 0;
 				}
 				O_Cursor.globalClickedObject = null;	
 			}
@@ -343,9 +343,9 @@ public class O_M_Options : MonoBehaviour
 			
 		case bCh04Name:  //....................................................................... ch04
 			{
-				if ( ccc == 03 )
+				if ( cheatStep == 03 )
 				{
-					ccc = 04;
+					cheatStep = 04;
 					
 					if ( O_Menu.cheatsPermit )
 					{
@@ -354,7 +354,7 @@ public class O_M_Options : MonoBehaviour
 				}
 				else
 				{
-					ccc = 0;
+					cheatStep = 0;
 				}
 				O_Cursor.globalClickedObject = null;	
 			}
@@ -380,18 +380,18 @@ public class O_M_Options : MonoBehaviour
 		
 		GameObject goVersion = gameObject.transform.Find( "textVersion" ).gameObject;
 
-		string bVersion;
+		string buildVersion;
 
 		if ( CallNativeCode.GetBuildVersion() != string.Empty )
 		{
-			bVersion = CallNativeCode.GetBuildVersion();
+			buildVersion = CallNativeCode.GetBuildVersion();
 		}
 		else
 		{
-			bVersion = O_Menu.version;
+			buildVersion = O_Menu.version;
 		}
 
-		Utilites.U_Text( goVersion, (string)text.tips[ "textVersion" ] + bVersion );
+		Utilites.U_Text( goVersion, (string)text.tips[ "textVersion" ] + buildVersion );
 	}	
 	
 	void Start()
