@@ -103,8 +103,8 @@ public class BG : MonoBehaviour{
     }
     
     void Start(){
-        disBG = (GameObject)Resources.Load("BG/disBG") as GameObject;
-        for(int i=1; i<=8; i++) prefabBG[i] = (GameObject) Resources.Load("BG/BG0"+i+"p") as GameObject;
+        disBG = (GameObject)Resources.Load("BG/disBG");
+        for(int i=1; i<=8; i++) prefabBG[i] = (GameObject) Resources.Load("BG/BG0"+i+"p");
         
         int tip = 1;
         episode = tip;

@@ -252,14 +252,14 @@ public class BGa : MonoBehaviour{
         private void SetLightnings(){
             varr[2] = 4;
             for(int i=1; i<=8; i++){
-                                obj[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/Lighting0"+i).gameObject;
+                                obj[i] = gameObject.transform.Find("BG0"+tip+"/Lighting0"+i).gameObject;
                                 obj[i].renderer.enabled = false;
             }
         }
         
         private void SetWaterFlow01(){
             for(int i=1; i<=8; i++){
-                                obj2[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
+                                obj2[i] = gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
                                 obj2[i].renderer.enabled = false;
             }
             obj2[1].renderer.enabled = true;
@@ -267,11 +267,11 @@ public class BGa : MonoBehaviour{
         
         private void SetWaterFlow03(){
             for(int i=1; i<=8; i++){
-                                obj[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/Flow0"+i).gameObject;
+                                obj[i] = gameObject.transform.Find("BG0"+tip+"/Flow0"+i).gameObject;
                                 obj[i].renderer.enabled = false;
             }
             for(int i=1; i<=8; i++){
-                                obj2[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
+                                obj2[i] = gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
                                 obj2[i].renderer.enabled = false;
             }
             obj[1].renderer.enabled = true;
@@ -280,11 +280,11 @@ public class BGa : MonoBehaviour{
         
         private void SetWaterFlow04(){
             for(int i=1; i<=8; i++){
-                                obj[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/Flow0"+i).gameObject;
+                                obj[i] = gameObject.transform.Find("BG0"+tip+"/Flow0"+i).gameObject;
                                 obj[i].renderer.enabled = false;
             }
             for(int i=1; i<=11; i++){
-                                obj2[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
+                                obj2[i] = gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
                                 obj2[i].renderer.enabled = false;
             }
             obj[1].renderer.enabled = true;
@@ -293,7 +293,7 @@ public class BGa : MonoBehaviour{
         
         private void SetWaterFlow05(){
             for(int i=1; i<=10; i++){
-                                obj2[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
+                                obj2[i] = gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
                                 obj2[i].renderer.enabled = false;
             }
             obj2[1].renderer.enabled = true;
@@ -301,7 +301,7 @@ public class BGa : MonoBehaviour{
         
         private void SetWaterFlow06(){
             for(int i=1; i<=8; i++){
-                                obj2[i] = (GameObject) gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
+                                obj2[i] = gameObject.transform.Find("BG0"+tip+"/water0"+i).gameObject;
                                 obj2[i].renderer.enabled = false;
             }
             obj2[1].renderer.enabled = true;
@@ -317,14 +317,14 @@ public class BGa : MonoBehaviour{
                         speedAnim = 0.1f;
                        transform.localPosition = new Vector3(0, 0, -200);
                         name = "BG0"+tip;
-                        body = (GameObject) gameObject.transform.Find("BG0"+tip).gameObject;
-                        matSky = (Material) body.transform.Find("sky").gameObject.renderer.sharedMaterial;
-                        matBase = (Material) body.transform.Find("base").gameObject.renderer.sharedMaterial;
+                        body = gameObject.transform.Find("BG0"+tip).gameObject;
+                        matSky = body.transform.Find("sky").gameObject.renderer.sharedMaterial;
+                        matBase = body.transform.Find("base").gameObject.renderer.sharedMaterial;
                         matSky.SetColor ("_Color", new Color (1.0f, 1.0f, 1.0f, 1.0f));  
                         matBase.SetColor ("_Color", new Color (1.0f, 1.0f, 1.0f, 1.0f));  
                         switch(tip){
                                     case 1:
-                                            matBaseW = (Material) body.transform.Find("water01").gameObject.renderer.sharedMaterial;
+                                            matBaseW = body.transform.Find("water01").gameObject.renderer.sharedMaterial;
                                             
                                             speedAnim = 0.1f;
                                             skySpeed = -0.0005f;
@@ -332,27 +332,27 @@ public class BGa : MonoBehaviour{
                                             SetWaterFlow01();
                                         break;
                                     case 3:
-                                            matBaseF = (Material) body.transform.Find("Flow01").gameObject.renderer.sharedMaterial;
-                                            matBaseW = (Material) body.transform.Find("water01").gameObject.renderer.sharedMaterial;
+                                            matBaseF = body.transform.Find("Flow01").gameObject.renderer.sharedMaterial;
+                                            matBaseW = body.transform.Find("water01").gameObject.renderer.sharedMaterial;
                                             speedAnim = 0.1f;
                                             // TEXTURE FLOW
                                             SetWaterFlow03();
                                         break;
                                     case 4:
-                                            matBaseF = (Material) body.transform.Find("Flow01").gameObject.renderer.sharedMaterial;
-                                            matBaseW = (Material) body.transform.Find("water01").gameObject.renderer.sharedMaterial;
+                                            matBaseF = body.transform.Find("Flow01").gameObject.renderer.sharedMaterial;
+                                            matBaseW = body.transform.Find("water01").gameObject.renderer.sharedMaterial;
                                             speedAnim = 0.1f;
                                             // TEXTURE FLOW
                                             SetWaterFlow04();
                                         break;
                                     case 5:
-                                            matBaseW = (Material) body.transform.Find("water01").gameObject.renderer.sharedMaterial;
+                                            matBaseW = body.transform.Find("water01").gameObject.renderer.sharedMaterial;
                                             speedAnim = 0.1f;
                                             // TEXTURE FLOW
                                             SetWaterFlow05();
                                         break;
                                     case 6:
-                                            matBaseW = (Material) body.transform.Find("water01").gameObject.renderer.sharedMaterial;
+                                            matBaseW = body.transform.Find("water01").gameObject.renderer.sharedMaterial;
                                             speedAnim = 0.1f;
                                             // TEXTURE FLOW
                                             SetWaterFlow06();

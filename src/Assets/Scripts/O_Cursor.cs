@@ -94,7 +94,7 @@ public class O_Cursor : MonoBehaviour{
         bool Raycast = Physics.Linecast(origin,target,out hit);
         if(Raycast) globalPicketObject = hit.collider.gameObject;
 
-        if((GameObject)globalPicketObject != (GameObject)globalPicketObjectOLD){
+        if(globalPicketObject != globalPicketObjectOLD){
             globalPicketObjectOLD = globalPicketObject;
             if(globalPicketObject != null){
                 if(!O_Menu.findMenuObClonesVar){
@@ -108,7 +108,7 @@ public class O_Cursor : MonoBehaviour{
     }
     
     private void CursorTexAnim(string whichCursor){  
-        GameObject neededObject = (GameObject) cursorTransform.Find("Cursor").gameObject;
+        GameObject neededObject = cursorTransform.Find("Cursor").gameObject;
         const float  TILE_COUNT_X = 16;
         const float  TILE_COUNT_Y = 1;
         const float fps = 18;
@@ -131,8 +131,8 @@ public class O_Cursor : MonoBehaviour{
     void Start(){
         cursor = gameObject;
         cursorTransform = cursor.transform;
-         body = (GameObject) cursorTransform.Find("Cursor").gameObject;
-        cursorDefaultTex = (Texture2D) Resources.Load("Menu/Cursor/Cursor_Default") as Texture2D;       
+         body = cursorTransform.Find("Cursor").gameObject;
+        cursorDefaultTex = (Texture2D) Resources.Load("Menu/Cursor/Cursor_Default");       
         SetCursors(whichCursor);  
     }
 }
