@@ -11,8 +11,7 @@ public int iy;
 public int levelBehaviour = 0;
 
  	void Update () {
-	int tip_ = levelBehaviour;
-	switch(tip_){
+	switch(levelBehaviour){
 	case 0:
 		if (O_Level.fieldDim3[ix, iy] == 0 && O_Level.fieldDim3[ix, iy+1] == 0 && O_Level.fieldDim3[ix+1, iy] == 0 && O_Level.fieldDim3[ix+1, iy+1] == 0){
 			O_Level.fieldDim2[ix, iy] = 0;

@@ -88,8 +88,7 @@ public class Utilites : MonoBehaviour {
 	}
 	
 	public static float Distance(GameObject obj1 ,GameObject obj2 ){
-		float dist = Vector3.Distance( obj1.transform.position , obj2.transform.position );
-		return dist;
+		return Vector3.Distance( obj1.transform.position , obj2.transform.position );
 	}
 	public static float DistanceZ(GameObject obj1 ,GameObject obj2 ){
 		GameObject pivot = O_Menu.pivot;
@@ -109,9 +108,8 @@ public class Utilites : MonoBehaviour {
 		visible = Physics.Linecast(pos1 , pos2 , out hit);
 		if (visible ) { 
 			string obstacle = hit.collider.name;
-			string testy = obj2.name;
 			visible = false;
-			if( obstacle == testy ) {visible = true;} 
+			if( obstacle == obj2.name ) {visible = true;} 
 		}  // Если есть колизия
 		return visible;
 	}
@@ -403,8 +401,7 @@ public class Utilites : MonoBehaviour {
 	}
 	
 	public static float CurveValue(float current , float destination , float curve ){
-		float tempCur = CurveValue(current , destination , curve , 1);		
-		return tempCur ;
+		return CurveValue(current , destination , curve , 1);
 	}	
 	public static float CurveValue3(float current , float destination , float curve ){
 		curve = curve * Time.deltaTime;		

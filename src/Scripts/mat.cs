@@ -110,8 +110,7 @@ public class mat : MonoBehaviour {
 	
 	IEnumerator Start () {
 		//FAINT		
-		GameObject ttt =  GameObject.Find("/_Menu/M_Menu/bOptions");		
-		fontTexture = ttt.renderer.sharedMaterial.mainTexture;
+		fontTexture = GameObject.Find("/_Menu/M_Menu/bOptions").renderer.sharedMaterial.mainTexture;
 		
 		//////// FONTS Material for formula and nomber   ///////////////////
 		fontTransparent = new Material (Shader.Find ("Transparent/Diffuse"));

@@ -91,8 +91,7 @@ public class O_Cursor : MonoBehaviour{
         globalPicketObject = null;
           
         RaycastHit hit;
-        bool Raycast = Physics.Linecast(origin,target,out hit);
-        if(Raycast) globalPicketObject = hit.collider.gameObject;
+        if(Physics.Linecast(origin,target,out hit)) globalPicketObject = hit.collider.gameObject;
 
         if(globalPicketObject != globalPicketObjectOLD){
             globalPicketObjectOLD = globalPicketObject;

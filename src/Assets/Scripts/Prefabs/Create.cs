@@ -199,22 +199,20 @@ public class Create : MonoBehaviour {
     /// </summary>
     /// <param name="obj">объект</param>
     public static void NamedDown(GameObject obj) {
-        var tN = obj.gameObject.name;
-        obj.gameObject.name = "z_" + tN;
+        obj.gameObject.name = "z_" + obj.gameObject.name;
     }
 
     /// <summary>
     /// Создать исчезающую сцену
     /// </summary>
     public static void DisappearingBG(GameObject back, int tip) {
-        var tBack = back;
         // удалить старый скрипт
-        Destroy(tBack.GetComponent("BGa"));
-        tBack.name = "backOLD";
+        Destroy(back.GetComponent("BGa"));
+        back.name = "backOLD";
 
-        tBack.transform.localPosition = new Vector3(0, 0, -180);
-        tBack.AddComponent("O_DisappearingBG");
-        var oDB = tBack.GetComponent("O_DisappearingBG") as O_DisappearingBG;
+        back.transform.localPosition = new Vector3(0, 0, -180);
+        back.AddComponent("O_DisappearingBG");
+        var oDB = back.GetComponent("O_DisappearingBG") as O_DisappearingBG;
         oDB.tip = tip;
     }
 
@@ -489,8 +487,7 @@ public class Create : MonoBehaviour {
                 vertices[i] = new Vector3((x * width) - offSet.x, (y * height) + offSet.y, 0);
                 var u = 1.0f * x;
                 var v = 1.0f * y;
-                var currUv = new Vector2(u, v);
-                uv[i] = currUv;
+                uv[i] = new Vector2(u, v);
                 i++;
             }
         }
@@ -901,8 +898,7 @@ public class Create : MonoBehaviour {
                 vertices[i] = new Vector3((x * width) - offSet.x, (y * height) + offSet.y, 0);
                 var u = 1.0f * x;
                 var v = 1.0f * y;
-                var currUv = new Vector2(u, v);
-                uv[i] = currUv;
+                uv[i] = new Vector2(u, v);
                 i++;
             }
         }
@@ -1311,9 +1307,7 @@ public class Create : MonoBehaviour {
     /// </summary>
     /// <param name="tip"></param>
     public static void Blast(GameObject creator, int tip) {
-        var tPrefab = res.blast;
-
-        var tBlast = (GameObject)Instantiate(tPrefab);
+        var tBlast = (GameObject)Instantiate(res.blast);
         tBlast.transform.parent = O_Level.level.transform;
         tBlast.transform.localPosition = creator.transform.localPosition;
     }
