@@ -29,25 +29,25 @@ public int levelBehaviour = 0;
  }
 
 void C_Fly (){
-    GameObject a = null;
-	GameObject b = (GameObject)Instantiate(gameObject);
-	DestroyImmediate (b.GetComponent("O_Artifact"));
+    GameObject target = null;
+	GameObject copy = (GameObject)Instantiate(gameObject);
+	DestroyImmediate (copy.GetComponent("O_Artifact"));
 	O_Level.artifactHave = false;
 	switch(tip){
 		case 701:
-			a = O_M_Console.bMagic1;
+			target = O_M_Console.bMagic1;
 			O_Level.artifactHave = true;
 			break;
 		case 702:
-			a = O_M_Console.bMagic2;
+			target = O_M_Console.bMagic2;
 			O_Level.artifactHave = true;
 			break;
 		case 703:
-			a = O_M_Console.bMagic3;
+			target = O_M_Console.bMagic3;
 			O_Level.artifactHave = true;
 			break;
 		case 704:
-			a = O_M_Console.bMagic4;
+			target = O_M_Console.bMagic4;
 			O_Level.artifactHave = true;
 			break;
         case 705:
@@ -68,10 +68,10 @@ void C_Fly (){
 			Create.Butterfly_Artifact(gameObject);	
 			break;
 		default :
-			if (a != null) Create.FlyOb2(gameObject, b, a, tip);
+			if (target != null) Create.FlyOb2(gameObject, copy, target, tip);
 			break;
 		}
-	Destroy(b);
+	Destroy(copy);
 	}
 
 

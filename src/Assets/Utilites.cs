@@ -37,9 +37,9 @@ public class Utilites : MonoBehaviour {
 	}	
 	
 	public static void D_Particles(){
-		GameObject[] ss = GameObject.FindGameObjectsWithTag("particle");
-		if (ss.Length>0) {
-			foreach (GameObject o in ss ) { o.gameObject.SendMessage("ApplyDamage" , 1f );}
+		GameObject[] particles = GameObject.FindGameObjectsWithTag("particle");
+		if (particles.Length>0) {
+			foreach (GameObject o in particles ) { o.gameObject.SendMessage("ApplyDamage" , 1f );}
 		}
 	}
 	

@@ -82,8 +82,8 @@ public class mat : MonoBehaviour {
 		float SizeX = 8;
 		y = Mathf.Floor(cadr/SizeX);
 		x = cadr - (y-1)*SizeX;
-		Vector2 offsetFog = new Vector2( x*0.125f-1 , 1-y*0.25f );
-		diamBlue.SetTextureOffset ("_MainTex", offsetFog);
+		Vector2 diamOffset = new Vector2( x*0.125f-1 , 1-y*0.25f );
+		diamBlue.SetTextureOffset ("_MainTex", diamOffset);
 	}
 	
 	void FPS(){

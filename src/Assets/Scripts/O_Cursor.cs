@@ -69,17 +69,17 @@ public class O_Cursor : MonoBehaviour{
     
      
     private void MoveCursor(){
-        float screenScaleMod = (float)Screen.width;
-        float screenScaleMod2 = (float)Screen.height;
+        float screenWidth = (float)Screen.width;
+        float screenHeight = (float)Screen.height;
         Vector3 mousePosInput;
         mousePosInput.x = -Input.mousePosition.x;  
         mousePosInput.y = Input.mousePosition.y;
         
         const float distanceFromcamera = 3.84f;
         
-        float camHeight = (screenScaleMod / screenScaleMod2) * distanceFromcamera; 
-        float posX = 2*camHeight+(mousePosInput.x-screenScaleMod/2)/(screenScaleMod/2)*(camHeight); 
-        float posY = (mousePosInput.y-screenScaleMod2/2)/(screenScaleMod2/2)*distanceFromcamera; 
+        float camHeight = (screenWidth / screenHeight) * distanceFromcamera; 
+        float posX = 2*camHeight+(mousePosInput.x-screenWidth/2)/(screenWidth/2)*(camHeight); 
+        float posY = (mousePosInput.y-screenHeight/2)/(screenHeight/2)*distanceFromcamera; 
         
         cursorTransform.localPosition = new Vector3(posX, posY, 1.0f);        
        

@@ -663,20 +663,20 @@ public class O_Menu : MonoBehaviour {
 	void L_Setting(){
 		string path=pathApplicationData+"/Load/Settings.plist";
 		
-		Hashtable Dictionary = new Hashtable();
+		Hashtable settings = new Hashtable();
 
 		if(File.Exists(path)){
 
 
-			PListSerializer.LoadPlistFromFile(path, Dictionary);
+			PListSerializer.LoadPlistFromFile(path, settings);
 			
-			language = (string)Dictionary["Language"];
-			moreGames = (bool)Dictionary["MoreGames"];
-			moreGames01 = (string)Dictionary["MoreGames01"];
-			version = (string)Dictionary["BuildVersion"];
+			language = (string)settings["Language"];
+			moreGames = (bool)settings["MoreGames"];
+			moreGames01 = (string)settings["MoreGames01"];
+			version = (string)settings["BuildVersion"];
 
 			version = L_Version();
-			usePlayUrl = (bool)Dictionary["UsePlayUrl"];
+			usePlayUrl = (bool)settings["UsePlayUrl"];
 
 		}else{
 			language = "EN";
