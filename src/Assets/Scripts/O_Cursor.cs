@@ -25,7 +25,7 @@ public class O_Cursor : MonoBehaviour{
     void Update(){
         
         MoveCursor();
-        if(O_Menu.ourPlatform != 5)  {
+        if(O_Menu.ourPlatform != O_Const.Platform.web)  {
                 whichCursor = "Default"; 
                 if(whichCursor!=whichCursorOLD || O_Menu.customCursor != O_Menu.customCursorOLD) {
                     whichCursorOLD = whichCursor;
@@ -52,10 +52,10 @@ public class O_Cursor : MonoBehaviour{
     
     private void SetCursors(string whichCursor){
         switch(O_Menu.ourPlatform){
-            case 5:
+            case O_Const.Platform.web:
                 body.renderer.enabled = false;
                 Screen.showCursor = false;
-                if(O_Menu.ourPlatformD != 5){
+                if(O_Menu.ourPlatformD != O_Const.Platform.web){
                                 Screen.showCursor = true;
 
                 }
