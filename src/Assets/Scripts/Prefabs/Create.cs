@@ -220,14 +220,14 @@ public class Create : MonoBehaviour {
     /// Создать блеск для бенуса
     /// </summary>
     public static void Flash(float x, float y, float z, int tip, GameObject parent) {
-        var tEnergy = (GameObject)Instantiate(res.plane);
-        tEnergy.renderer.sharedMaterial = mat.flash;
-        tEnergy.transform.parent = parent.transform;
-        tEnergy.transform.localPosition = new Vector3(x, y, z);
-        tEnergy.transform.localScale = new Vector3(0f, 0f, 0f);
-        tEnergy.AddComponent("O_Flash");
-        tEnergy.tag = "particle";
-        tEnergy.gameObject.name = "flash";
+        var tFlash = (GameObject)Instantiate(res.plane);
+        tFlash.renderer.sharedMaterial = mat.flash;
+        tFlash.transform.parent = parent.transform;
+        tFlash.transform.localPosition = new Vector3(x, y, z);
+        tFlash.transform.localScale = new Vector3(0f, 0f, 0f);
+        tFlash.AddComponent("O_Flash");
+        tFlash.tag = "particle";
+        tFlash.gameObject.name = "flash";
     }
 
     /// <summary>
