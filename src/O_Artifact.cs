@@ -11,8 +11,7 @@ public int iy;
 public int levelBehaviour = 0;
 
  	void Update () {
-	int tip_ = levelBehaviour;
-	switch(tip_){
+	switch(levelBehaviour){
 	case 0:
 		if (O_Level.fieldDim3[ix, iy] == 0 && O_Level.fieldDim3[ix, iy+1] == 0 && O_Level.fieldDim3[ix+1, iy] == 0 && O_Level.fieldDim3[ix+1, iy+1] == 0){
 			O_Level.fieldDim2[ix, iy] = 0;
@@ -30,25 +29,25 @@ public int levelBehaviour = 0;
  }
 
 void C_Fly (){
-    GameObject a = null;
-	GameObject b = (GameObject)Instantiate(gameObject);
-	DestroyImmediate (b.GetComponent("O_Artifact"));
+    GameObject target = null;
+	GameObject copy = (GameObject)Instantiate(gameObject);
+	DestroyImmediate (copy.GetComponent("O_Artifact"));
 	O_Level.artifactHave = false;
 	switch(tip){
 		case 701:
-			a = O_M_Console.bMagic1;
+			target = O_M_Console.bMagic1;
 			O_Level.artifactHave = true;
 			break;
 		case 702:
-			a = O_M_Console.bMagic2;
+			target = O_M_Console.bMagic2;
 			O_Level.artifactHave = true;
 			break;
 		case 703:
-			a = O_M_Console.bMagic3;
+			target = O_M_Console.bMagic3;
 			O_Level.artifactHave = true;
 			break;
 		case 704:
-			a = O_M_Console.bMagic4;
+			target = O_M_Console.bMagic4;
 			O_Level.artifactHave = true;
 			break;
         case 705:
@@ -69,10 +68,10 @@ void C_Fly (){
 			Create.Butterfly_Artifact(gameObject);	
 			break;
 		default :
-			if (a != null) Create.FlyOb2(gameObject, b, a, tip);
+			if (target != null) Create.FlyOb2(gameObject, copy, target, tip);
 			break;
 		}
-	Destroy(b);
+	Destroy(copy);
 	}
 
 

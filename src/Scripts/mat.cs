@@ -82,8 +82,8 @@ public class mat : MonoBehaviour {
 		float SizeX = 8;
 		y = Mathf.Floor(cadr/SizeX);
 		x = cadr - (y-1)*SizeX;
-		Vector2 offsetFog = new Vector2( x*0.125f-1 , 1-y*0.25f );
-		diamBlue.SetTextureOffset ("_MainTex", offsetFog);
+		Vector2 diamOffset = new Vector2( x*0.125f-1 , 1-y*0.25f );
+		diamBlue.SetTextureOffset ("_MainTex", diamOffset);
 	}
 	
 	void FPS(){
@@ -110,8 +110,7 @@ public class mat : MonoBehaviour {
 	
 	IEnumerator Start () {
 		//FAINT		
-		GameObject ttt =  GameObject.Find("/_Menu/M_Menu/bOptions");		
-		fontTexture = ttt.renderer.sharedMaterial.mainTexture;
+		fontTexture = GameObject.Find("/_Menu/M_Menu/bOptions").renderer.sharedMaterial.mainTexture;
 		
 		//////// FONTS Material for formula and nomber   ///////////////////
 		fontTransparent = new Material (Shader.Find ("Transparent/Diffuse"));

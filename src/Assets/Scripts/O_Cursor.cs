@@ -25,7 +25,7 @@ public class O_Cursor : MonoBehaviour{
     void Update(){
         
         MoveCursor();
-        if(O_Menu.ourPlatform != 5)  {
+        if(O_Menu.ourPlatform != O_Const.Platform.web)  {
                 whichCursor = "Default"; 
                 if(whichCursor!=whichCursorOLD || O_Menu.customCursor != O_Menu.customCursorOLD) {
                     whichCursorOLD = whichCursor;
@@ -52,10 +52,10 @@ public class O_Cursor : MonoBehaviour{
     
     private void SetCursors(string whichCursor){
         switch(O_Menu.ourPlatform){
-            case 5:
+            case O_Const.Platform.web:
                 body.renderer.enabled = false;
                 Screen.showCursor = false;
-                if(O_Menu.ourPlatformD != 5){
+                if(O_Menu.ourPlatformD != O_Const.Platform.web){
                                 Screen.showCursor = true;
 
                 }
@@ -69,17 +69,17 @@ public class O_Cursor : MonoBehaviour{
     
      
     private void MoveCursor(){
-        float screenScaleMod = (float)Screen.width;
-        float screenScaleMod2 = (float)Screen.height;
+        float screenWidth = (float)Screen.width;
+        float screenHeight = (float)Screen.height;
         Vector3 mousePosInput;
         mousePosInput.x = -Input.mousePosition.x;  
         mousePosInput.y = Input.mousePosition.y;
         
         const float distanceFromcamera = 3.84f;
         
-        float camHeight = (screenScaleMod / screenScaleMod2) * distanceFromcamera; 
-        float posX = 2*camHeight+(mousePosInput.x-screenScaleMod/2)/(screenScaleMod/2)*(camHeight); 
-        float posY = (mousePosInput.y-screenScaleMod2/2)/(screenScaleMod2/2)*distanceFromcamera; 
+        float camHeight = (screenWidth / screenHeight) * distanceFromcamera; 
+        float posX = 2*camHeight+(mousePosInput.x-screenWidth/2)/(screenWidth/2)*(camHeight); 
+        float posY = (mousePosInput.y-screenHeight/2)/(screenHeight/2)*distanceFromcamera; 
         
         cursorTransform.localPosition = new Vector3(posX, posY, 1.0f);        
        
@@ -91,10 +91,9 @@ public class O_Cursor : MonoBehaviour{
         globalPicketObject = null;
           
         RaycastHit hit;
-        bool Raycast = Physics.Linecast(origin,target,out hit);
-        if(Raycast) globalPicketObject = hit.collider.gameObject;
+        if(Physics.Linecast(origin,target,out hit)) globalPicketObject = hit.collider.gameObject;
 
-        if((GameObject)globalPicketObject != (GameObject)globalPicketObjectOLD){
+        if(globalPicketObject != globalPicketObjectOLD){
             globalPicketObjectOLD = globalPicketObject;
             if(globalPicketObject != null){
                 if(!O_Menu.findMenuObClonesVar){
@@ -108,7 +107,7 @@ public class O_Cursor : MonoBehaviour{
     }
     
     private void CursorTexAnim(string whichCursor){  
-        GameObject neededObject = (GameObject) cursorTransform.Find("Cursor").gameObject;
+        GameObject neededObject = cursorTransform.Find("Cursor").gameObject;
         const float  TILE_COUNT_X = 16;
         const float  TILE_COUNT_Y = 1;
         const float fps = 18;
@@ -131,8 +130,8 @@ public class O_Cursor : MonoBehaviour{
     void Start(){
         cursor = gameObject;
         cursorTransform = cursor.transform;
-         body = (GameObject) cursorTransform.Find("Cursor").gameObject;
-        cursorDefaultTex = (Texture2D) Resources.Load("Menu/Cursor/Cursor_Default") as Texture2D;       
+         body = cursorTransform.Find("Cursor").gameObject;
+        cursorDefaultTex = (Texture2D) Resources.Load("Menu/Cursor/Cursor_Default");       
         SetCursors(whichCursor);  
     }
 }

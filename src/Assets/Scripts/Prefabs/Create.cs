@@ -199,22 +199,20 @@ public class Create : MonoBehaviour {
     /// </summary>
     /// <param name="obj">объект</param>
     public static void NamedDown(GameObject obj) {
-        var tN = obj.gameObject.name;
-        obj.gameObject.name = "z_" + tN;
+        obj.gameObject.name = "z_" + obj.gameObject.name;
     }
 
     /// <summary>
     /// Создать исчезающую сцену
     /// </summary>
     public static void DisappearingBG(GameObject back, int tip) {
-        var tBack = back;
         // удалить старый скрипт
-        Destroy(tBack.GetComponent("BGa"));
-        tBack.name = "backOLD";
+        Destroy(back.GetComponent("BGa"));
+        back.name = "backOLD";
 
-        tBack.transform.localPosition = new Vector3(0, 0, -180);
-        tBack.AddComponent("O_DisappearingBG");
-        var oDB = tBack.GetComponent("O_DisappearingBG") as O_DisappearingBG;
+        back.transform.localPosition = new Vector3(0, 0, -180);
+        back.AddComponent("O_DisappearingBG");
+        var oDB = back.GetComponent("O_DisappearingBG") as O_DisappearingBG;
         oDB.tip = tip;
     }
 
@@ -222,14 +220,14 @@ public class Create : MonoBehaviour {
     /// Создать блеск для бенуса
     /// </summary>
     public static void Flash(float x, float y, float z, int tip, GameObject parent) {
-        var tEnergy = (GameObject)Instantiate(res.plane);
-        tEnergy.renderer.sharedMaterial = mat.flash;
-        tEnergy.transform.parent = parent.transform;
-        tEnergy.transform.localPosition = new Vector3(x, y, z);
-        tEnergy.transform.localScale = new Vector3(0f, 0f, 0f);
-        tEnergy.AddComponent("O_Flash");
-        tEnergy.tag = "particle";
-        tEnergy.gameObject.name = "flash";
+        var tFlash = (GameObject)Instantiate(res.plane);
+        tFlash.renderer.sharedMaterial = mat.flash;
+        tFlash.transform.parent = parent.transform;
+        tFlash.transform.localPosition = new Vector3(x, y, z);
+        tFlash.transform.localScale = new Vector3(0f, 0f, 0f);
+        tFlash.AddComponent("O_Flash");
+        tFlash.tag = "particle";
+        tFlash.gameObject.name = "flash";
     }
 
     /// <summary>
@@ -489,8 +487,7 @@ public class Create : MonoBehaviour {
                 vertices[i] = new Vector3((x * width) - offSet.x, (y * height) + offSet.y, 0);
                 var u = 1.0f * x;
                 var v = 1.0f * y;
-                var currUv = new Vector2(u, v);
-                uv[i] = currUv;
+                uv[i] = new Vector2(u, v);
                 i++;
             }
         }
@@ -901,8 +898,7 @@ public class Create : MonoBehaviour {
                 vertices[i] = new Vector3((x * width) - offSet.x, (y * height) + offSet.y, 0);
                 var u = 1.0f * x;
                 var v = 1.0f * y;
-                var currUv = new Vector2(u, v);
-                uv[i] = currUv;
+                uv[i] = new Vector2(u, v);
                 i++;
             }
         }
@@ -1311,9 +1307,7 @@ public class Create : MonoBehaviour {
     /// </summary>
     /// <param name="tip"></param>
     public static void Blast(GameObject creator, int tip) {
-        var tPrefab = res.blast;
-
-        var tBlast = (GameObject)Instantiate(tPrefab);
+        var tBlast = (GameObject)Instantiate(res.blast);
         tBlast.transform.parent = O_Level.level.transform;
         tBlast.transform.localPosition = creator.transform.localPosition;
     }
