@@ -25,7 +25,7 @@ public class O_Cursor : MonoBehaviour{
     void Update(){
         
         MoveCursor();
-        if(O_Menu.ourPlatform != O_Const.Platform.web)  {
+        if(O_Menu.ourPlatform != 5)  {
                 whichCursor = "Default"; 
                 if(whichCursor!=whichCursorOLD || O_Menu.customCursor != O_Menu.customCursorOLD) {
                     whichCursorOLD = whichCursor;
@@ -52,10 +52,10 @@ public class O_Cursor : MonoBehaviour{
     
     private void SetCursors(string whichCursor){
         switch(O_Menu.ourPlatform){
-            case O_Const.Platform.web:
+            case 5:
                 body.renderer.enabled = false;
                 Screen.showCursor = false;
-                if(O_Menu.ourPlatformD != O_Const.Platform.web){
+                if(O_Menu.ourPlatformD != 5){
                                 Screen.showCursor = true;
 
                 }

@@ -5,8 +5,8 @@ using System.IO;
 
 public class O_Menu : MonoBehaviour {
 
-	public static int ourPlatform = O_Const.Platform.window;
-	public static int ourPlatformD = O_Const.Platform.window;
+	public static int ourPlatform = 1;
+	public static int ourPlatformD = 1;
 	public static class Platform { public const int iOS = 3, Android = 4, Droid = 6; }	// other builds' ourPlatform
 
 	public static GameObject Camera2d;
@@ -71,7 +71,7 @@ public class O_Menu : MonoBehaviour {
 	}
 
 	public static void SetPlatform(){
-		ourPlatform = O_Const.Platform.osx;
+		ourPlatform = 2;
 		cheats = true;
 	}
 	
@@ -572,7 +572,7 @@ public class O_Menu : MonoBehaviour {
 		if(!AnyPlayerHome()){
 
 			switch (ourPlatform) {
-				case O_Const.Platform.web:
+				case 5:
 					currentPlayer=1;
 					playerName[currentPlayer] = "Player";
 					Player.CreateNew(1,"Player");
