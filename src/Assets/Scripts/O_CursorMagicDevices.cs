@@ -19,9 +19,9 @@ public class O_CursorMagicDevices : MonoBehaviour
         float wdth = Screen.width;
         float hght = Screen.height;
         float screen_height = 3.84F;
-        float screen_width = (float)wdth / (float)hght * (float)screen_height;
+        float screen_width = wdth / hght * screen_height;
 
-        float posX = 2.0f * (float)screen_width + ((this_pos.x - wdth / 2) / (wdth / 2) * (float)screen_width);
+        float posX = 2.0f * screen_width + ((this_pos.x - wdth / 2) / (wdth / 2) * screen_width);
         float posY = ((this_pos.y - hght / 2) / (hght / 2) * screen_height);
 
         float shO_FieldAX = O_Gameplay.level.transform.position.x;

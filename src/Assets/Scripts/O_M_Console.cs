@@ -160,7 +160,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell1Cadr > 15) {bSpell1Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell1, (int)(bSpell1Cadr + 8 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell1, (int)(1), true);
+				Utilites.SetTextureCadr (bSpell1, 1, true);
 			}		
 			
 			if (O_Gameplay.amountMana >= 20) {
@@ -168,7 +168,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell2Cadr > 7) {bSpell2Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell2, (int)(bSpell2Cadr + 24 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell2, (int)(2), true);
+				Utilites.SetTextureCadr (bSpell2, 2, true);
 			}					
 			
 			if (O_Gameplay.amountMana >= 30) {
@@ -176,7 +176,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell3Cadr > 3) {bSpell3Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell3, (int)(bSpell3Cadr + 4 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell3, (int)(3), true);
+				Utilites.SetTextureCadr (bSpell3, 3, true);
 			}				
 			
 			if (O_Gameplay.amountMana >= 50) {
@@ -184,7 +184,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell4Cadr > 7) {bSpell4Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell4, (int)(bSpell4Cadr + 32 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell4, (int)(4), true);
+				Utilites.SetTextureCadr (bSpell4, 4, true);
 			}	
 		}		
 		Utilites.EntityAlpha(mana, globalAlpha);
@@ -278,7 +278,7 @@ public class O_M_Console : MonoBehaviour {
 			timeBarDiamCadrTime = Time.time;
 			timeBarDiamCadr ++;
 			if (timeBarDiamCadr > 32) {timeBarDiamCadr = 1;}
-			Utilites.SetTextureCadr (timeBarDiam,(int)(timeBarDiamCadr));
+			Utilites.SetTextureCadr (timeBarDiam,timeBarDiamCadr);
 			if (O_Gameplay.gameplayIsActive && !O_Gameplay.timeFreeze) {
 				if (dTime >= 100 && dTime < 160) {
 					timeGameplay += 0.04f;
@@ -378,8 +378,8 @@ public class O_M_Console : MonoBehaviour {
 			taskIcon3_2.renderer.enabled = false;taskIcon3_2_Text.renderer.enabled = false;
 			taskLevel3_2_Part = true;
 		}
-		Utilites.SetTextureCadr (taskIcon3_1, (int)O_Level.SetTipPieces((int)O_Level.taskLevel3_1_Tip));
-		Utilites.SetTextureCadr (taskIcon3_2, (int)O_Level.SetTipPieces((int)O_Level.taskLevel3_2_Tip));
+		Utilites.SetTextureCadr (taskIcon3_1, O_Level.SetTipPieces((int)O_Level.taskLevel3_1_Tip));
+		Utilites.SetTextureCadr (taskIcon3_2, O_Level.SetTipPieces((int)O_Level.taskLevel3_2_Tip));
 		Utilites.U_Text (taskIcon3_1_Text, "" + O_Level.taskLevel3_1, mat.fontConsole);
 		Utilites.U_Text (taskIcon3_2_Text, "" + O_Level.taskLevel3_2, mat.fontConsole);
 		

@@ -44,7 +44,7 @@ public class O_Honey : MonoBehaviour {
 			Destroy(gameObject);
 		}
 
-		if ((Vector2.Distance ((Vector2)transform.position, (Vector2)O_MiniGame5.bee_plane.transform.position) < 0.5f && 
+		if ((Vector2.Distance (transform.position, O_MiniGame5.bee_plane.transform.position) < 0.5f && 
 		     O_MiniGame5.levelBeh == 0 && O_Menu.menuLevel == 100)) {
 			Destroy(gameObject);
 			if (isHoney) {
