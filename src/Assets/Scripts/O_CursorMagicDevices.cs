@@ -30,7 +30,7 @@ public class O_CursorMagicDevices : MonoBehaviour
 
         goTransform.localPosition = new Vector3(posX / scO_FieldAX - shO_FieldAX / scO_FieldAX + 0.25f / scO_FieldAX, posY / scO_FieldAX - shO_FieldAY / scO_FieldAX + 0.25f / scO_FieldAX, 12);
 
-        if (O_Menu.ourPlatform == 5)
+        if (O_Menu.ourPlatform == O_Const.Platform.web)
             renderer.enabled = false;
         else
             renderer.enabled = true;
