@@ -393,7 +393,6 @@ public class O_M_Console : MonoBehaviour {
 
 
 	void O_Clicked (string name) {
-		int magWithCost;
 		switch (name) {
 			case bMenuName:
 				if (!findMenuObClone && O_Gameplay.gameplayIsActive) {
@@ -429,8 +428,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bHintName:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(20);
 						break;
@@ -449,8 +447,7 @@ public class O_M_Console : MonoBehaviour {
 			
 			case bMagic1Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(1);
 						break;
@@ -465,8 +462,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bMagic2Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(2);
 						break;
@@ -481,8 +477,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bMagic3Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(3);
 						break;
@@ -497,8 +492,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell1Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -513,8 +507,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell2Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -529,8 +522,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell3Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -545,8 +537,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell4Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -568,8 +559,7 @@ public class O_M_Console : MonoBehaviour {
 				O_Cursor.globalClickedObject = null;		
 			break;
 			case timeBarDName: //если таймбар нажат, а в руках графическая взрывчатка
-				magWithCost = O_Gameplay.cursorMagicDeviceTip;
-				switch (magWithCost) {
+				switch (O_Gameplay.cursorMagicDeviceTip) {
 					case 5://Spelling Brush								
 						O_ClickCoin(5);
 					break;
@@ -625,9 +615,8 @@ public class O_M_Console : MonoBehaviour {
 	public static void D_CursorMagicDevices () {
 		O_Gameplay.cursorMagicDeviceTip = 0;
 		foreach (Transform child in O_Gameplay.level.transform) {
-			GameObject Fingers = child.gameObject;
-			string name = Fingers.name;
-			if (name == "curMagicDevice") { Fingers.SendMessage("ApplyDamage");}
+			GameObject ob = child.gameObject;
+			if (ob.name == "curMagicDevice") { ob.SendMessage("ApplyDamage");}
 		}	
 	}
 	public static void O_Coins () {
