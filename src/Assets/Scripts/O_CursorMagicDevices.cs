@@ -24,11 +24,11 @@ public class O_CursorMagicDevices : MonoBehaviour
         float posX = 2.0f * screen_width + ((this_pos.x - wdth / 2) / (wdth / 2) * screen_width);
         float posY = ((this_pos.y - hght / 2) / (hght / 2) * screen_height);
 
-        float shO_FieldAX = O_Gameplay.level.transform.position.x;
-        float shO_FieldAY = O_Gameplay.level.transform.position.y;
-        float scO_FieldAX = O_Gameplay.level.transform.localScale.x;
+        float levelX = O_Gameplay.level.transform.position.x;
+        float levelY = O_Gameplay.level.transform.position.y;
+        float levelScale = O_Gameplay.level.transform.localScale.x;
 
-        goTransform.localPosition = new Vector3(posX / scO_FieldAX - shO_FieldAX / scO_FieldAX + 0.25f / scO_FieldAX, posY / scO_FieldAX - shO_FieldAY / scO_FieldAX + 0.25f / scO_FieldAX, 12);
+        goTransform.localPosition = new Vector3(posX / levelScale - levelX / levelScale + 0.25f / levelScale, posY / levelScale - levelY / levelScale + 0.25f / levelScale, 12);
 
         if (O_Menu.ourPlatform == O_Const.Platform.web)
             renderer.enabled = false;

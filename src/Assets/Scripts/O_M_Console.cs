@@ -269,10 +269,10 @@ public class O_M_Console : MonoBehaviour {
 	
 	
 	void O_TimeBar () {
-		float dTime = 0f;
+		float levelBeh = 0f;
 		switch (O_Gameplay.gameType) {
-			case 0: dTime = O_Level.levelBeh; break;
-			default: dTime = 100f; break;
+			case 0: levelBeh = O_Level.levelBeh; break;
+			default: levelBeh = 100f; break;
 		}				
 		if (Time.time - timeBarDiamCadrTime > (0.04f)) {
 			timeBarDiamCadrTime = Time.time;
@@ -280,7 +280,7 @@ public class O_M_Console : MonoBehaviour {
 			if (timeBarDiamCadr > 32) {timeBarDiamCadr = 1;}
 			Utilites.SetTextureCadr (timeBarDiam,timeBarDiamCadr);
 			if (O_Gameplay.gameplayIsActive && !O_Gameplay.timeFreeze) {
-				if (dTime >= 100 && dTime < 160) {
+				if (levelBeh >= 100 && levelBeh < 160) {
 					timeGameplay += 0.04f;
 				}
 				O_M_LevelResult.timeSpent += 0.04f;

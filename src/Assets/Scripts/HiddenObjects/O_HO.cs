@@ -199,7 +199,7 @@ public class O_HO : MonoBehaviour {
 		O_Gameplay.playerScoreTemp += 100;
 		levelBeh = 10;
 		scaleSpeed = 1;
-		bool flag = false;
+		bool skipSparks = false;
 		switch (tip)
 		{
 		case 2:
@@ -251,7 +251,7 @@ public class O_HO : MonoBehaviour {
 			break;
 		case 36:
 		case 37:
-			flag = true;
+			skipSparks = true;
 			break;
 		case 40:
 		case 41:
@@ -282,7 +282,7 @@ public class O_HO : MonoBehaviour {
 		case 47:
 			O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
 			scaleD = 0;
-			flag = true;
+			skipSparks = true;
 			Create.Sparks(gameObject, 102);
 			break;
 		case 35:
@@ -313,7 +313,7 @@ public class O_HO : MonoBehaviour {
 		case 77:
 		case 78:
 		case 79:
-			flag = true;
+			skipSparks = true;
 			Create.Sparks(gameObject, 103);
 			blackHole.alpha -= 0.05f;
 			O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
@@ -354,7 +354,7 @@ public class O_HO : MonoBehaviour {
 			sparks.transform.parent = gameObject.transform;
 			sparks.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 			O_Audio.soundSource.PlayOneShot(O_Audio.Piets05D);
-			flag = true;
+			skipSparks = true;
 			O_LevelHO.LookForHOFlower(transform.localPosition.x, transform.localPosition.y);
 			break;
 		case 60:
@@ -409,7 +409,7 @@ public class O_HO : MonoBehaviour {
 			O_LevelHO.LookForHOFlower(transform.localPosition.x, transform.localPosition.y);
 			O_Audio.soundSource.PlayOneShot(O_Audio.BonusSc);
 			levelBeh = 700;//fading objects erase
-			flag = true;
+			skipSparks = true;
 			Create.Sparks(gameObject, 101);
 			break;
 		case 84:
@@ -441,12 +441,12 @@ public class O_HO : MonoBehaviour {
 			sparks.transform.parent = gameObject.transform;
 			sparks.transform.localPosition = new Vector3(0.0f, 0.0f, 1.0f);
 			O_Audio.soundSource.PlayOneShot(O_Audio.Piets05D);
-			flag = true;
+			skipSparks = true;
 			break;
 		default:
 			break;
 		}
-		if (!flag)
+		if (!skipSparks)
 			Create.Sparks(gameObject, 100);
 	}
 	private GameObject C_Animation(AnimationClip anClip, string anName, int tip)

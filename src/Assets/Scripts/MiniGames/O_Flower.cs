@@ -34,7 +34,7 @@ public class O_Flower : MonoBehaviour
 
     bool sparks = true;
 
-    float myf3()
+    float Pulse()
     {
         f3 += z*0.001f;
         if (f3 > 1.2f) z = -1;
@@ -42,7 +42,7 @@ public class O_Flower : MonoBehaviour
         return f3;
     }
 
-    float myf2(GameObject go)
+    float Sway(GameObject go)
     {
         float f = Mathf.Sin(f1);
         f1 += 0.02f;
@@ -69,7 +69,7 @@ public class O_Flower : MonoBehaviour
 
     void Update()
     {
-        gameObject.transform.RotateAround(Vector3.forward, myf2(gameObject));
+        gameObject.transform.RotateAround(Vector3.forward, Sway(gameObject));
 
         switch (level)
         {
@@ -100,7 +100,7 @@ public class O_Flower : MonoBehaviour
 
 
             case 3:
-                float f3_ = myf3();
+                float f3_ = Pulse();
                 gameObject.transform.localScale = new Vector3(f3_, f3_);
                 break;
         }

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class O_FlyButterfly : MonoBehaviour
 {
-    GameObject b;
-    GameObject s;
+    GameObject flyTarget;
+    GameObject sphere;
 
 	void Start ()
 	{
-	   s = gameObject.transform.Find("Sphere01").gameObject;
-	    b = gameObject.transform.Find("Sphere01/flytarget").gameObject;
+	   sphere = gameObject.transform.Find("Sphere01").gameObject;
+	    flyTarget = gameObject.transform.Find("Sphere01/flytarget").gameObject;
 
 	    gameObject.animation["idle"].speed = 0.8f;
 	    gameObject.transform.position += new Vector3(0, 0, 1f);
@@ -17,7 +17,7 @@ public class O_FlyButterfly : MonoBehaviour
 	void Update ()
 	{
 
-	    b.transform.localScale = new Vector3(0.6f + Mathf.PingPong(Time.time * 3, 0.4f), b.transform.localScale.y);
+	    flyTarget.transform.localScale = new Vector3(0.6f + Mathf.PingPong(Time.time * 3, 0.4f), flyTarget.transform.localScale.y);
 
 
 	    if (!gameObject.animation.isPlaying)
