@@ -167,8 +167,8 @@ public class O_FieldPlane : MonoBehaviour {
                     }
                     else if (tip > 300 && tip < 399)
                     {
-                        int a = (int)O_Level.SetTipBlocks(tip).y;
-                        if (a == 1)
+                        int hits = (int)O_Level.SetTipBlocks(tip).y;
+                        if (hits == 1)
                         {
                             D_Block();
                         }
@@ -181,8 +181,8 @@ public class O_FieldPlane : MonoBehaviour {
                     }
                     else if (tip > 200 && tip < 299)
                     {
-                        int a = (int)O_Level.SetTipBlocks(tip).y;
-                        if (a == 1)
+                        int hits = (int)O_Level.SetTipBlocks(tip).y;
+                        if (hits == 1)
                         {
                             D_Block();
                         }

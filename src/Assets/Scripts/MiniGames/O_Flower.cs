@@ -12,8 +12,8 @@ public class O_Flower : MonoBehaviour
     public int type;
 
 
-    float f1;
-    float f;
+    float swayPhase;
+    float breathPhase;
 
     int level = 0;
 
@@ -25,8 +25,8 @@ public class O_Flower : MonoBehaviour
     public float rnd;
     public bool isEnable;
 
-    float f3 = 1.2f;
-    float z = 1;
+    float pulse = 1.2f;
+    float pulseStep = 1;
 
     Vector2 pos;
     Vector2 direction;
@@ -36,23 +36,23 @@ public class O_Flower : MonoBehaviour
 
     float Pulse()
     {
-        f3 += z*0.001f;
-        if (f3 > 1.2f) z = -1;
-        if (f3 < 1.1f) z = 1;
-        return f3;
+        pulse += pulseStep*0.001f;
+        if (pulse > 1.2f) pulseStep = -1;
+        if (pulse < 1.1f) pulseStep = 1;
+        return pulse;
     }
 
     float Sway(GameObject go)
     {
-        float f = Mathf.Sin(f1);
-        f1 += 0.02f;
+        float f = Mathf.Sin(swayPhase);
+        swayPhase += 0.02f;
         return f / 20 * Time.deltaTime;
     }
 
-    Vector3 myf(GameObject go)
+    Vector3 Breath(GameObject go)
     {
-        float f = Mathf.Sin(this.f) / 30 + 0.9f;
-        this.f += 0.02f;
+        float f = Mathf.Sin(this.breathPhase) / 30 + 0.9f;
+        this.breathPhase += 0.02f;
         Vector3 v = new Vector3(f, f, f);
         return v;
     }
@@ -64,7 +64,7 @@ public class O_Flower : MonoBehaviour
         rnd_speedfall = Random.Range(15, 40);
         burntime = Time.time;
         rnd = Random.Range(0.0f, 1.5f);
-        f1 = rnd_startfall * 10;
+        swayPhase = rnd_startfall * 10;
     }
 
     void Update()
