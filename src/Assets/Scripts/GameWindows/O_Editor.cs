@@ -96,7 +96,7 @@ public class O_Editor : MonoBehaviour {
     void C_EditorHelper(int gtipOb, int gtip) // sozdayot object v privyazke k material after vibora 
     {
         editorHelper = O_Level.C_FieldObject(0, 0, gtipOb, gtip);
-        editorHelper.gameObject.name = "editorHelper";
+        editorHelper.name = "editorHelper";
         editorHelper.transform.parent = this.gameObject.transform;
         editorHelper.transform.localScale = new Vector3(0.5f, .5f, 0.5f); // vozvrashayet normal'niy size 
         M_EditorHelper(); //zakreplyaet ego za poziziey curora v dannoy scripte
