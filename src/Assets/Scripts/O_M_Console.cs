@@ -160,7 +160,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell1Cadr > 15) {bSpell1Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell1, (int)(bSpell1Cadr + 8 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell1, (int)(1), true);
+				Utilites.SetTextureCadr (bSpell1, 1, true);
 			}		
 			
 			if (O_Gameplay.amountMana >= 20) {
@@ -168,7 +168,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell2Cadr > 7) {bSpell2Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell2, (int)(bSpell2Cadr + 24 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell2, (int)(2), true);
+				Utilites.SetTextureCadr (bSpell2, 2, true);
 			}					
 			
 			if (O_Gameplay.amountMana >= 30) {
@@ -176,7 +176,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell3Cadr > 3) {bSpell3Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell3, (int)(bSpell3Cadr + 4 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell3, (int)(3), true);
+				Utilites.SetTextureCadr (bSpell3, 3, true);
 			}				
 			
 			if (O_Gameplay.amountMana >= 50) {
@@ -184,7 +184,7 @@ public class O_M_Console : MonoBehaviour {
 				if (bSpell4Cadr > 7) {bSpell4Cadr = 0;}				
 				Utilites.SetTextureCadr (bSpell4, (int)(bSpell4Cadr + 32 + 1), true);
 			} else {
-				Utilites.SetTextureCadr (bSpell4, (int)(4), true);
+				Utilites.SetTextureCadr (bSpell4, 4, true);
 			}	
 		}		
 		Utilites.EntityAlpha(mana, globalAlpha);
@@ -269,18 +269,18 @@ public class O_M_Console : MonoBehaviour {
 	
 	
 	void O_TimeBar () {
-		float dTime = 0f;
+		float levelBeh = 0f;
 		switch (O_Gameplay.gameType) {
-			case 0: dTime = O_Level.levelBeh; break;
-			default: dTime = 100f; break;
+			case 0: levelBeh = O_Level.levelBeh; break;
+			default: levelBeh = 100f; break;
 		}				
 		if (Time.time - timeBarDiamCadrTime > (0.04f)) {
 			timeBarDiamCadrTime = Time.time;
 			timeBarDiamCadr ++;
 			if (timeBarDiamCadr > 32) {timeBarDiamCadr = 1;}
-			Utilites.SetTextureCadr (timeBarDiam,(int)(timeBarDiamCadr));
+			Utilites.SetTextureCadr (timeBarDiam,timeBarDiamCadr);
 			if (O_Gameplay.gameplayIsActive && !O_Gameplay.timeFreeze) {
-				if (dTime >= 100 && dTime < 160) {
+				if (levelBeh >= 100 && levelBeh < 160) {
 					timeGameplay += 0.04f;
 				}
 				O_M_LevelResult.timeSpent += 0.04f;
@@ -378,8 +378,8 @@ public class O_M_Console : MonoBehaviour {
 			taskIcon3_2.renderer.enabled = false;taskIcon3_2_Text.renderer.enabled = false;
 			taskLevel3_2_Part = true;
 		}
-		Utilites.SetTextureCadr (taskIcon3_1, (int)O_Level.SetTipPieces((int)O_Level.taskLevel3_1_Tip));
-		Utilites.SetTextureCadr (taskIcon3_2, (int)O_Level.SetTipPieces((int)O_Level.taskLevel3_2_Tip));
+		Utilites.SetTextureCadr (taskIcon3_1, O_Level.SetTipPieces((int)O_Level.taskLevel3_1_Tip));
+		Utilites.SetTextureCadr (taskIcon3_2, O_Level.SetTipPieces((int)O_Level.taskLevel3_2_Tip));
 		Utilites.U_Text (taskIcon3_1_Text, "" + O_Level.taskLevel3_1, mat.fontConsole);
 		Utilites.U_Text (taskIcon3_2_Text, "" + O_Level.taskLevel3_2, mat.fontConsole);
 		
@@ -393,7 +393,6 @@ public class O_M_Console : MonoBehaviour {
 
 
 	void O_Clicked (string name) {
-		int magWithCost;
 		switch (name) {
 			case bMenuName:
 				if (!findMenuObClone && O_Gameplay.gameplayIsActive) {
@@ -429,8 +428,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bHintName:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(20);
 						break;
@@ -449,8 +447,7 @@ public class O_M_Console : MonoBehaviour {
 			
 			case bMagic1Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(1);
 						break;
@@ -465,8 +462,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bMagic2Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(2);
 						break;
@@ -481,8 +477,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bMagic3Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(3);
 						break;
@@ -497,8 +492,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell1Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -513,8 +507,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell2Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -529,8 +522,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell3Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -545,8 +537,7 @@ public class O_M_Console : MonoBehaviour {
 			break;
 			case bSpell4Name:
 				if (!O_Gameplay.shortMessages) {
-					magWithCost = O_Gameplay.cursorMagicDeviceTip;
-					switch (magWithCost) {
+					switch (O_Gameplay.cursorMagicDeviceTip) {
 						case 5://Spelling Brush								
 							O_ClickCoin(10);
 						break;
@@ -568,8 +559,7 @@ public class O_M_Console : MonoBehaviour {
 				O_Cursor.globalClickedObject = null;		
 			break;
 			case timeBarDName: //если таймбар нажат, а в руках графическая взрывчатка
-				magWithCost = O_Gameplay.cursorMagicDeviceTip;
-				switch (magWithCost) {
+				switch (O_Gameplay.cursorMagicDeviceTip) {
 					case 5://Spelling Brush								
 						O_ClickCoin(5);
 					break;
@@ -625,9 +615,8 @@ public class O_M_Console : MonoBehaviour {
 	public static void D_CursorMagicDevices () {
 		O_Gameplay.cursorMagicDeviceTip = 0;
 		foreach (Transform child in O_Gameplay.level.transform) {
-			GameObject Fingers = child.gameObject;
-			string name = Fingers.name;
-			if (name == "curMagicDevice") { Fingers.SendMessage("ApplyDamage");}
+			GameObject ob = child.gameObject;
+			if (ob.name == "curMagicDevice") { ob.SendMessage("ApplyDamage");}
 		}	
 	}
 	public static void O_Coins () {
