@@ -30,7 +30,7 @@ public class O_CursorMagicDevices : MonoBehaviour
 
         goTransform.localPosition = new Vector3(posX / levelScale - levelX / levelScale + 0.25f / levelScale, posY / levelScale - levelY / levelScale + 0.25f / levelScale, 12);
 
-        if (O_Menu.ourPlatform == O_Const.Platform.web)
+        if (O_Menu.ourPlatform == 5)
             renderer.enabled = false;
         else
             renderer.enabled = true;
