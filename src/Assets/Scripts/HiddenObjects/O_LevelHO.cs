@@ -70,7 +70,7 @@ public class O_LevelHO : MonoBehaviour {
 		}
 		if (flowerTip == 0)
 			return;
-		Create.FlowsdsadasOIJOISDer(go);
+		Create.Flower(go);
 		foreach (Transform child in gameObject.transform)
 			if (child.name == "HO_Flower" && child.GetComponent("O_HO_Flower") == null)
 			{

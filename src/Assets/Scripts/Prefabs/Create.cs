@@ -233,7 +233,7 @@ public class Create : MonoBehaviour {
     /// <summary>
     /// Создать цветок
     /// </summary>
-    public static void FlowsdsadasOIJOISDer(GameObject creator) {
+    public static void Flower(GameObject creator) {
         var level = Instantiate(res.plane) as GameObject;
         level.transform.parent = O_Gameplay.level.transform;
 
