@@ -98,7 +98,7 @@ public class MiniGame2to5Tests
         game.fire(new Vector3(-2.5f, 0, -1), new Vector3(2.5f, 0, 0));
         Assert.Contains("textTask: 8", p.Do("wait 0.8"));
 
-        O_MiniGame4.frowers_left = 1;
+        O_MiniGame4.flowers_left = 1;
         game.fire(new Vector3(2.5f, 0, -1), new Vector3(-2.5f, 0, 0));
         Assert.Contains("menuLevel 87", p.Do("wait 2"));
         Assert.Contains("Try again", p.Do("wait 4"));

@@ -96,7 +96,7 @@ public class O_FlyBug : MonoBehaviour
                     if (O_MiniGame4.flowers_pos[i] == Vector3.zero) continue;
                     if (Vector2.Distance(O_MiniGame4.flowers_pos[i], pos) < 0.27f)
                     {
-                        O_MiniGame4.frowers_left--;
+                        O_MiniGame4.flowers_left--;
 
 
                         O_MiniGame4.flowers_obj[i].AddComponent("O_Flower4");

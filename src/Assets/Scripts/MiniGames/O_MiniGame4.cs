@@ -7,7 +7,7 @@ public class O_MiniGame4 : MonoBehaviour
     public static Vector2[] shields_pos = new Vector2[4];       // [0] the bed's centre
     public static Vector3[] flowers_pos = new Vector3[9];       // zero once lost
     public static GameObject[] flowers_obj = new GameObject[9];
-    public static int frowers_left;
+    public static int flowers_left;
 
     GameObject[] shields = new GameObject[4];
     GameObject[] bugs = new GameObject[3];
@@ -24,7 +24,7 @@ public class O_MiniGame4 : MonoBehaviour
         bugTime = (float)levelHash["bugTime"];
 
         shields_pos[0] = Vector2.zero;
-        frowers_left = 9;
+        flowers_left = 9;
         for (int i = 0; i < 9; i++)
         {
             flowers_obj[i] = transform.Find("flower" + (i + 1)).gameObject;
@@ -46,7 +46,7 @@ public class O_MiniGame4 : MonoBehaviour
         fireball.renderer.enabled = false;
         smoky = transform.Find("smoky").gameObject;
         textTask = transform.Find("textTask").gameObject;
-        Utilites.U_Text(textTask, "" + frowers_left);
+        Utilites.U_Text(textTask, "" + flowers_left);
         timeBug = Time.time;
     }
 
@@ -85,15 +85,15 @@ public class O_MiniGame4 : MonoBehaviour
             flyBug.minigame = this;
         }
 
-        Utilites.U_Text(textTask, "" + frowers_left);
-        if (frowers_left <= 0)
+        Utilites.U_Text(textTask, "" + flowers_left);
+        if (flowers_left <= 0)
         {
             lost = true;
             O_Menu.menuLevel = 87;
         }
         else if (O_M_Console.timeGameplay >= O_M_Console.timeLevel)
         {
-            if (frowers_left == 9) Create.ShortMessage(6, 0, 0, 0, 0);
+            if (flowers_left == 9) Create.ShortMessage(6, 0, 0, 0, 0);
             O_LevelHO.Won();
         }
     }
