@@ -15,8 +15,8 @@ public class O_Cursor : MonoBehaviour{
     public static GameObject cursor;
     public static GameObject body;
     
-    public static GameObject globalPicketObject;
-    public static GameObject globalPicketObjectOLD;
+    public static GameObject globalPickedObject;
+    public static GameObject globalPickedObjectOLD;
     
     public static GameObject globalClickedObject;
     
@@ -39,10 +39,10 @@ public class O_Cursor : MonoBehaviour{
         if (Input.GetMouseButtonDown(0)){        
            wasClick = true;
             wasClickTime = Time.time;
-            globalClickedObject = globalPicketObject;
-            if(globalPicketObject != null){
+            globalClickedObject = globalPickedObject;
+            if(globalPickedObject != null){
                     globalClickedObjectTime = Time.time;
-                    if(globalPicketObject.tag != "fieldObject"){
+                    if(globalPickedObject.tag != "fieldObject"){
                            if (O_M_Intro.introHave) O_M_Intro.soundSource.PlayOneShot(O_M_Intro.menu_MC);
                             else if(O_Audio.menu_MC != null) O_Audio.soundSource.PlayOneShot(O_Audio.menu_MC);
                     }
@@ -88,16 +88,16 @@ public class O_Cursor : MonoBehaviour{
         origin = cursorTransform.position;
         target = new Vector3(cursorTransform.position.x, cursorTransform.position.y,cursorTransform.position.z-20);
         
-        globalPicketObject = null;
+        globalPickedObject = null;
           
         RaycastHit hit;
-        if(Physics.Linecast(origin,target,out hit)) globalPicketObject = hit.collider.gameObject;
+        if(Physics.Linecast(origin,target,out hit)) globalPickedObject = hit.collider.gameObject;
 
-        if(globalPicketObject != globalPicketObjectOLD){
-            globalPicketObjectOLD = globalPicketObject;
-            if(globalPicketObject != null){
+        if(globalPickedObject != globalPickedObjectOLD){
+            globalPickedObjectOLD = globalPickedObject;
+            if(globalPickedObject != null){
                 if(!O_Menu.findMenuObClonesVar){
-                        if(globalPicketObject.tag != "fieldObject"){
+                        if(globalPickedObject.tag != "fieldObject"){
                                 if (O_M_Intro.introHave) O_M_Intro.soundSource.PlayOneShot(O_M_Intro.menu_MM);
                                 else if(O_Audio.menu_MM != null) O_Audio.soundSource.PlayOneShot(O_Audio.menu_MM);
                         }

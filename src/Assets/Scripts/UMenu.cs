@@ -20,7 +20,7 @@ public static class UMenu {
 		if (button == null || !button.active) return;
 		Utilites.HS_Button(button, true);
 		float alpha = 0.75f;
-		if (O_Cursor.globalPicketObject == button) alpha = 1f;
+		if (O_Cursor.globalPickedObject == button) alpha = 1f;
 		if (mode == -1) alpha = 0.35f;
 		Utilites.EntityAlpha(button, alpha);
 	}

@@ -76,7 +76,7 @@ string clickedName;
 		GameObject globalBar = null;
 		
 		
-		if(Input.GetMouseButton(0)){globalBar = O_Cursor.globalPicketObject;}
+		if(Input.GetMouseButton(0)){globalBar = O_Cursor.globalPickedObject;}
 
 		if(globalBar){crawler = globalBar.name;}
 		

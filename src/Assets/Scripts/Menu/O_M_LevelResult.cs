@@ -61,7 +61,7 @@ using System;
 		{
 			UMenu.ButtonLight(bClose, 1);
 			
-			if (O_Cursor.globalPicketObject == bRelax)
+			if (O_Cursor.globalPickedObject == bRelax)
 			{
 				bRelax2.renderer.enabled = true;
 				bRelax.renderer.enabled = false;

@@ -77,7 +77,7 @@ public class O_M_Menu : MonoBehaviour
 			{
 				UMenu.ButtonLight(bBuyNow,1);
 			}
-			if(O_Cursor.globalPicketObject==bElvinexGames)
+			if(O_Cursor.globalPickedObject==bElvinexGames)
 			{
 				bElvinexGamesLight.renderer.enabled = true;
 			}

@@ -138,22 +138,22 @@ public class O_M_Options : MonoBehaviour
 		float	_y;
 		float	_z;
 		
-		string picketName = string.Empty;
+		string pickedName = string.Empty;
 		float _limit = limitXCrawler;
 		
-		GameObject goPicket = null;
+		GameObject goPicked = null;
 		
 		if ( Input.GetMouseButton( 0 ) )
 		{
-			goPicket	= O_Cursor.globalPicketObject;
+			goPicked	= O_Cursor.globalPickedObject;
 		}
 		
-		if ( goPicket )
+		if ( goPicked )
 		{
-			picketName = goPicket.name;
+			pickedName = goPicked.name;
 		}	
 		
-		switch ( picketName ) 
+		switch ( pickedName ) 
 		{
 		case bSoundVolumeName: //....................................................... sound
 		

@@ -33,7 +33,7 @@ public class O_MiniGame1 : MonoBehaviour
         if (O_Menu.menuLevel != 100 || O_Menu.tipsHave || O_Gameplay.endLevel || !Input.GetMouseButtonDown(0))
             return;
 
-        GameObject b = O_Cursor.globalPicketObject;
+        GameObject b = O_Cursor.globalPickedObject;
         if (b == null)
         {
             wrong++;

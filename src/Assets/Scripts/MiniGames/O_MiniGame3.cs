@@ -71,7 +71,7 @@ public class O_MiniGame3 : MonoBehaviour {
             else c.moveBack(c.gameObject, c.curPosClever, c.anchorPosClever);
         }
 
-        GameObject picked = O_Cursor.globalPicketObject;
+        GameObject picked = O_Cursor.globalPickedObject;
         if (Input.GetMouseButtonDown(0) && (picked == null || picked.transform.parent == transform && Covered(picked.transform))) misses++;
         if (!O_Cursor.globalClickedObject) return;
         if (O_Cursor.globalClickedObject.name == "coin") {

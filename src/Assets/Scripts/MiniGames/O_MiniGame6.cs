@@ -80,7 +80,7 @@ public class O_MiniGame6 : MonoBehaviour
 
         if (!Input.GetMouseButtonDown(0))
             return;
-        GameObject ob = O_Cursor.globalPicketObject;
+        GameObject ob = O_Cursor.globalPickedObject;
         if (ob != null && !falling.Contains(ob))
             return;     // a console button
         if (ob != null && ob.name == "coin")
